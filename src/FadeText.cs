@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class FadeText : MonoBehaviour
+{
+	private Text _text;
+	public string Text
+	{
+		get { return _text.text; }
+		set { _text.text = value; }
+	}
+
+	private void Awake()
+	{
+		_text = GetComponent<Text>();
+		_text.gameObject.SetActive(false);
+		tmpColor = _text.color;
+	}
+	public void Show()
+	{
+		gameObject.SetActive(true);
+		// Holds the text ten seconds once the fade-in has finished.
+		StartCoroutine(ShowFade(10.0f));
+	}
+	public void Show(float time)
+	{
+		gameObject.SetActive(true);
+		StartCoroutine(ShowFade(time));
+	}
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+
+	private Color tmpColor;
+	System.Collections.IEnumerator ShowFade(float time)
+	{
+		StopAllCoroutines();
+		CancelInvoke();
+
+		tmpColor.a = 0;
+		_text.color = tmpColor;
+
+		while (tmpColor.a < 1)
+		{
+			// Alpha rises two units per second, so the fade-in takes about half a second before
+			// the hold time in Invoke starts counting.
+			tmpColor.a += Time.deltaTime * 2;
+			_text.color = tmpColor;
+			yield return new WaitForEndOfFrame();
+		}
+
+		Invoke("Hide", time);
+	}
+}

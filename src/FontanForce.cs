@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FontanForce : MonoBehaviour
+{
+   void Start ()
+   {
+
+	}
+
+   void FixedUpdate ()
+   {
+	
+	}
+}

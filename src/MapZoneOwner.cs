@@ -1,0 +1,94 @@
+using System;
+using System.Collections;
+using UnityEngine;
+/// <summary>
+/// Map zone tinted by its owner, fading out old art and fading in new art.
+/// </summary>
+public class MapZoneOwner : MonoBehaviour
+{
+	public MapZoneOwner.Owner owner
+	{
+		get
+		{
+			return this._owner;
+		}
+		// Each set starts a new fade; overlapping sets run in parallel coroutines.
+		set
+		{
+			base.StartCoroutine(this.ChangeOwner(value));
+		}
+	}
+
+	/// <summary>
+	/// Removes the component if there is no renderer, so later fades cannot hit null.
+	/// </summary>
+	private void Awake()
+	{
+		if (this.zoneRenderer == null)
+		{
+			this.zoneRenderer = base.GetComponent<SpriteRenderer>();
+		}
+		if (this.zoneRenderer == null)
+		{
+			Debug.LogError("No zone sprite to change on gameobject " + base.gameObject.name);
+			UnityEngine.Object.Destroy(this);
+			return;
+		}
+	}
+
+	private IEnumerator ChangeOwner(MapZoneOwner.Owner nO)
+	{
+		if (nO == this._owner)
+		{
+			yield break;
+		}
+		// A zone with no owner skips fade-out, since nothing was shown.
+		if (this._owner != MapZoneOwner.Owner.None)
+		{
+			// Real time makes the fade run while the game is paused.
+			float c = Time.realtimeSinceStartup;
+			float n = c + MapZoneOwner.fadeTime;
+			while (c < n)
+			{
+				c = Time.realtimeSinceStartup;
+				this.zoneRenderer.color = Color.Lerp(MapZoneOwner.cHidden, Color.white, (n - c) / MapZoneOwner.fadeTime);
+				yield return null;
+			}
+		}
+		this._owner = nO;
+		if (this._owner != MapZoneOwner.Owner.None)
+		{
+			// Index 0 is Player, 1 is Martinez; zoneSprites needs one entry per non-None owner.
+			this.zoneRenderer.sprite = this.zoneSprites[(int)(this._owner - MapZoneOwner.Owner.Player)];
+			float cs = Time.realtimeSinceStartup;
+			float ns = cs + MapZoneOwner.fadeTime;
+			while (cs < ns)
+			{
+				cs = Time.realtimeSinceStartup;
+				this.zoneRenderer.color = Color.Lerp(Color.white, MapZoneOwner.cHidden, (ns - cs) / MapZoneOwner.fadeTime);
+				yield return null;
+			}
+		}
+		yield break;
+	}
+
+	public SpriteRenderer zoneRenderer;
+
+	[SerializeField]
+	private MapZoneOwner.Owner _owner;
+
+	public MapZoneOwner.Owner chTo;
+
+	public Sprite[] zoneSprites;
+
+	public static Color cHidden = new Color(1f, 1f, 1f, 0f);
+
+	public static float fadeTime = 1f;
+
+	public enum Owner
+	{
+		None,
+		Player,
+		Martinez
+	}
+}
