@@ -76,7 +76,7 @@ public class ChooseWeaponController : MonoBehaviour
     {
         // Button slot 2 takes the sprite indexed by the current weapon type's enum value.
         UIPanelInGame.SetSprite(2, (int)WeaponControl.CurrentTypeWeapon);
-        if (WeaponControl.CurrentTypeWeapon == Weapon.WEAPON_TYPE.HANDS)
+        if (WeaponControl.CurrentTypeWeapon == WeaponsSubTypes.FISTS)
         {
             AttackButton.SetHands();
             UIPanelInGame.LabelCountAmmoInGame.enabled = false;

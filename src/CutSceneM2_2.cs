@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts.UI.Controllers;
 using UnityEngine;
 
 public class CutSceneM2_2 : CutSceneBase

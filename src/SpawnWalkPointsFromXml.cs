@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using TSNavigation;
+using static TSNavigation;
 
 public class SpawnWalkPointsFromXml : MonoBehaviour
 {
@@ -18,7 +18,7 @@ public class SpawnWalkPointsFromXml : MonoBehaviour
 	#region Extract
 	public void Extract()
 	{
-		lanes = (FindObjectOfType(typeof(TSNavigation.TSMainManager)) as TSNavigation.TSMainManager).lanes;
+		lanes = (FindObjectOfType(typeof(TSMainManager)) as TSMainManager).lanes;
 		
 		for (int i = 0; i < lanes.Length; i++)
 		{

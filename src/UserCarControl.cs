@@ -146,7 +146,7 @@ public class UserCarControl
     {
         veh.GO.tag = "Wreck";
         veh.GO.layer = 28;
-        if (veh.VehicleType == TypeBot.Auto)
+        if (veh.VehicleType == CategoryVehicle.CAR)
         {
             GtaStyleCarController controller = veh.GO.GetComponent<GtaStyleCarController>();
             controller.AIController = true;
@@ -163,7 +163,7 @@ public class UserCarControl
         // car.
         veh.GO.tag = "Player";
         veh.GO.layer = 28;
-        if (veh.VehicleType == TypeBot.Auto)
+        if (veh.VehicleType == CategoryVehicle.CAR)
         {
             GtaStyleCarController controller = veh.GO.GetComponent<GtaStyleCarController>();
             controller.canControl = true;
@@ -183,7 +183,7 @@ public class UserCarControl
         veh = newVeh;
         // Traffic navigation and AI are turned off, releasing reservations, so they do not fight
         // the player for the car.
-        if (veh.VehicleType == TypeBot.Auto)
+        if (veh.VehicleType == CategoryVehicle.CAR)
         {
             TSNavigation nav = veh.GO.GetComponent<TSNavigation>();
             nav.UnreserveAll(true);
@@ -208,7 +208,7 @@ public class UserCarControl
         veh = newVeh;
         SetVehAsEmpty();
         veh = null;
-        if (newVeh.VehicleType == TypeBot.Auto)
+        if (newVeh.VehicleType == CategoryVehicle.CAR)
         {
             TSNavigation nav = newVeh.GO.GetComponent<TSNavigation>();
             nav.enabled = false;

@@ -27,7 +27,7 @@ namespace SOLTAZO
 
             // Traffic cars have their navigation and AI turned off so the car stays parked where
             // it spawns.
-            if (curVeh.VehicleType == VehicleInfo.VehicleTypeEnum.Traffic)
+            if (curVeh.VehicleType == CategoryVehicle.CAR)
             {
                 TSNavigation nav = curVeh.GO.GetComponent<TSNavigation>();
                 VehicleTrafficAI ai = curVeh.GO.GetComponent<VehicleTrafficAI>();

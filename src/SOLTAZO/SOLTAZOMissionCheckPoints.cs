@@ -23,7 +23,7 @@ namespace SOLTAZO
             icon.position = new Vector3(0, 150, 0);
             icon.localScale = Vector3.one * 30;
 
-            if (curVeh.VehicleType == VehicleInfo.VehicleTypeEnum.Traffic)
+            if (curVeh.VehicleType == CategoryVehicle.CAR)
             {
                 TSNavigation nav = curVeh.GO.GetComponent<TSNavigation>();
                 VehicleTrafficAI ai = curVeh.GO.GetComponent<VehicleTrafficAI>();

@@ -35,7 +35,7 @@ namespace SOLTAZO
 
         protected override void AddMission()
         {
-            if (info.TypeMissionMod == TypeMissionMod.PerTime)
+            if (info.TypeMissionMod == MissionModEnum.TimeToFinish)
             {
                 SOLTAZOTimeController.I.ActivateTimer(info.CurrentTimer, false);
                 SOLTAZOTimeController.I.TimedEvent += ChangeTime;
@@ -60,11 +60,11 @@ namespace SOLTAZO
 
         protected override void EndMission()
         {
-            // Unsubscribes exactly what AddMission subscribed, including the timer only in PerTime
+            // Unsubscribes exactly what AddMission subscribed, including the timer only in timed
             // mode.
             Healther.GlobalOnDeath -= KillSecured;
             Player.Info.LifeControl.OnDeath -= PlayerIsDead;
-            if (info.TypeMissionMod == TypeMissionMod.PerTime)
+            if (info.TypeMissionMod == MissionModEnum.TimeToFinish)
             {
                 SOLTAZOTimeController.I.DeactivateTimer();
                 SOLTAZOTimeController.I.TimedEvent -= ChangeTime;

@@ -12,6 +12,12 @@ namespace UnityEngine
 
         public static Object Load(string path) => registered.TryGetValue(path, out Object o) ? o : null;
 
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            Object o = Load(path);
+            return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
+        }
+
         /// <summary> The object registered under the path, or its component of that type; null otherwise. </summary>
         public static T Load<T>(string path) where T : Object
         {

@@ -141,6 +141,8 @@ namespace UnityEngine
             position += relativeTo ? relativeTo.TransformDirection(translation) : translation;
         }
 
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+
         public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 
         public void Rotate(Vector3 eulers, Space relativeTo)

@@ -47,6 +47,8 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public int depth;
+        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default, RenderTextureReadWrite.Default) { }
+
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite)
         {
             this.width = width;
@@ -55,7 +57,11 @@ namespace UnityEngine
         }
     }
 
-    public class Sprite : Object { }
+    /// <summary> A blank placeholder sprite: its bounds are the host's size, a unit square unless set. </summary>
+    public class Sprite : Object
+    {
+        public Bounds bounds { get; set; } = new Bounds(Vector3.zero, new Vector3(1f, 1f, 0.2f));
+    }
 
     public class Material : Object
     {
@@ -69,8 +75,20 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        public Vector3[] vertices;
+        public Vector3[] vertices = new Vector3[0];
         public int[] triangles;
+
+        /// <summary> The box around the vertices. </summary>
+        public Bounds bounds
+        {
+            get
+            {
+                if (vertices.Length == 0) return new Bounds(Vector3.zero, Vector3.zero);
+                var b = new Bounds(vertices[0], Vector3.zero);
+                foreach (Vector3 v in vertices) b.Encapsulate(v);
+                return b;
+            }
+        }
     }
 
     public class Renderer : Component
@@ -101,5 +119,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
+        public int sortingOrder;
     }
 }

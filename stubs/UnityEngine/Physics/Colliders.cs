@@ -78,6 +78,7 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public float mass = 1f;
+        public Vector3 centerOfMass;
         public float drag;
         public bool isKinematic;
         public bool useGravity = true;
@@ -127,6 +128,7 @@ namespace UnityEngine
     public class Joint : Component
     {
         public Rigidbody connectedBody;
+        public float breakForce = float.PositiveInfinity;
     }
 
     /// <summary> Holds its own body at the same place relative to the connected body. </summary>

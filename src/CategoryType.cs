@@ -1,0 +1,6 @@
+/// <summary>
+/// Category of a shop tab.
+/// </summary>
+public enum CategoryType
+{
+}

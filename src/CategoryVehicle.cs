@@ -1,0 +1,7 @@
+/// <summary>
+/// Vehicle categories.
+/// </summary>
+public enum CategoryVehicle
+{
+    CAR
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Kind of a check point.
+/// </summary>
+public enum CheckPointType
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Elements of the attack button.
+/// </summary>
+public enum Clickables
+{
+    TargetView
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Clothes kinds of the catalogue; the value is the item's ID.
+/// </summary>
+public enum ClothKinds
+{
+}

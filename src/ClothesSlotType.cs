@@ -1,0 +1,8 @@
+/// <summary>
+/// Where an item of clothes is worn.
+/// </summary>
+public enum ClothesSlotType
+{
+    HEAD,
+    BODY
+}

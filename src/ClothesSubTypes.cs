@@ -1,0 +1,6 @@
+/// <summary>
+/// Clothes sub-types of the catalogue.
+/// </summary>
+public enum ClothesSubTypes
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Currencies prices are paid in.
+/// </summary>
+public enum CurrencyType
+{
+    MONEY
+}

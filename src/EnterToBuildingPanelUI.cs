@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The entry prompt of a building.
+/// </summary>
+public class EnterToBuildingPanelUI : MonoBehaviour
+{
+    public void Active(bool state)
+    {
+        throw new NotImplementedException();
+    }
+}

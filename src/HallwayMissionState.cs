@@ -1,0 +1,7 @@
+/// <summary>
+/// State of a hallway shootout.
+/// </summary>
+public enum HallwayMissionState
+{
+    AVAILABLE
+}

@@ -1,0 +1,7 @@
+
+/// <summary>
+/// An item model of the shop.
+/// </summary>
+public interface IModel
+{
+}

@@ -1,0 +1,7 @@
+
+/// <summary>
+/// A tutorial made of steps.
+/// </summary>
+public interface ITutorialScheme
+{
+}

@@ -1,0 +1,9 @@
+namespace ZaltaVia
+{
+    /// <summary>
+    /// What a story mission is.
+    /// </summary>
+    public class MissionInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// How a side mission is timed.
+/// </summary>
+public enum MissionModEnum
+{
+    TimeToFinish
+}

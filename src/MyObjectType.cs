@@ -1,0 +1,8 @@
+/// <summary>
+/// Mode of the store and home panel.
+/// </summary>
+public enum MyObjectType
+{
+    SHOP,
+    HOUSE
+}

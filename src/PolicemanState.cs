@@ -1,0 +1,7 @@
+/// <summary>
+/// What a policeman does.
+/// </summary>
+public enum PolicemanState
+{
+    Attack
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// A traffic rule of a lane.
+/// </summary>
+[Serializable]
+public class Rule
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether a house item can be used.
+/// </summary>
+public enum StatusModelHouse
+{
+    CanUse
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Health and armour packs.
+/// </summary>
+public enum TypePackage
+{
+    FirstAid,
+    Armor
+}
