@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,8 +5,12 @@ using UnityEngine;
 /// </summary>
 public static class ControllerTerrain
 {
+    /// <summary> The height of what lies under the point, seen from high above it; the point's own height over nothing. </summary>
     public static float GetHeightByRaycast(ref Vector3 pos)
     {
-        throw new NotImplementedException();
+        RaycastHit hit;
+        if (Physics.Raycast(pos + Vector3.up * 100f, Vector3.down, out hit))
+            return hit.point.y;
+        return pos.y;
     }
 }

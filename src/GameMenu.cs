@@ -1,8 +1,7 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// The game's HUD root.
+/// The game's HUD root: views made while playing, such as the taken money, are put under it.
 /// </summary>
 public class GameMenu : MonoBehaviour
 {
@@ -13,8 +12,9 @@ public class GameMenu : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary> The view keeps its place on the screen. </summary>
     public void SetParentTakenMoneyView(Transform view)
     {
-        throw new NotImplementedException();
+        view.SetParent(transform, true);
     }
 }

@@ -25,7 +25,9 @@ public class PoliceController : MonoBehaviour
 
     public void SetStarsToZero()
     {
-        throw new NotImplementedException();
+        stars = 0;
+        if (ChangeStars != null)
+            ChangeStars(stars);
     }
 
     public void AddCrimeStar(int count)

@@ -4,9 +4,10 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// An area of the touch pad: reports the pointer going down and up on it.
+/// An area of the touch pad: reports the pointer going down and up on it. Only the active area is
+/// shown and takes touches.
 /// </summary>
-public class TouchArea : MonoBehaviour
+public class TouchArea : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     public int ID;
     public Image Image;
@@ -15,6 +16,18 @@ public class TouchArea : MonoBehaviour
 
     public void Active(bool state)
     {
-        throw new NotImplementedException();
+        gameObject.SetActive(state);
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        if (PointerDown != null)
+            PointerDown(eventData);
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        if (PointerUp != null)
+            PointerUp(eventData);
     }
 }

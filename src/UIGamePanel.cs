@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The game's HUD panel with the attack button.
+/// The game's HUD panel: the attack button's press and release come out as ClickButtonAttack.
 /// </summary>
 public class UIGamePanel : MonoBehaviour
 {
@@ -13,5 +13,12 @@ public class UIGamePanel : MonoBehaviour
     void Awake()
     {
         I = this;
+        AttackButton.Button.Callback += OnClickAttack;
+    }
+
+    void OnClickAttack(int id, bool state)
+    {
+        if (ClickButtonAttack != null)
+            ClickButtonAttack(state);
     }
 }

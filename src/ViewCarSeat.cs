@@ -13,6 +13,8 @@ public class ViewCarSeat : MonoBehaviour
     public bool CharInVehicle;
     public float SquareDistanceToBrake = 25f;
 
+    private bool isDetect;
+
     public VehicleInfo GetCurrentVehicle()
     {
         throw new NotImplementedException();
@@ -30,17 +32,20 @@ public class ViewCarSeat : MonoBehaviour
 
     public void GetOutOfVehicle()
     {
+        // A character on foot has no car to get out of.
+        if (!CharInVehicle)
+            return;
         throw new NotImplementedException();
     }
 
     public void BeginDetectVehicle()
     {
-        throw new NotImplementedException();
+        isDetect = true;
     }
 
     public void DisableDetect()
     {
-        throw new NotImplementedException();
+        isDetect = false;
     }
 
     public void StopSeatInVehicle()

@@ -38,6 +38,7 @@ namespace GameStart
                     Frame();
                     return true;
                 case "stick": return Stick(Float(a[1]), Float(a[2]));
+                case "touch": return Touch(Float(a[1]), Float(a[2]));
                 case "show": Show(); return true;
                 default:
                     output.WriteLine("unknown command: " + line);
@@ -55,14 +56,25 @@ namespace GameStart
         {
             GameObject go = Find(name);
             if (go == null) { output.WriteLine("no active object named " + name); return true; }
-            var data = new PointerEventData { pointerPress = go, position = Screen(go) };
-            foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
-            foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-            foreach (var h in go.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+            var data = new PointerEventData { pointerPress = go, pointerEnter = go, position = Screen(go) };
+            Execute<IPointerDownHandler>(go, h => h.OnPointerDown(data));
+            Execute<IPointerUpHandler>(go, h => h.OnPointerUp(data));
+            Execute<IPointerClickHandler>(go, h => h.OnPointerClick(data));
             Button button = go.GetComponent<Button>();
             if (button && button.isActiveAndEnabled && button.interactable) button.onClick.Invoke();
             Frame();
             return true;
+        }
+
+        /// <summary> The handlers of the first object from go up its parents that has any, as Unity's event system runs them. </summary>
+        static void Execute<T>(GameObject go, Action<T> call)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                T[] handlers = t.GetComponents<T>();
+                foreach (T h in handlers) call(h);
+                if (handlers.Length > 0) return;
+            }
         }
 
         static Vector2 Screen(GameObject go) => new Vector2(go.transform.position.x, go.transform.position.y);
@@ -83,6 +95,37 @@ namespace GameStart
                 data.delta = new Vector2(x, y) * radius;
                 data.position = centre + data.delta;
                 foreach (var h in go.GetComponents<IDragHandler>()) h.OnDrag(data);
+            }
+            Frame();
+            return true;
+        }
+
+        Vector2? touchDown;
+
+        /// <summary> A finger on the active touch pad area (the object named TouchPad), x and y pixels from where it went down; 0 0 lifts it. </summary>
+        public bool Touch(float x, float y)
+        {
+            GameObject go = Find("TouchPad");
+            if (go == null) { output.WriteLine("no active touch pad"); return true; }
+            Vector2 down = touchDown ?? Screen(go);
+            var data = new PointerEventData { pointerPress = go, pointerEnter = go, position = down };
+            if (x == 0f && y == 0f)
+            {
+                if (touchDown == null) return true;
+                EngineHost.SetTouch(0, down, false);
+                Execute<IPointerUpHandler>(go, h => h.OnPointerUp(data));
+                touchDown = null;
+            }
+            else
+            {
+                if (touchDown == null)
+                {
+                    touchDown = down;
+                    EngineHost.SetTouch(0, down, true);
+                    Execute<IPointerDownHandler>(go, h => h.OnPointerDown(data));
+                    Frame();
+                }
+                EngineHost.SetTouch(0, down + new Vector2(x, y), true);
             }
             Frame();
             return true;

@@ -54,6 +54,9 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Engine.Frame(dt);
         }
 
+        /// <summary> Placeholder for an animator's clips: their root walks forward at speed times the float parameter, per second. </summary>
+        public static void SetRootMotion(Animator animator, string parameter, float speed) { animator.SetRootMotion(parameter, speed); }
+
         public static void SetKey(KeyCode key, bool down)
         {
             if (down) Input.keys.Add(key);

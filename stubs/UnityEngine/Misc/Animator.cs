@@ -36,13 +36,15 @@ namespace UnityEngine
         readonly Dictionary<int, Transform> bones = new Dictionary<int, Transform>();
         internal readonly Dictionary<string, object> ik = new Dictionary<string, object>();
         int state;
+        [SerializeField] int m_RootParameter;
+        [SerializeField] float m_RootSpeed;
 
         public RuntimeAnimatorController runtimeAnimatorController;
         public bool applyRootMotion;
         public float speed = 1f;
 
-        /// <summary> The root motion of the last frame; nothing moves the bones here, so none. </summary>
-        public Vector3 deltaPosition => Vector3.zero;
+        /// <summary> The root motion of the frame: the host's placeholder clips (SetRootMotion) walk the root forward. </summary>
+        public Vector3 deltaPosition => transform.forward * (GetFloat(m_RootParameter) * m_RootSpeed * Time.deltaTime);
 
         /// <summary> The same hash for the same name, like Unity's. </summary>
         public static int StringToHash(string name)
@@ -86,6 +88,7 @@ namespace UnityEngine
         /// <summary> The bone's transform when the host mapped one (SetBone); else null, as for a model without it. </summary>
         public Transform GetBoneTransform(HumanBodyBones humanBoneId) => bones.TryGetValue((int)humanBoneId, out Transform t) ? t : null;
         internal void SetBone(HumanBodyBones bone, Transform t) { bones[(int)bone] = t; }
+        internal void SetRootMotion(string parameter, float speed) { m_RootParameter = StringToHash(parameter); m_RootSpeed = speed; }
 
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { ik["pos" + goal] = goalPosition; }
         public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { ik["rot" + goal] = goalRotation; }

@@ -34,6 +34,7 @@ namespace UnityEngine.EventSystems
         public Vector2 delta { get; set; }
         public int pointerId { get; set; }
         public GameObject pointerPress { get; set; }
+        public GameObject pointerEnter { get; set; }
     }
 
     public interface IEventSystemHandler { }
