@@ -62,6 +62,8 @@ public sealed class UIBabloBar : FreeMonoBehaviourTemplate
 		// The step is fixed when the balance changes. Example: 0 to 2345 gives a step of 1000, so
 		// the label shows 1000, then 2000, then snaps to 2345.
 		stepMoney = CalculateStep(targetMoney - currMoney);
+		if (targetMoney < currMoney)
+			stepMoney = -stepMoney;
 
 		if (isEnd && stepMoney != 0)
 		{

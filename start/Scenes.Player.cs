@@ -58,12 +58,13 @@ namespace GameStart
             look.thisTrans = CameraRig.transform;
             CameraRig.AddComponent<CameraSwitcher>().MainCamera = look;
 
+            GameControl = new GameObject("GameControl");
             Hud = Child(Canvas, "GameMenu");
             Hud.AddComponent<GameMenu>();
             GamePanel = Child(Hud, "GamePanel");
             GamePanel.AddComponent<UserInterfaceCallback>();
             BuildControls(scaler);
-            BuildHud();
+            BuildHud(GameControl.AddComponent<PackagesControl>());
 
             GameObject damage = Child(Canvas, "VisualDamagePanel");
             damage.AddComponent<Image>().color = new Color(1f, 0f, 0f, 0.3f);
@@ -73,12 +74,10 @@ namespace GameStart
             black.AddComponent<ControllerScreenBlack>().Image = black.AddComponent<Image>();
             black.GetComponent<Image>().color = Color.black;
 
-            GameControl = new GameObject("GameControl");
             GameControl.AddComponent<PlayerController>().PlayerTarget = player;
             WalkLifeController life = GameControl.AddComponent<WalkLifeController>();
             life.VisualDamagePanel = damage;
             life.PlayerRespawnPlace = PlayerRespawnPlace;
-            GameControl.AddComponent<PackagesControl>();
             GameControl.AddComponent<ControllerSavingInfo>();
             GameControl.AddComponent<PoliceController>();
         }
@@ -155,8 +154,8 @@ namespace GameStart
                 touch.Image = area.AddComponent<Image>();
             }
             ManualTouch manual = pad.AddComponent<ManualTouch>();
-            Set(manual, "ThisCanvas", scaler);
-            Set(manual, "controlStyle", ManualTouch.ControlStyle.Relative);
+            SetField(manual, "ThisCanvas", scaler);
+            SetField(manual, "controlStyle", ManualTouch.ControlStyle.Relative);
 
             GameObject attack = UiAt(GamePanel, "AttackButton", 520f, -200f, 160f);
             var elements = attack.AddComponent<UIPointerDownUpElements>();
@@ -174,7 +173,7 @@ namespace GameStart
         }
 
         /// <summary> Health and armour sliders, the money counter, the pack buttons and the pause menu. </summary>
-        static void BuildHud()
+        static void BuildHud(PackagesControl packs)
         {
             GameObject info = UiAt(GamePanel, "InfoPanel", -480f, 300f, 300f);
             UIInfoPanel panel = info.AddComponent<UIInfoPanel>();
@@ -184,8 +183,8 @@ namespace GameStart
             GameObject money = UiAt(GamePanel, "BabloBar", 480f, 300f, 200f);
             money.AddComponent<UIBabloBar>().moneyLabelText = Label(money, "MoneyText", "0");
 
-            Button(GamePanel, "HealthPackButton", -560f, 100f, () => PackagesControl.I.UseHealthPackage());
-            Button(GamePanel, "ArmorPackButton", -560f, 0f, () => PackagesControl.I.UseArmorPackage());
+            Button(GamePanel, "HealthPackButton", -560f, 100f, packs.UseHealthPackage);
+            Button(GamePanel, "ArmorPackButton", -560f, 0f, packs.UseArmorPackage);
 
             GameObject pause = Child(Hud, "Pause");
             UIPausePanel pausePanel = pause.AddComponent<UIPausePanel>();
@@ -213,7 +212,8 @@ namespace GameStart
             dialog.AdVideoSprite = new Sprite();
         }
 
-        static GameObject UiAt(GameObject parent, string name, float x, float y, float size)
+        /// <summary> A UI object at x, y from its parent's centre, size by size pixels. </summary>
+        public static GameObject UiAt(GameObject parent, string name, float x, float y, float size)
         {
             GameObject go = Child(parent, name);
             var rt = (RectTransform)go.transform;
@@ -222,7 +222,7 @@ namespace GameStart
             return go;
         }
 
-        static Text Label(GameObject parent, string name, string text)
+        public static Text Label(GameObject parent, string name, string text)
         {
             Text label = Child(parent, name).AddComponent<Text>();
             label.text = text;
@@ -230,7 +230,7 @@ namespace GameStart
         }
 
         /// <summary> A button with its image and a text of its name, calling onClick as its inspector would. </summary>
-        static Button Button(GameObject parent, string name, float x, float y, UnityAction onClick)
+        public static Button Button(GameObject parent, string name, float x, float y, UnityAction onClick)
         {
             GameObject go = UiAt(parent, name, x, y, 100f);
             Button button = go.AddComponent<Button>();
@@ -242,7 +242,7 @@ namespace GameStart
         }
 
         /// <summary> Sets a private [SerializeField] field, as the inspector does. </summary>
-        static void Set(Object target, string field, object value)
+        public static void SetField(Object target, string field, object value)
         {
             target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                   .SetValue(target, value);
