@@ -58,7 +58,9 @@ namespace GameStart
             look.thisTrans = CameraRig.transform;
             CameraRig.AddComponent<CameraSwitcher>().MainCamera = look;
 
+            // PlayerController starts first: PackagesControl takes the Healther it set in its own Start.
             GameControl = new GameObject("GameControl");
+            GameControl.AddComponent<PlayerController>().PlayerTarget = player;
             Hud = Child(Canvas, "GameMenu");
             Hud.AddComponent<GameMenu>();
             GamePanel = Child(Hud, "GamePanel");
@@ -74,7 +76,6 @@ namespace GameStart
             black.AddComponent<ControllerScreenBlack>().Image = black.AddComponent<Image>();
             black.GetComponent<Image>().color = Color.black;
 
-            GameControl.AddComponent<PlayerController>().PlayerTarget = player;
             WalkLifeController life = GameControl.AddComponent<WalkLifeController>();
             life.VisualDamagePanel = damage;
             life.PlayerRespawnPlace = PlayerRespawnPlace;
