@@ -295,7 +295,8 @@ namespace Game.Tests
             int deaths = 0, respawns = 0, global = 0;
             h.OnDeath += go => deaths++;
             h.OnResurrection += () => respawns++;
-            Healther.GlobalOnDeath += info => global += info.Victim == player.GO ? 1 : 0;
+            System.Action<InfoAboutDeathUnit> onGlobal = info => global += info.Victim == player.GO ? 1 : 0;
+            Healther.GlobalOnDeath += onGlobal;
             h.HP = 500;
             h.ARMOR = -5;
             Assert.Equal(100, h.HP);
@@ -318,6 +319,7 @@ namespace Game.Tests
             h.TakeDamage(10);
             h.HP = 0;
             Assert.Equal(1, deaths);
+            Healther.GlobalOnDeath -= onGlobal;
             Assert.Equal(1, global);
             Assert.Equal(0, GLOBAL_STATIC_INFO.PD.CurrentHealth);
             h.Set_Health_Armor(0, 10);

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Animator and its types): a data holder that stores
 // parameters, triggers, layer weights and the state it was told to play, and the IK goals it was
-// given; it animates nothing.
+// given; it animates nothing but the root, which the host's placeholder clips walk forward.
 using System.Collections.Generic;
 
 namespace UnityEngine
