@@ -125,6 +125,12 @@ public class ChooseWeaponController : MonoBehaviour
         // ChangeInnerWeapon must be set before any Change event fires; Start sets it through
         // OnCloseChoosePanel.
         ChangeInnerWeapon();
+        // The sniper rifle in hand opens the scope mode; any other weapon closes it.
+        if (weapon.CurrentTypeWeapon == WeaponsSubTypes.CARABIN)
+        {
+            if (SniperRifleOn != null) SniperRifleOn();
+        }
+        else if (SniperRifleOff != null) SniperRifleOff();
     }
 
     void OnChangeWeapon(Weapon weapon)

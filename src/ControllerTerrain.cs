@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,8 +5,21 @@ using UnityEngine;
 /// </summary>
 public static class ControllerTerrain
 {
+    /// <summary> The layers of the ground: the Default layer. </summary>
+    public static int GroundLayers = 1;
+
+    /// <summary> Starts the downward ray from this far above the point. </summary>
+    public static float RayHeight = 100f;
+
+    /// <summary>
+    /// The height of the ground under pos, found by a ray from above; pos.y is set to it. With no
+    /// ground under it, pos is left as it is and its height returned.
+    /// </summary>
     public static float GetHeightByRaycast(ref Vector3 pos)
     {
-        throw new NotImplementedException();
+        RaycastHit hit;
+        if (Physics.Raycast(pos + Vector3.up * RayHeight, Vector3.down, out hit, float.PositiveInfinity, GroundLayers))
+            pos.y = hit.point.y;
+        return pos.y;
     }
 }

@@ -36,7 +36,8 @@ public sealed class SniperRifleControl : MonoBehaviour
 	public float MaxAngle = 60f;
 	public float MinAngle = -45f;
 
-	SniperControlState state;
+	// Starts apart from Off, so that setting Off in Start applies it.
+	SniperControlState state = SniperControlState.On;
 	public SniperControlState State {
 		get { return state; }
 		set {

@@ -9,4 +9,11 @@ public abstract class TriggerElement : MonoBehaviour
     public Func<GameObject, bool> Conditions;
 
     protected abstract void EnterToTrigger(GameObject sender);
+
+    void OnTriggerEnter(Collider other)
+    {
+        GameObject sender = TriggerZone.Sender(other);
+        if (Conditions == null || Conditions(sender))
+            EnterToTrigger(sender);
+    }
 }

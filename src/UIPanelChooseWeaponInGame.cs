@@ -1,8 +1,10 @@
 using System;
+using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The weapon choice of the HUD: next and previous buttons, sprite and ammo.
+/// The weapon choice of the HUD: buttons 0 previous and 1 next, button 2 shows the weapon in hand
+/// and opens the pause panel; the ammo label.
 /// </summary>
 [Serializable]
 public class UIPanelChooseWeaponInGame
@@ -10,8 +12,12 @@ public class UIPanelChooseWeaponInGame
     public UIPointerDownUpElements ButtonsChooseWeapon;
     public Text LabelCountAmmoInGame;
 
-    public void SetSprite(int current, int next)
+    /// <summary> The weapons' sprites, by sub-type value. </summary>
+    public Sprite[] WeaponSprites;
+
+    /// <summary> Shows the sprite of sub-type value idSprite on button id. </summary>
+    public void SetSprite(int id, int idSprite)
     {
-        throw new NotImplementedException();
+        ButtonsChooseWeapon.SetTriggerSprite(id, WeaponSprites[idSprite]);
     }
 }

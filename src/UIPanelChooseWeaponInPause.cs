@@ -1,26 +1,50 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// The weapon choice of the pause menu.
+/// The weapon choice of the pause menu: a button per sub-type value takes that weapon, button
+/// CloseId closes the panel; the weapon in hand is marked and its ammo shown.
 /// </summary>
 [Serializable]
 public class UIPanelChooseWeaponInPause
 {
+    public GameObject Panel;
+    public UIPointerDownUpElements ButtonsWeapons;
+    public int CloseId = 9;
+    public Text LabelCountAmmo;
     public event Action<int, bool> OnActive;
+    private Weapon weapon;
 
     public void Active(bool state)
     {
-        throw new NotImplementedException();
+        Panel.SetActive(state);
+        if (OnActive != null)
+            OnActive(0, state);
     }
 
     public void Init(Weapon weapon)
     {
-        throw new NotImplementedException();
+        if (this.weapon == null)
+            ButtonsWeapons.Callback += OnClickButton;
+        this.weapon = weapon;
+    }
+
+    private void OnClickButton(int id, bool state)
+    {
+        if (state)
+            return;
+        if (id == CloseId)
+            Active(false);
+        else
+            PlayerController.I.ControlWeapon.ChooseWeapon((WeaponsSubTypes)id);
     }
 
     public void OnUpdateUIPanelChooseWeaponInPause()
     {
-        throw new NotImplementedException();
+        for (int i = 0; i < CloseId; i++)
+            ButtonsWeapons.ShowVisual(i, i == (int)weapon.CurrentTypeWeapon);
+        PropertiesWeapon pw = weapon.PW;
+        LabelCountAmmo.text = (pw == null || pw.UnlimitAmmo) ? string.Empty : pw.CurCountAmmoInCage + "/" + pw.CountAmmo;
     }
 }
