@@ -1,6 +1,6 @@
 // Weapons and combat in the level: the weapon HUD, the crosshairs, the sniper scope, the police
-// stars, the hit effects, a rocket launcher and some characters to fight; and the prefabs of
-// drops, the money popup, the rocket and its explosion.
+// stars, the hit effects, a rocket launcher and some characters to fight; and the prefabs of the
+// ammo drop, the rocket and its explosion.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,11 +17,6 @@ namespace GameStart
 
         static partial void CombatResources()
         {
-            EngineHost.RegisterResource("Prefab/Money", EngineHost.Prefab("Money", go =>
-            {
-                go.AddComponent<BoxCollider>().isTrigger = true;
-                go.AddComponent<BabloDropItem>().CountMoney = 50;
-            }));
             EngineHost.RegisterResource("Prefab/PistolCash", EngineHost.Prefab("PistolCash", go =>
             {
                 go.AddComponent<BoxCollider>().isTrigger = true;
@@ -29,13 +24,6 @@ namespace GameStart
                 drop.TypeWeapon = WeaponsKinds.PISTOL;
                 drop.ammo = 17;
             }));
-            EngineHost.RegisterResource("Prefab/TakenMoneyView", EngineHost.Prefab("TakenMoneyView", go =>
-            {
-                go.AddComponent<RectTransform>();
-                go.AddComponent<UIMoneyTake>();
-                Child(go, "Amount").AddComponent<Text>();
-            }));
-
             Explosion = EngineHost.Prefab("Explosion", go =>
             {
                 go.AddComponent<ParticleSystem>();
