@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The weapon choice of the pause menu: a button per sub-type value takes that weapon, button
-/// CloseId closes the panel; the weapon in hand is marked and its ammo shown.
+/// CloseId closes the panel.
 /// </summary>
 [Serializable]
 public class UIPanelChooseWeaponInPause
@@ -40,11 +40,13 @@ public class UIPanelChooseWeaponInPause
             PlayerController.I.ControlWeapon.ChooseWeapon((WeaponsSubTypes)id);
     }
 
+    /// <summary> Shows the buttons of the fists and of the weapons the character has, and the rounds of the one in hand. </summary>
     public void OnUpdateUIPanelChooseWeaponInPause()
     {
+        PropertiesWeapon pw = null;
         for (int i = 0; i < CloseId; i++)
-            ButtonsWeapons.ShowVisual(i, i == (int)weapon.CurrentTypeWeapon);
-        PropertiesWeapon pw = weapon.PW;
+            ButtonsWeapons.ShowVisual(i, i == (int)WeaponsSubTypes.FISTS || weapon.data.CheckAvailableWeapon((WeaponsSubTypes)i, ref pw));
+        pw = weapon.PW;
         LabelCountAmmo.text = (pw == null || pw.UnlimitAmmo) ? string.Empty : pw.CurCountAmmoInCage + "/" + pw.CountAmmo;
     }
 }

@@ -39,6 +39,8 @@ namespace GameStart
                     return true;
                 case "stick": return Stick(Float(a[1]), Float(a[2]));
                 case "touch": return Touch(Float(a[1]), Float(a[2]));
+                case "press": return Press(a[1], a[2] == "down");
+                case "slide": return Slide(a[1], Float(a[2]));
                 case "show": Show(); return true;
                 default:
                     output.WriteLine("unknown command: " + line);
@@ -62,6 +64,28 @@ namespace GameStart
             Execute<IPointerClickHandler>(go, h => h.OnPointerClick(data));
             Button button = go.GetComponent<Button>();
             if (button && button.isActiveAndEnabled && button.interactable) button.onClick.Invoke();
+            Frame();
+            return true;
+        }
+
+        /// <summary> A finger held down on the named object, or lifted from it. </summary>
+        public bool Press(string name, bool down)
+        {
+            GameObject go = Find(name);
+            if (go == null) { output.WriteLine("no active object named " + name); return true; }
+            var data = new PointerEventData { pointerPress = go, pointerEnter = go, position = Screen(go) };
+            if (down) Execute<IPointerDownHandler>(go, h => h.OnPointerDown(data));
+            else Execute<IPointerUpHandler>(go, h => h.OnPointerUp(data));
+            Frame();
+            return true;
+        }
+
+        /// <summary> Drags the named slider to the value. </summary>
+        public bool Slide(string name, float value)
+        {
+            Slider slider = Find(name)?.GetComponent<Slider>();
+            if (slider == null) { output.WriteLine("no active slider named " + name); return true; }
+            slider.value = value;
             Frame();
             return true;
         }

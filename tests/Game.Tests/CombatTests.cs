@@ -1,5 +1,7 @@
 using System.Linq;
+using GameStart;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -7,6 +9,62 @@ namespace Game.Tests
     /// <summary> Issue 5: weapons, shooting, melee, the sniper scope, rockets, police stars, drops. </summary>
     public class CombatTests : GameTest
     {
+        /// <summary> The level, loaded from the menu, with the player's rounds saved as given. </summary>
+        CharacterInfo Level(string ammo = "0=34|2=16|3=60|4=10")
+        {
+            PlayerPrefs.SetInt("Tutorial", 1);
+            PlayerPrefs.SetString("CountAmmoWeapons", ammo);
+            EngineHost.LoadScene(0);
+            Input.Wait(0.2f);
+            Assert.Equal(2, EngineHost.ActiveScene);
+            return Player.Info;
+        }
+
+        static Image Element(string name) => EngineHost.Objects().First(go => go.name == name).GetComponent<Image>();
+
+        [Fact]
+        public void TheWeaponButtonsCycleTheGunsAndFistsAndShowTheWeaponAndItsRounds()
+        {
+            CharacterInfo player = Level();
+            ChooseWeaponController choose = ChooseWeaponController.Instance;
+            Text ammo = choose.UIPanelInGame.LabelCountAmmoInGame;
+            ButtonAttack attack = choose.AttackButton;
+            Assert.Equal(WeaponsSubTypes.FISTS, player.WeaponControl.CurrentTypeWeapon);
+            Assert.False(ammo.enabled);
+            Assert.Same(attack.HandsOff, Element("AttackButton").sprite);
+
+            var seen = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < 5; i++)
+            {
+                Input.Run("tap NextWeapon");
+                seen.Add(player.WeaponControl.CurrentTypeWeapon + " " + (ammo.enabled ? ammo.text : "-"));
+                Assert.Same(choose.UIPanelInGame.WeaponSprites[(int)player.WeaponControl.CurrentTypeWeapon], Element("CurrentWeapon").sprite);
+            }
+            Assert.Equal(new[] { "SHOTGUN 8/16", "M4 30/60", "CARABIN 5/10", "GLOCK 17/34", "FISTS -" }, seen);
+            Input.Run("tap PrevWeapon");
+            Assert.Equal(WeaponsSubTypes.GLOCK, player.WeaponControl.CurrentTypeWeapon);
+            Assert.Same(attack.ShootOff, Element("AttackButton").sprite);
+
+            // The attack button shoots with a gun and fights with the fists.
+            Input.Run("tap AttackButton");
+            Assert.Equal("16/33", ammo.text);
+            Input.Run("tap NextWeapon");
+            Input.Run("press AttackButton down");
+            Assert.True(player.DamagerControl.FightMode);
+            Assert.Equal("16/33", ammo.text);
+            Input.Run("press AttackButton up");
+            Input.Wait(0.6f);
+            Assert.False(player.DamagerControl.FightMode);
+
+            // The weapons panel takes a weapon by its button and shows its rounds.
+            Input.Run("tap CurrentWeapon");
+            Input.Run("tap Weapon3");
+            Assert.Equal(WeaponsSubTypes.M4, player.WeaponControl.CurrentTypeWeapon);
+            Assert.Equal("30/60", choose.UIPanelInPause.LabelCountAmmo.text);
+            Input.Run("tap CloseWeapons");
+            Assert.Equal("30/60", ammo.text);
+            Assert.Empty(EngineHost.Errors);
+        }
         [Fact]
         public void AmmoIsSpentAtTheWeaponsPaceReloadedAndKeptWithinItsLimits()
         {

@@ -45,7 +45,7 @@ namespace UnityEngine
                                    int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
             Raycast(origin, direction, out RaycastHit _, maxDistance, layerMask, queryTriggerInteraction);
 
-        /// <summary> The nearest collider whose bounds the ray enters within maxDistance. </summary>
+        /// <summary> The nearest collider whose bounds the ray enters within maxDistance; as in Unity, not one it starts inside. </summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity,
                                    int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
@@ -56,7 +56,7 @@ namespace UnityEngine
             {
                 if (!Hits(c, layerMask, queryTriggerInteraction)) continue;
                 Bounds b = c.bounds;
-                if (!b.IntersectRay(ray, out float d) || d > maxDistance || (found && d >= hitInfo.distance)) continue;
+                if (b.Contains(origin) || !b.IntersectRay(ray, out float d) || d > maxDistance || (found && d >= hitInfo.distance)) continue;
                 Vector3 p = ray.GetPoint(d);
                 found = true;
                 hitInfo = new RaycastHit { point = p, distance = d, collider = c, normal = Normal(b, p, ray.direction) };
