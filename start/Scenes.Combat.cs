@@ -53,7 +53,7 @@ namespace GameStart
             CharacterInfo player = PlayerObject.GetComponent<CharacterInfo>();
             // Every gun is the player's; their rounds come from the player data.
             Arm(player, false, WeaponsSubTypes.GLOCK, WeaponsSubTypes.SHOTGUN, WeaponsSubTypes.M4, WeaponsSubTypes.CARABIN);
-            Fist(player);
+            Fighter(player);
             GameObject rocketStart = new GameObject("RocketStart");
             rocketStart.transform.SetParent(PlayerObject.transform, false);
             rocketStart.transform.localPosition = new Vector3(0f, 1.5f, 1f);
@@ -136,7 +136,7 @@ namespace GameStart
             Arm(Cop, true, WeaponsSubTypes.GLOCK);
             Cop.gameObject.AddComponent<Policeman>();
             Passerby = Npc("Passerby", new Vector3(-8f, 0f, 4f), "Victim");
-            GameObject ammo = Object.Instantiate(GlobalPrefabInfo.Get("PistolCash"), new Vector3(0f, 0.5f, -4f), Quaternion.identity);
+            GameObject ammo = Object.Instantiate(GlobalPrefabInfo.Get("PistolCash"), new Vector3(-4f, 0.5f, 2f), Quaternion.identity);
             ammo.name = "PistolAmmo";
         }
 
@@ -147,7 +147,7 @@ namespace GameStart
             npc.gameObject.tag = tag;
             npc.gameObject.layer = 8;
             npc.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
-            Fist(npc);
+            Fighter(npc);
             return npc;
         }
 
@@ -165,12 +165,13 @@ namespace GameStart
                 character.GetComponent<Weapon>().CurrentTypeWeapon = guns[0];
         }
 
-        /// <summary> The right fist: a small trigger in front of the chest. </summary>
-        static void Fist(CharacterInfo character)
+        /// <summary> The right fist, a small trigger in front of the chest, and the get-up state (1 s) that ends a knock-down. </summary>
+        static void Fighter(CharacterInfo character)
         {
+            EngineHost.SetStateClip(character.GetComponent<Animator>(), "FallBack", 2, 1f, new AnimatorStateEvents { TypeEvent = 1 });
             var fist = new GameObject("Fist");
             fist.transform.SetParent(character.transform, false);
-            fist.transform.localPosition = new Vector3(0.2f, 1.3f, 0.5f);
+            fist.transform.localPosition = new Vector3(0.2f, 1.3f, 0.9f);
             SphereCollider hand = fist.AddComponent<SphereCollider>();
             hand.radius = 0.3f;
             hand.isTrigger = true;

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: the player loop. It keeps the live objects, calls the scripts'
 // messages in Unity's order (Awake and OnEnable on creation or activation, Start before the first
-// Update, FixedUpdate with the physics step, Update, coroutines and Invoke, LateUpdate, end of frame,
-// then the destroys), copies hierarchies for Instantiate and loads the host's scenes.
+// Update, FixedUpdate with the physics step, Update, the animators, coroutines and Invoke,
+// LateUpdate, end of frame, then the destroys), copies hierarchies for Instantiate and loads the
+// host's scenes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -282,6 +283,8 @@ namespace UnityEngine
             }
             RunStarts();
             foreach (MonoBehaviour mb in Started()) if (mb.live) CallMessage(mb, "Update", null);
+            foreach (GameObject go in SceneObjects())
+                foreach (Animator a in go.GetComponents<Animator>()) if (a.isActiveAndEnabled) a.Tick(Time.deltaTime);
             RunCoroutines(Phase.AfterUpdate);
             RunInvokes();
             AdvanceSceneLoads();

@@ -38,6 +38,11 @@ namespace UnityEngine
         int state;
         [SerializeField] int m_RootParameter;
         [SerializeField] float m_RootSpeed;
+        [SerializeField] int m_ClipParameter;
+        [SerializeField] int m_ClipValue;
+        [SerializeField] float m_ClipLength;
+        [SerializeField] StateMachineBehaviour m_ClipBehaviour;
+        float clipTime;
 
         public RuntimeAnimatorController runtimeAnimatorController;
         public bool applyRootMotion;
@@ -89,6 +94,24 @@ namespace UnityEngine
         public Transform GetBoneTransform(HumanBodyBones humanBoneId) => bones.TryGetValue((int)humanBoneId, out Transform t) ? t : null;
         internal void SetBone(HumanBodyBones bone, Transform t) { bones[(int)bone] = t; }
         internal void SetRootMotion(string parameter, float speed) { m_RootParameter = StringToHash(parameter); m_RootSpeed = speed; }
+
+        internal void SetStateClip(string parameter, int value, float length, StateMachineBehaviour behaviour)
+        {
+            m_ClipParameter = StringToHash(parameter);
+            m_ClipValue = value;
+            m_ClipLength = length;
+            m_ClipBehaviour = behaviour;
+        }
+
+        /// <summary> The frame's step of the host's placeholder state (SetStateClip): it ends when its clip has played. </summary>
+        internal void Tick(float dt)
+        {
+            if (m_ClipBehaviour == null || GetInteger(m_ClipParameter) != m_ClipValue) { clipTime = 0f; return; }
+            clipTime += dt;
+            if (clipTime < m_ClipLength) return;
+            clipTime = 0f;
+            m_ClipBehaviour.OnStateExit(this, new AnimatorStateInfo { m_Hash = m_ClipParameter, m_Time = 1f }, 0);
+        }
 
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { ik["pos" + goal] = goalPosition; }
         public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { ik["rot" + goal] = goalRotation; }
