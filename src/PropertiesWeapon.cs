@@ -99,7 +99,7 @@ public class PropertiesWeapon
             Changed();
     }
 
-    /// <summary> The weapon is put away: a reload under way is dropped with it. </summary>
+    /// <summary> The weapon is put away: the wait for its next shot, or for its reload, ends. </summary>
     public void DeactivePW()
     {
         nextShotTime = 0f;

@@ -16,9 +16,11 @@ public class UIPanelChooseWeaponInPause
     public event Action<int, bool> OnActive;
     private Weapon weapon;
 
+    /// <summary> Opening the panel stops the game's time, closing it lets time run again. </summary>
     public void Active(bool state)
     {
         Panel.SetActive(state);
+        TimeManager.SetScaleTime(state ? 0f : 1f);
         if (OnActive != null)
             OnActive(0, state);
     }

@@ -12,8 +12,8 @@ namespace GameStart
         public static GameObject Rocket, Explosion;
 
         /// <summary> The impact effects by surface (0 wood, 1 metal, 2 other, 3 dirt, 4 sand, 5 flesh) and the blood pool. </summary>
-        public static GameObject[] HitEffects;
-        public static GameObject BloodPool;
+        static GameObject[] HitEffects;
+        static GameObject BloodPool;
 
         static partial void CombatResources()
         {
@@ -45,6 +45,7 @@ namespace GameStart
                 HitEffects[i] = EngineHost.Prefab("Hit" + i, go => go.AddComponent<ParticleSystem>());
             BloodPool = EngineHost.Prefab("BloodPool", go => new GameObject("Blood", typeof(ParticleSystem)).transform.SetParent(go.transform, false));
         }
+
         /// <summary> The armed bandit, the unarmed thug, the policeman and the passer-by of the level. </summary>
         public static CharacterInfo Bandit, Thug, Cop, Passerby;
 

@@ -58,10 +58,12 @@ namespace Game.Tests
 
             // The weapons panel takes a weapon by its button and shows its rounds.
             Input.Run("tap CurrentWeapon");
+            Assert.Equal(0f, Time.timeScale);
             Input.Run("tap Weapon3");
             Assert.Equal(WeaponsSubTypes.M4, player.WeaponControl.CurrentTypeWeapon);
             Assert.Equal("30/60", choose.UIPanelInPause.LabelCountAmmo.text);
             Input.Run("tap CloseWeapons");
+            Assert.Equal(1f, Time.timeScale);
             Assert.Equal("30/60", ammo.text);
             Assert.Empty(EngineHost.Errors);
         }
@@ -78,6 +80,7 @@ namespace Game.Tests
             Assert.Same(Scenes.Passerby.transform, PlayerCrosshair.Instance.TARGET);
             Input.Wait(0.1f);
             Assert.Equal(85, victim.HP);
+            Assert.Equal(0.85f, EnemyHealthController.Instance.HealthSlider.value, 3);
             Assert.Equal("16/33", ammo.text);
             GameObject effect = EngineHost.Objects().Single(g => g.name == "Hit2(Clone)" && g.activeSelf);
             Assert.InRange((effect.transform.position - victim.transform.position).magnitude, 0f, 2f);
