@@ -6,10 +6,10 @@ using UnityEngine;
 public static class ControllerTerrain
 {
     /// <summary> The layers of the ground: the Default layer. </summary>
-    public static int GroundLayers = 1;
+    private const int GroundLayers = 1;
 
-    /// <summary> Starts the downward ray from this far above the point. </summary>
-    public static float RayHeight = 100f;
+    /// <summary> The downward ray starts this far above the point. </summary>
+    private const float RayHeight = 100f;
 
     /// <summary>
     /// The height of the ground under pos, found by a ray from above; pos.y is set to it. With no
