@@ -1,6 +1,7 @@
 /// <summary>
-/// Kind of a check point.
+/// Kind of a check point: the only kind is the point standing in one place.
 /// </summary>
 public enum CheckPointType
 {
+    Stationary
 }
