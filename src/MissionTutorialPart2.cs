@@ -34,11 +34,17 @@ public class MissionTutorialPart2 : MonoBehaviour, ITask<MissionTutorialMain>
         manager.TaskComplete();
     }
 
+    /// <summary>
+    /// Removing before adding keeps single subscriptions when a restarted part gets here again.
+    /// </summary>
     private void StartMoveToContainer()
     {
         CheckPointArrow.Instance.AddTarget(target);
+        PlayerController.I.CarControl.InVeh -= ChangeArrowTargetCP;
         PlayerController.I.CarControl.InVeh += ChangeArrowTargetCP;
+        PlayerController.I.CarControl.OutVeh -= ChangeArrowTargetCar;
         PlayerController.I.CarControl.OutVeh += ChangeArrowTargetCar;
+        Checkpoint.Enter -= EndPart;
         Checkpoint.Enter += EndPart;
     }
 
@@ -81,6 +87,7 @@ public class MissionTutorialPart2 : MonoBehaviour, ITask<MissionTutorialMain>
     public void TaskStart(MissionTutorialMain task)
     {
         manager = task;
+        stateTask = 0;
         CheckPointArrow.Instance.Clear();
 
         manager.Global.Crane = Crane;
@@ -156,6 +163,7 @@ public class MissionTutorialPart2 : MonoBehaviour, ITask<MissionTutorialMain>
         Z.AI.SetTarget(PosZ);
         TSTrafficSpawner.I.ActiveAllCars(false, true);
 
+        Z.AI.WasReachedTarget -= ZComplete;
         Z.AI.WasReachedTarget += ZComplete;
     }
 
@@ -185,7 +193,8 @@ public class MissionTutorialPart2 : MonoBehaviour, ITask<MissionTutorialMain>
     }
 
     /// <summary>
-    /// stateTask 2 marks a failure already started, so repeated car deaths fade and fail only once.
+    /// stateTask 2 marks a failure already started, so repeated car deaths fade and fail only once;
+    /// TaskStart clears it for the restarted part.
     /// </summary>
     public void TaskBreak()
     {

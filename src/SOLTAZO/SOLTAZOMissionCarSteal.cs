@@ -138,7 +138,7 @@ namespace SOLTAZO
 
             Player.Info.LifeControl.OnDeath -= PlayerIsDead;
 
-            UnityEngine.Object.Destroy(curVeh);
+            UnityEngine.Object.Destroy(curVeh.GO);
 
             if (info.TypeMissionMod == MissionModEnum.TimeToFinish)
             {
