@@ -98,10 +98,14 @@ public sealed class CarDetails : VehicleDetails
             }
             else
             {
-                // Passengers that cannot die are put out through the next door in turn.
+                // Passengers that cannot die are put out, as KickAllPassengers does: by their own
+                // car control, or else through the next door in turn.
                 if (passInfo.LifeControl.Immortal || passInfo.LifeControl.isInvulnerable)
                 {
-                    ExitPassenger(passenger, door++);
+                    if (passInfo.GetCarControl != null)
+                        passInfo.GetCarControl.GetOutOfVehicle();
+                    else
+                        ExitPassenger(passenger, door++);
                 }
                 else
                 {

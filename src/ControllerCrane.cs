@@ -72,7 +72,11 @@ public class ControllerCrane : MonoBehaviour {
             else if (GetArrowDeviation () < 180f && GetArrowDeviation () >= 0.5f)
                 Move (Mathf.Max (2f, currPos - upPos), Mathf.Max (-0.2f, -GetArrowDeviation ()));
             else
+            {
+                // The arm is back; the magnet may still be rising to upPos.
                 shoulder.localRotation = Quaternion.Euler (0f, startAngle, 0f);
+                Move (Mathf.Max (2f, currPos - upPos), 0f);
+            }
         }
     }
 

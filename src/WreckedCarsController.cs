@@ -1,20 +1,29 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Keeps the wrecked cars of the level.
+/// Keeps the wrecks of the level's destroyed cars until they are cleared.
 /// </summary>
 public class WreckedCarsController : MonoBehaviour
 {
     public static WreckedCarsController I;
+
+    readonly List<GameObject> wrecks = new List<GameObject>();
 
     void Awake()
     {
         I = this;
     }
 
+    public void Add(GameObject wreck)
+    {
+        wrecks.Add(wreck);
+    }
+
     public void Clear()
     {
-        throw new NotImplementedException();
+        foreach (GameObject wreck in wrecks)
+            Destroy(wreck);
+        wrecks.Clear();
     }
 }

@@ -131,6 +131,20 @@ namespace UnityEngine
         public float breakForce = float.PositiveInfinity;
     }
 
-    /// <summary> Holds its own body at the same place relative to the connected body. </summary>
-    public sealed class FixedJoint : Joint { }
+    /// <summary> Holds the connected body at the place it had, relative to this joint's object, when it was connected. </summary>
+    public sealed class FixedJoint : Joint
+    {
+        Rigidbody heldBody;
+        Vector3 heldOffset;
+
+        internal void Hold()
+        {
+            if (connectedBody != heldBody)
+            {
+                heldBody = connectedBody;
+                if (heldBody) heldOffset = transform.InverseTransformPoint(heldBody.position);
+            }
+            if (heldBody) heldBody.position = transform.TransformPoint(heldOffset);
+        }
+    }
 }

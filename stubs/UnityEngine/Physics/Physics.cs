@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.Physics): colliders are boxes by their world bounds;
 // Raycast and OverlapSphere test those bounds, and the physics step moves rigidbodies by their
-// velocity and sends trigger and collision messages when bounds start or stop overlapping. No more
-// physics than that.
+// velocity, lets fixed joints hold their bodies and sends trigger and collision messages when
+// bounds start or stop overlapping. No more physics than that.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -45,7 +45,7 @@ namespace UnityEngine
                                    int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
             Raycast(origin, direction, out RaycastHit _, maxDistance, layerMask, queryTriggerInteraction);
 
-        /// <summary> The nearest collider whose bounds the ray enters within maxDistance. </summary>
+        /// <summary> The nearest collider whose bounds the ray enters within maxDistance; as in Unity, a collider the ray starts inside is not hit. </summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity,
                                    int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
@@ -56,7 +56,7 @@ namespace UnityEngine
             {
                 if (!Hits(c, layerMask, queryTriggerInteraction)) continue;
                 Bounds b = c.bounds;
-                if (!b.IntersectRay(ray, out float d) || d > maxDistance || (found && d >= hitInfo.distance)) continue;
+                if (b.Contains(origin) || !b.IntersectRay(ray, out float d) || d > maxDistance || (found && d >= hitInfo.distance)) continue;
                 Vector3 p = ray.GetPoint(d);
                 found = true;
                 hitInfo = new RaycastHit { point = p, distance = d, collider = c, normal = Normal(b, p, ray.direction) };
@@ -93,6 +93,8 @@ namespace UnityEngine
         {
             foreach (Rigidbody rb in Engine.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<Rigidbody>()).ToArray())
                 rb.Move(dt);
+            foreach (FixedJoint joint in Engine.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<FixedJoint>()).ToArray())
+                joint.Hold();
 
             Collider[] live = Live();
             var now = new HashSet<(Collider, Collider)>();

@@ -1,0 +1,163 @@
+using System.Linq;
+using CARS.VisualEffects;
+using GameStart;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary> Issue 6: vehicles and the world. </summary>
+    public class VehicleTests : GameTest
+    {
+        void Level()
+        {
+            EngineHost.LoadScene(2);
+            Input.Frame();
+        }
+
+        static CarInfo[] Cars() => Object.FindObjectsOfType<CarInfo>();
+
+        static GameObject Named(string name) => EngineHost.Objects().FirstOrDefault(go => go.name == name);
+
+        [Fact]
+        public void WaterKillsACarThatExplodesAndLeavesAWreckUntilCleared()
+        {
+            Level();
+            CarInfo car = Cars()[0];
+            int deaths = 0, afterDeaths = 0;
+            car.LifeControl.OnDeath += go => deaths++;
+            car.LifeControl.OnAfterDeath += go => { afterDeaths++; Assert.Equal(1, deaths); };
+            car.TF.position = new Vector3(0f, 0f, -47f);
+            car.RB.velocity = new Vector3(0f, 0f, -10f);
+            Input.Wait(0.5f);
+
+            Assert.Equal((1, 1), (deaths, afterDeaths));
+            Assert.False(car.GO.activeSelf);
+            GameObject wreck = EngineHost.Objects().Single(go => go.CompareTag("Wreck"));
+            Assert.StartsWith("W_", wreck.name);
+            Assert.NotNull(Named("Explosion(Clone)"));
+            WreckedCarsController.I.Clear();
+            Input.Frame();
+            Assert.False(wreck);
+            car.GO.SetActive(true);
+            Assert.Equal(car.LifeControl.MaxLifes, car.LifeControl.Lifes);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void DamageLowersLifeExceptForImmortalAndDeadCars()
+        {
+            Level();
+            CarLife life = Cars()[0].LifeControl;
+            int deaths = 0;
+            life.OnDeath += go => deaths++;
+            life.SetDamage(400f);
+            Assert.Equal(600f, life.Lifes);
+            life.Immortal = true;
+            life.SetDamage(5000f);
+            Assert.Equal(600f, life.Lifes);
+            life.Immortal = false;
+            life.SetDamage(600f);
+            life.SetDamage(10f);
+            Assert.Equal((0f, 1), (life.Lifes, deaths));
+            life.SetDefault();
+            Assert.Equal(1000f, life.Lifes);
+        }
+
+        [Fact]
+        public void CarsTakeARandomCatalogueColourUnlessOneWasSet()
+        {
+            Level();
+            var palette = Enumerable.Range(0, 200).Select(i => { StaticCarData.GetRandomColorCarByID(1, out Color c); return c; }).Distinct().ToArray();
+            foreach (CarInfo car in Cars())
+                Assert.Contains(car.Details.ModelRenderer.material.color, palette);
+
+            GameObject prefab = StaticCarData.GetPrefabCarID(8);
+            Assert.Equal("Dominator", prefab.name);
+            CarInfo painted = Object.Instantiate(prefab).GetComponent<CarInfo>();
+            painted.Details.SetColor(new Color(0.3f, 0.3f, 0.3f));
+            Input.Frame();
+            Assert.Equal(new Color(0.3f, 0.3f, 0.3f), painted.Details.ModelRenderer.material.color);
+
+            Assert.False(StaticCarData.IsColorByID(10));
+            Assert.False(StaticCarData.GetRandomColorCarByID(0, out _));
+            Assert.Equal(16, StaticCarData.CountCars);
+            StaticCarData.CreateCarByIDAtPosition(8, new Vector3(50f, 0f, 50f), Quaternion.identity);
+            CarInfo parked = Cars().Single(c => c.TF.position == new Vector3(50f, 0f, 50f));
+            Assert.False(parked.AI.enabled || parked.Navigation.enabled);
+        }
+
+        [Fact]
+        public void EffectsAppearByNameAtThePlaceOrParentAndGoOffAfterTheirTime()
+        {
+            Level();
+            CarInfo car = Cars().First(c => c.TF.position == new Vector3(20f, 0f, -20f));
+            GameObject sparks = VisualEffectController.AddSparks(new DefaultParameters(new Vector3(1f, 2f, 3f), Quaternion.identity));
+            Assert.Equal(new Vector3(1f, 2f, 3f), sparks.transform.position);
+            GameObject fire = CarVisualEffectController.AddFire(new DefaultParameters(car.TF));
+            Assert.Same(car.TF, fire.transform.parent);
+            Assert.Equal(car.TF.position, fire.transform.position);
+            GameObject smoke = CarVisualEffectController.AddSmoke(new DefaultParameters("x", car.TF, Vector3.up, Quaternion.identity));
+            Assert.Equal(car.TF.position + Vector3.up, smoke.transform.position);
+            GameObject wheel = CarVisualEffectController.AddWheelEffect(new DefaultParameters(CarVisualEffectController.wheelSlipSand, Vector3.zero, Quaternion.identity));
+            Assert.Equal(new[] { "Sparks(Clone)", "CarEngineFire(Clone)", "CarEngineSmoke(Clone)", "wheelSlipSand(Clone)" },
+                         new[] { sparks.name, fire.name, smoke.name, wheel.name });
+
+            Vector3 near = car.TF.position + Vector3.left * 6f;
+            GameObject blast = VisualEffectController.AddExplosion(new DefaultParameters(near, Quaternion.identity), true, true, 8f);
+            Assert.Equal(8f, blast.GetComponent<ExplosionPhysicsForce>().explosionForce);
+            Input.Wait(0.2f);
+            Assert.Equal(100f, car.LifeControl.Lifes, 1f);
+            Assert.True(car.TF.position.x > 20.05f);
+            Input.Wait(2f);
+            Assert.False(sparks.activeSelf);
+            Assert.False(blast.activeSelf);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void TheCraneKeysLowerTheMagnetOnTheBoxTurnTheArmDropAndReset()
+        {
+            Level();
+            ControllerCrane crane = Scenes.Crane.GetComponent<ControllerCrane>();
+            Transform box = Scenes.CraneBox.transform;
+            bool picked = false;
+            crane.OnPickedUp += () => picked = true;
+
+            Input.Run("key DownArrow down");
+            Input.Wait(4f);
+            Input.Run("key DownArrow up");
+            Assert.True(picked);
+            Assert.Equal(-11f, crane.GetMagnetHeight());
+            Input.Run("key UpArrow down");
+            Input.Wait(1f);
+            Input.Run("key UpArrow up");
+            Assert.InRange(box.position.y, 3f, 4.5f);
+
+            Input.Run("key RightArrow down");
+            Input.Wait(0.75f);
+            Input.Run("key RightArrow up");
+            Assert.InRange(crane.GetArrowDeviation(), 80f, 100f);
+            Input.Frame();
+            Assert.InRange(box.position.x, -23f, -21f);
+
+            Input.Run("key Space down");
+            Input.Run("key Space up");
+            Vector3 dropped = box.position;
+            Input.Run("key LeftArrow down");
+            Input.Wait(0.3f);
+            Input.Run("key LeftArrow up");
+            Assert.Equal(dropped, box.position);
+
+            crane.Reset();
+            Input.Wait(4f);
+            Assert.InRange(crane.GetArrowDeviation(), 0f, 0.01f);
+            Assert.Equal(-2f, crane.GetMagnetHeight());
+            Input.Run("key DownArrow down");
+            Input.Wait(0.2f);
+            Input.Run("key DownArrow up");
+            Assert.True(crane.GetMagnetHeight() < -2f);
+            Assert.Empty(EngineHost.Errors);
+        }
+    }
+}
