@@ -159,5 +159,99 @@ namespace Game.Tests
             Assert.True(crane.GetMagnetHeight() < -2f);
             Assert.Empty(EngineHost.Errors);
         }
+
+        [Fact]
+        public void TheLanesAreCachedAndTheWalkPointToolsCleanThemUp()
+        {
+            Level();
+            TSMainManager manager = TSMainManager.Instance;
+            Assert.Equal(3, manager.CountLanes);
+            Assert.Equal(5, manager.lanes[2].CountPoints);
+            var copy = new GameObject("Copy").AddComponent<TSMainManager>();
+            Input.Frame();
+            Assert.False(copy);
+            Assert.Same(manager, TSMainManager.Instance);
+
+            MetaLanesController meta = MetaLanesController.I;
+            Assert.Same(meta.lanes[0], meta.lanes[2].lanesFromEnd[0].targetLane);
+            Assert.Equal(3, meta.GetClosestPoint(new Vector3(29f, 0f, 11f), out LaneController lane));
+            Assert.Equal(1, lane.ID);
+
+            GameObject walk = Named("WalkPoints");
+            var tools = walk.GetComponent<SpawnWalkPointsFromXml>();
+            tools.GetLanes();
+            Assert.Equal(3, tools.trLanes.Count);
+            tools.Purge();
+            Assert.Equal(3, tools.trLanes[0].childCount);
+            Assert.Equal(new Vector3(-10f, 0f, 14f), tools.trLanes[0].GetChild(1).position);
+            tools.CorrectLanes();
+            Assert.Equal(new Vector3(-10f, 0f, 10f), tools.trLanes[0].position);
+            Assert.Equal(new Vector3(-4f, 0f, 20f), tools.trLanes[0].GetChild(2).position);
+            tools.RemoveOnePointLanes();
+            tools.CorrectNames();
+            Assert.Equal(new[] { "Lane 0", "Lane 1" }, tools.trLanes.Select(t => t.name));
+            Assert.Equal("MovementPoint 1", tools.trLanes[1].GetChild(1).name);
+
+            walk.GetComponent<CombineLanes>().Combine();
+            Assert.Equal(5, tools.trLanes[0].childCount);
+            Assert.Equal("MovementPoint 0_Lane 1", tools.trLanes[0].GetChild(4).name);
+
+            tools.Extract();
+            tools.GetLanes();
+            Assert.Equal(5, tools.trLanes.Count);
+            Assert.Equal(new Vector3(40f, 0f, 20f), tools.trLanes[4].Find("MovementPoint 4").position);
+        }
+
+        [Fact]
+        public void TrafficCarsHoldFreeLanePointsAndSwitchTogetherWhileInTraffic()
+        {
+            Level();
+            CarInfo[] cars = Cars();
+            Assert.Equal(new[] { new Vector3(20f, 0f, -20f), new Vector3(30f, 0f, -20f), new Vector3(40f, 0f, -20f), new Vector3(20f, 0f, -10f) },
+                         cars.Select(c => c.TF.position));
+            Assert.Equal(Vector3.forward, cars[0].TF.forward);
+            Assert.True(TSNavigation.IsReserved(0, 1));
+            Assert.False(TSNavigation.IsReserved(0, 2));
+
+            cars[0].Navigation.UnreserveAll(true);
+            Assert.False(TSNavigation.IsReserved(0, 0));
+            cars[1].LifeControl.SetDamage(5000f);
+            TSTrafficSpawner.I.ActiveAllCars(false, true);
+            Assert.Equal(new[] { true, false, false, false }, cars.Select(c => c.GO.activeSelf));
+            TSTrafficSpawner.I.ActiveAllCars(true, true);
+            Assert.Equal(new[] { true, false, true, true }, cars.Select(c => c.GO.activeSelf));
+            Object.Destroy(cars[3].GO);
+            Input.Frame();
+            Assert.False(TSNavigation.IsReserved(0, 1));
+        }
+
+        [Fact]
+        public void TheTrafficAIDrivesAlongItsPathAndTellsTheEnd()
+        {
+            Level();
+            CarInfo car = Cars()[1];
+            car.AI.enabled = true;
+            int ends = 0;
+            Vector3 end = Vector3.zero;
+            car.AI.OnFinishedPath += () => { ends++; end = car.TF.position; };
+            var path = new WayPointsPathData { Count = 2, Path = new[] { new WayPointsData { point = new Vector3(30f, 0f, 0f) }, new WayPointsData { point = new Vector3(50f, 0f, 10f) } } };
+            car.AI.SetPath(path);
+            car.AI.SetMode(VehicleTrafficAI.AIMode.FollowPath);
+            Input.Wait(4f);
+            Assert.True(car.Controller.speed > 20f);
+            Input.Wait(6f);
+            Assert.Equal(1, ends);
+            Assert.InRange((end - new Vector3(50f, 0f, 10f)).magnitude, 0f, 4f);
+            Assert.Equal(0f, car.Controller.gasInput);
+
+            car.Controller.FullStop();
+            Assert.Equal(Vector3.zero, car.RB.velocity);
+            car.AI.ResetPath();
+            car.AI.SetMode(VehicleTrafficAI.AIMode.FollowPath);
+            Input.Frame();
+            Assert.Equal(1f, car.Controller.gasInput);
+            car.AI.SetMode(VehicleTrafficAI.AIMode.None);
+            Assert.Equal(0f, car.Controller.gasInput);
+        }
     }
 }
