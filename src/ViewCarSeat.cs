@@ -84,7 +84,10 @@ public class ViewCarSeat : MonoBehaviour
         vehicle = null;
         CharInVehicle = false;
         character.TF.SetParent(character.Parent, true);
-        character.GO.SetActive(true);
+        // A dead character other than the player stays hidden, as switching it on would give it
+        // new life (MyCharScript).
+        if (character.LifeControl.isLived || character.GO == Player.Info.GO)
+            character.GO.SetActive(true);
         if (OutVehicle != null)
             OutVehicle(veh);
     }

@@ -1,7 +1,8 @@
 // The vehicles' and the world's part of scene 2: parked cars and the car button, the traffic lanes
 // (TSMainManager) with their traffic cars and walkers, the wrecks' keeper, the crane with its
-// magnet and a box, water, and props; and the prefabs: every catalogue car (CarStaticData's paths:
+// magnet and a box, water, and props (culled by distance, a hydrant, signs); and the prefabs: every catalogue car (CarStaticData's paths:
 // the in-game car and its wreck) and the effects VisualEffectController names.
+using OptimizeOnDistance;
 using UnityEngine;
 
 namespace GameStart
@@ -70,8 +71,18 @@ namespace GameStart
 
         static partial void BuildVehicles()
         {
+            // Parked cars: one beside the player's start, one a little farther.
+            Object.Instantiate(StaticCarData.GetPrefabCarID(8), new Vector3(3f, 0f, 2f), Quaternion.identity).name = "Car";
+            Object.Instantiate(StaticCarData.GetPrefabCarID(1), new Vector3(-8f, 0f, 10f), Quaternion.Euler(0f, 90f, 0f)).name = "Car";
+            GameObject carButton = Button(GamePanel, "CarButton", 520f, 0f, UserInterfaceCallback.OnClickButtonCar).gameObject;
+            CarEnterButton enter = carButton.AddComponent<CarEnterButton>();
+            enter.InCar = new Sprite();
+            enter.OutCar = new Sprite();
+
             new GameObject("WreckedCars").AddComponent<WreckedCarsController>();
             BuildLanes();
+            WalkerMetaController walkers = new GameObject("Walkers").AddComponent<WalkerMetaController>();
+            walkers.Walker = EngineHost.Prefab("Walker", go => Character("Pedestrian", Vector3.zero).transform.SetParent(go.transform, false));
             BuildCrane();
             var water = new GameObject("Water");
             water.transform.position = new Vector3(0f, -1f, -60f);
@@ -79,6 +90,38 @@ namespace GameStart
             waterBox.isTrigger = true;
             waterBox.size = new Vector3(60f, 2f, 20f);
             water.AddComponent<KillMeWaterPlease>();
+            BuildProps();
+        }
+
+        /// <summary> Far buildings and trees hidden by distance, a hydrant, scrolling signs and a turning one. </summary>
+        static void BuildProps()
+        {
+            var building = Prop("Building", new Vector3(0f, 0f, 64f));
+            RenderOnDistance culling = building.AddComponent<RenderOnDistance>();
+            culling.Dist = 60f;
+            culling.DontRegister = true;
+            culling.data = new RenderData();
+            Prop("Tree", new Vector3(2f, 0f, 52f)).AddComponent<DisableMeshOnDistance>().cam = CameraRig.GetComponent<FreeLookCam>().camTrans;
+
+            GameObject hydrant = Prop("Hydrant", new Vector3(-3f, 0f, -4f));
+            hydrant.AddComponent<FixedJoint>();
+            hydrant.AddComponent<Gidrant>().fontan = EngineHost.Prefab("Fountain", go =>
+            {
+                go.AddComponent<ParticleSystem>();
+                go.AddComponent<FontanForce>();
+            }).transform;
+
+            Prop("ArrowSign", new Vector3(6f, 0f, -6f)).AddComponent<MaterialMove>().arrow = new Material();
+            Prop("ShopSign", new Vector3(-6f, 0f, -6f)).AddComponent<MoveYhisMaterial>();
+            Prop("TurningSign", new Vector3(0f, 3f, -8f)).AddComponent<RotationOnPlace>().SpeedRotate = 90f;
+        }
+
+        static GameObject Prop(string name, Vector3 position)
+        {
+            var go = new GameObject(name);
+            go.transform.position = position;
+            go.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+            return go;
         }
 
         /// <summary> TSMainManager with three lanes (also the walkers' points) and the traffic cars on them. </summary>

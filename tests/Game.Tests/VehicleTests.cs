@@ -9,13 +9,26 @@ namespace Game.Tests
     /// <summary> Issue 6: vehicles and the world. </summary>
     public class VehicleTests : GameTest
     {
+        /// <summary> The menu loads the player data, then the level. </summary>
         void Level()
         {
-            EngineHost.LoadScene(2);
-            Input.Frame();
+            PlayerPrefs.SetInt("Tutorial", 1);
+            EngineHost.LoadScene(0);
+            Input.Wait(0.2f);
+            Assert.Equal(2, EngineHost.ActiveScene);
         }
 
-        static CarInfo[] Cars() => Object.FindObjectsOfType<CarInfo>();
+        /// <summary> The traffic cars, on their lanes. </summary>
+        static CarInfo[] Cars() => Object.FindObjectsOfType<CarInfo>().Where(c => c.Navigation.Lane >= 0).ToArray();
+
+        /// <summary> The walkers the level has spawned by now. </summary>
+        static CharacterInfo[] Walkers() => Object.FindObjectsOfType<CharacterInfo>().Where(c => c.name == "Pedestrian").ToArray();
+
+        static CharacterInfo At(CharacterInfo character, Vector3 position)
+        {
+            character.TF.position = position;
+            return character;
+        }
 
         static GameObject Named(string name) => EngineHost.Objects().FirstOrDefault(go => go.name == name);
 
@@ -69,7 +82,7 @@ namespace Game.Tests
         {
             Level();
             var palette = Enumerable.Range(0, 200).Select(i => { StaticCarData.GetRandomColorCarByID(1, out Color c); return c; }).Distinct().ToArray();
-            foreach (CarInfo car in Cars())
+            foreach (CarInfo car in Object.FindObjectsOfType<CarInfo>())
                 Assert.Contains(car.Details.ModelRenderer.material.color, palette);
 
             GameObject prefab = StaticCarData.GetPrefabCarID(8);
@@ -83,7 +96,7 @@ namespace Game.Tests
             Assert.False(StaticCarData.GetRandomColorCarByID(0, out _));
             Assert.Equal(16, StaticCarData.CountCars);
             StaticCarData.CreateCarByIDAtPosition(8, new Vector3(50f, 0f, 50f), Quaternion.identity);
-            CarInfo parked = Cars().Single(c => c.TF.position == new Vector3(50f, 0f, 50f));
+            CarInfo parked = Object.FindObjectsOfType<CarInfo>().Single(c => c.TF.position == new Vector3(50f, 0f, 50f));
             Assert.False(parked.AI.enabled || parked.Navigation.enabled);
         }
 
@@ -252,6 +265,154 @@ namespace Game.Tests
             Assert.Equal(1f, car.Controller.gasInput);
             car.AI.SetMode(VehicleTrafficAI.AIMode.None);
             Assert.Equal(0f, car.Controller.gasInput);
+        }
+
+        [Fact]
+        public void TheCarButtonSeatsThePlayerWhoDrivesWithTheCarCameraAndGetsOutLeavingAWreck()
+        {
+            Level();
+            CharacterInfo player = Player.Info;
+            CarInfo car = Named("Car").GetComponent<CarInfo>();
+            var events = new System.Collections.Generic.List<string>();
+            UserCarControl control = PlayerController.I.CarControl;
+            control.InVeh += v => events.Add("in " + v.name);
+            control.OutVeh += v => events.Add("out " + v.name);
+            control.ActivityVehicle += a => events.Add("active " + a);
+            player.GetCarControl.SetVehicle += v => events.Add("set " + v.name);
+
+            Input.Run("tap CarButton");
+            Assert.Equal(new[] { "set Car" }, events);
+            Input.Wait(3f);
+            Assert.Equal(new[] { "set Car", "in Car", "active True" }, events);
+            Assert.True(player.GetCarControl.CharInVehicle);
+            Assert.Same(car, player.GetCarControl.GetCurrentVehicle());
+            Assert.False(player.GO.activeSelf);
+            Assert.Same(car.TF, Player.CurrentObjectPlayerControl);
+            Assert.InRange((player.TF.position + Vector3.up * 0.7f - car.Details.Doors[0].position).magnitude, 0f, 0.5f);
+            Assert.Equal(("Player", 28), (car.GO.tag, car.GO.layer));
+            Assert.True(car.Controller.canControl && !car.Controller.AIController && !car.AI.enabled && !car.Navigation.enabled);
+            Assert.Equal((CameraMode.CAR_MODE, CameraState.AUTO_CAR), (CameraSwitcher.Instance.Mode, FreeLookCam.I.CurrentState));
+
+            Input.Run("stick 0 1");
+            Input.Wait(2f);
+            Input.Run("stick 0 0");
+            Assert.True(car.TF.position.z > 8f);
+            Assert.True(car.Controller.speed > 20f);
+            Assert.Equal(car.TF.position.z, player.TF.position.z, 1f);
+
+            Input.Run("tap CarButton");
+            Assert.Equal("out Car", events[3]);
+            Assert.Equal("active False", events[4]);
+            Assert.False(player.GetCarControl.CharInVehicle);
+            Assert.True(player.GO.activeSelf);
+            Assert.Null(player.TF.parent);
+            Assert.Same(player.TF, Player.CurrentObjectPlayerControl);
+            Assert.InRange((car.TF.position + new Vector3(-1.4f, 0f, 0.5f) - player.TF.position).magnitude, 0f, 0.1f);
+            Assert.Equal(("Wreck", true, false), (car.GO.tag, car.Controller.AIController, car.Controller.canControl));
+            Assert.Equal(Vector3.zero, car.RB.velocity);
+            Assert.Equal((CameraMode.THIRD_PERSON, CameraState.HANDLE), (CameraSwitcher.Instance.Mode, FreeLookCam.I.CurrentState));
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void DoorsGoToThePlayerInFrontAndToOthersAfterTheSeatsTakenUntilFull()
+        {
+            Level();
+            CarInfo car = Named("Car").GetComponent<CarInfo>();
+            Transform[] doors = car.Details.Doors;
+            CharacterInfo[] walkers = Walkers();
+            CharacterInfo a = At(walkers[0], car.TF.position + new Vector3(1.5f, 0f, -1.5f));
+            Player.Info.TF.position = car.TF.position + new Vector3(-1.5f, 0f, -1.5f);
+            Assert.Same(doors[0], car.Details.GetEntrance(Player.Info.TF));
+            Assert.Same(doors[3], car.Details.GetEntrance(a.TF));
+
+            PlayerController.I.CarControl.ForceGetInVehicle(car);
+            Assert.Same(doors[3], car.Details.GetEntrance(a.TF));
+            Assert.True(a.GetCarControl.SeatInVehicle(car));
+            Input.Wait(2f);
+            Assert.Same(car, a.GetCarControl.GetCurrentVehicle());
+            Assert.False(a.GO.activeSelf);
+            CharacterInfo b = At(walkers[1], car.TF.position + new Vector3(1.5f, 0f, 1.5f));
+            Assert.Same(doors[3], car.Details.GetEntrance(b.TF));
+            b.GetCarControl.ForceSeatInVehicle(car);
+            CharacterInfo c = At(walkers[2], car.TF.position);
+            c.GetCarControl.ForceSeatInVehicle(car);
+            Assert.False(car.Details.TryGetEntrance(walkers[3].TF, out Transform none));
+            Assert.Null(none);
+
+            // Blocked seats, or no car in reach, start no walk.
+            car.Details.KickAllPassengers();
+            Assert.False(car.Details.IsAnyPassenger());
+            Assert.True(a.GO.activeSelf && a.TF.parent == a.Parent && !a.GetCarControl.CharInVehicle);
+            car.Details.BlockSeat = true;
+            Assert.False(a.GetCarControl.SeatInVehicle(car));
+            a.GetCarControl.BeginDetectVehicle();
+            a.TF.position = new Vector3(100f, 0f, 100f);
+            Assert.False(a.GetCarControl.SeatInVehicle(null));
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void ExitIsOnTheFreeSideAndTheJoystickStopsTheWalkToACar()
+        {
+            Level();
+            CarInfo car = Named("Car").GetComponent<CarInfo>();
+            ViewCarSeat seat = Player.Info.GetCarControl;
+            int brakes = 0;
+            seat.BrakeSeat += () => brakes++;
+
+            Input.Run("tap CarButton");
+            Input.Run("stick 1 0");
+            Input.Run("stick 0 0");
+            Assert.Equal(1, brakes);
+            Input.Wait(3f);
+            Assert.False(seat.CharInVehicle);
+            Assert.False(Player.Info.AI.enabled);
+
+            Input.Run("tap CarButton");
+            Input.Wait(3f);
+            Assert.True(seat.CharInVehicle);
+            Assert.Equal(2, brakes);
+            Input.Run("stick 1 0");
+            Input.Run("stick 0 0");
+            Assert.Equal(2, brakes);
+
+            CarInfo other = Object.FindObjectsOfType<CarInfo>().First(c => c != car && c.name == "Car");
+            other.TF.position = car.TF.position - car.TF.right * 1.85f;
+            other.TF.rotation = car.TF.rotation;
+            Input.Run("tap CarButton");
+            Assert.InRange((car.TF.position + car.TF.right * 1.4f - car.TF.forward * 0.8f - Player.Info.TF.position).magnitude, 0f, 0.1f);
+
+            seat.ForceSeatInVehicle(car);
+            Object.Instantiate(StaticCarData.GetPrefabCarID(8), car.TF.position + car.TF.right * 1.85f, car.TF.rotation);
+            Input.Frame();
+            seat.GetOutOfVehicle();
+            Assert.InRange((car.TF.position - car.TF.right * 1.4f + car.TF.forward * 0.5f - Player.Info.TF.position).magnitude, 0f, 0.1f);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void ADestroyedCarKillsItsPassengersAndPutsTheImmortalOnesOut()
+        {
+            Level();
+            CarInfo car = Named("Car").GetComponent<CarInfo>();
+            PlayerController.I.CarControl.ForceGetInVehicle(car);
+            CharacterInfo mortal = Walkers()[0], immortal = Walkers()[1];
+            Input.Frame();
+            immortal.LifeControl.Immortal = true;
+            mortal.GetCarControl.ForceSeatInVehicle(car);
+            immortal.GetCarControl.ForceSeatInVehicle(car);
+
+            car.LifeControl.SetDamage(2000f);
+            Assert.False(car.Details.IsAnyPassenger());
+            Assert.Equal((false, false), (Player.Info.LifeControl.isLived, mortal.LifeControl.isLived));
+            Assert.True(immortal.LifeControl.isLived && immortal.GO.activeSelf && !immortal.GetCarControl.CharInVehicle);
+            Assert.Same(immortal.Parent, immortal.TF.parent);
+            Assert.False(mortal.GO.activeSelf);
+            Assert.False(Player.Info.GetCarControl.CharInVehicle);
+            Assert.Same(Player.Info.TF, Player.CurrentObjectPlayerControl);
+            Input.Frame();
+            Assert.Empty(EngineHost.Errors);
         }
     }
 }
