@@ -40,6 +40,7 @@ namespace GameStart
                 case "stick": return Stick(Float(a[1]), Float(a[2]));
                 case "touch": return Touch(Float(a[1]), Float(a[2]));
                 case "show": Show(); return true;
+                case "where": Where(a[1]); return true;
                 default:
                     output.WriteLine("unknown command: " + line);
                     return false;
@@ -139,6 +140,14 @@ namespace GameStart
                 foreach (Text t in go.GetComponents<Text>())
                     if (t.isActiveAndEnabled && t.text.Length > 0)
                         output.WriteLine(Path(go.transform) + ": " + t.text);
+        }
+
+        /// <summary> Prints every object of that name, shown or hidden, with its path, place and tag. </summary>
+        public void Where(string name)
+        {
+            foreach (GameObject go in EngineHost.Objects())
+                if (go.name == name)
+                    output.WriteLine(Path(go.transform) + " at " + go.transform.position + (go.activeInHierarchy ? "" : " hidden") + ", tag " + go.tag);
         }
 
         static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;

@@ -29,6 +29,9 @@ namespace GameStart
                 {
                     go.AddComponent<ParticleSystem>().duration = 2f;
                     go.AddComponent<ControlPS>();
+                    // The explosion is the car's size, twice the plain effect's.
+                    if (effect == "Explosion")
+                        go.AddComponent<ParticleSystemMultiplier>().multiplier = 2f;
                 }));
         }
 

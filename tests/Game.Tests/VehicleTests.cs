@@ -414,5 +414,54 @@ namespace Game.Tests
             Input.Frame();
             Assert.Empty(EngineHost.Errors);
         }
+
+        [Fact]
+        public void FarRenderersHideTillThePlayerComesAndPropsRun()
+        {
+            Level();
+            MeshRenderer building = Named("Building").GetComponent<MeshRenderer>(), tree = Named("Tree").GetComponent<MeshRenderer>();
+            Assert.False(building.enabled || tree.enabled);
+            Input.Run("stick 0 1");
+            Input.Wait(3f);
+            Input.Run("stick 0 0");
+            Assert.True(building.enabled && tree.enabled);
+
+            Object.Destroy(Named("Hydrant").GetComponent<FixedJoint>());
+            Input.Wait(0.1f);
+            Assert.Equal(new Vector3(-3f, 0f, -4f), Named("Fountain(Clone)").transform.position);
+            Assert.Null(Named("Hydrant").GetComponent<Gidrant>());
+            float arrow = Named("ArrowSign").GetComponent<MaterialMove>().arrow.mainTextureOffset.y;
+            float shop = Named("ShopSign").GetComponent<MeshRenderer>().material.mainTextureOffset.y;
+            Assert.True(arrow > 0f && arrow <= 1f && shop > 0f && shop <= 1f);
+            Assert.Equal(0f, Named("ShopSign").GetComponent<MeshRenderer>().sharedMaterial.mainTextureOffset.y);
+            Assert.InRange(Named("TurningSign").transform.eulerAngles.y, 1f, 359f);
+
+            ParticleSystem blast = VisualEffectController.AddExplosion(new DefaultParameters(Vector3.zero, Quaternion.identity)).GetComponent<ParticleSystem>();
+            Input.Frame();
+            Assert.Equal((2f, 10f, 7.5f), (blast.startSize, blast.startSpeed, blast.startLifetime));
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void GenerateMyBoxWritesItsCube()
+        {
+            string dir = System.IO.Directory.CreateTempSubdirectory().FullName, cwd = System.Environment.CurrentDirectory;
+            System.Environment.CurrentDirectory = dir;
+            try
+            {
+                new GameObject("Box").AddComponent<GenerateMyBox>();
+                Input.Frame();
+                string[] lines = System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "AAA_MYBOX.obj"));
+                Assert.Equal("g MyBox ", lines[0]);
+                Assert.Equal(8, lines.Count(l => l.StartsWith("v ")));
+                Assert.Equal("f 1/1/1 2/2/2 3/3/3", lines.First(l => l.StartsWith("f ")));
+                Assert.Equal(12, lines.Count(l => l.StartsWith("f ")));
+            }
+            finally
+            {
+                System.Environment.CurrentDirectory = cwd;
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
     }
 }
