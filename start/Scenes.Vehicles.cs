@@ -1,7 +1,8 @@
 // The vehicles' and the world's part of scene 2: parked cars and the car button, the traffic lanes
 // (TSMainManager) with their traffic cars and walkers, the wrecks' keeper, the crane with its
-// magnet and a box, water, and props (culled by distance, a hydrant, signs); and the prefabs: every catalogue car (CarStaticData's paths:
-// the in-game car and its wreck) and the effects VisualEffectController names.
+// magnet and a box, water, and props (culled by distance, a hydrant, signs); and the prefabs:
+// every catalogue car (CarStaticData's paths: the in-game car and its wreck) and the effects
+// VisualEffectController names.
 using OptimizeOnDistance;
 using UnityEngine;
 
@@ -206,11 +207,13 @@ namespace GameStart
             ControllerCrane crane = Crane.AddComponent<ControllerCrane>();
             crane.upPos = -2f;
             crane.downPos = -11f;
-            var mesh = new Mesh { vertices = new[] { new Vector3(-1f, -0.25f, -1f), new Vector3(1f, 0.25f, 1f) } };
-            foreach (var field in new (string, object)[] { ("shoulder", shoulder), ("elbow", elbow), ("ankle", ankle), ("rope", rope),
-                ("magnet", magnet.transform), ("mCol", magnetBox), ("mMesh", mesh) })
-                typeof(ControllerCrane).GetField(field.Item1, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .SetValue(crane, field.Item2);
+            Set(crane, "shoulder", shoulder);
+            Set(crane, "elbow", elbow);
+            Set(crane, "ankle", ankle);
+            Set(crane, "rope", rope);
+            Set(crane, "magnet", magnet.transform);
+            Set(crane, "mCol", magnetBox);
+            Set(crane, "mMesh", new Mesh { vertices = new[] { new Vector3(-1f, -0.25f, -1f), new Vector3(1f, 0.25f, 1f) } });
             magnet.AddComponent<PickingCraneMagnet>();
 
             CraneBox = new GameObject("Box") { tag = "Box" };

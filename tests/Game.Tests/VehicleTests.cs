@@ -229,6 +229,8 @@ namespace Game.Tests
             cars[0].Navigation.UnreserveAll(true);
             Assert.False(TSNavigation.IsReserved(0, 0));
             cars[1].LifeControl.SetDamage(5000f);
+            TSTrafficSpawner.I.ActiveAllCars(false, false);
+            Assert.True(cars[2].GO.activeSelf);
             TSTrafficSpawner.I.ActiveAllCars(false, true);
             Assert.Equal(new[] { true, false, false, false }, cars.Select(c => c.GO.activeSelf));
             TSTrafficSpawner.I.ActiveAllCars(true, true);
@@ -236,6 +238,16 @@ namespace Game.Tests
             Object.Destroy(cars[3].GO);
             Input.Frame();
             Assert.False(TSNavigation.IsReserved(0, 1));
+
+            Assert.Equal(5, Walkers().Length);
+            WalkerMetaController.I.IsSpawningOnDistance = false;
+            WalkerMetaController.I.DespawnAll();
+            Input.Wait(0.2f);
+            Assert.Empty(Walkers());
+            WalkerMetaController.I.IsSpawningOnDistance = true;
+            Input.Wait(0.2f);
+            Assert.All(Walkers(), w => Assert.InRange(w.TF.position.x, 20f, 40f));
+            Assert.Equal(5, Walkers().Length);
         }
 
         [Fact]
