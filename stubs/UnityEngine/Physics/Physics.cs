@@ -45,7 +45,7 @@ namespace UnityEngine
                                    int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
             Raycast(origin, direction, out RaycastHit _, maxDistance, layerMask, queryTriggerInteraction);
 
-        /// <summary> The nearest collider whose bounds the ray enters within maxDistance; as in Unity, a collider the ray starts inside is not hit. </summary>
+        /// <summary> The nearest collider whose bounds the ray enters within maxDistance; as in Unity, not one it starts inside. </summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity,
                                    int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
