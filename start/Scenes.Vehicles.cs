@@ -75,9 +75,9 @@ namespace GameStart
 
         static partial void BuildVehicles()
         {
-            // Parked cars: one beside the player's start, one a little farther.
-            Object.Instantiate(StaticCarData.GetPrefabCarID(8), new Vector3(3f, 0f, 2f), Quaternion.identity).name = "Car";
-            Object.Instantiate(StaticCarData.GetPrefabCarID(1), new Vector3(-8f, 0f, 10f), Quaternion.Euler(0f, 90f, 0f)).name = "Car";
+            // Parked cars, a few steps from the player's start and away from the fights in front.
+            Object.Instantiate(StaticCarData.GetPrefabCarID(8), new Vector3(8f, 0f, -6f), Quaternion.identity).name = "Car";
+            Object.Instantiate(StaticCarData.GetPrefabCarID(1), new Vector3(-14f, 0f, -10f), Quaternion.Euler(0f, 90f, 0f)).name = "Car";
             GameObject carButton = Button(GamePanel, "CarButton", 520f, 0f, UserInterfaceCallback.OnClickButtonCar).gameObject;
             CarEnterButton enter = carButton.AddComponent<CarEnterButton>();
             enter.InCar = new Sprite();
@@ -207,13 +207,13 @@ namespace GameStart
             ControllerCrane crane = Crane.AddComponent<ControllerCrane>();
             crane.upPos = -2f;
             crane.downPos = -11f;
-            Set(crane, "shoulder", shoulder);
-            Set(crane, "elbow", elbow);
-            Set(crane, "ankle", ankle);
-            Set(crane, "rope", rope);
-            Set(crane, "magnet", magnet.transform);
-            Set(crane, "mCol", magnetBox);
-            Set(crane, "mMesh", new Mesh { vertices = new[] { new Vector3(-1f, -0.25f, -1f), new Vector3(1f, 0.25f, 1f) } });
+            SetField(crane, "shoulder", shoulder);
+            SetField(crane, "elbow", elbow);
+            SetField(crane, "ankle", ankle);
+            SetField(crane, "rope", rope);
+            SetField(crane, "magnet", magnet.transform);
+            SetField(crane, "mCol", magnetBox);
+            SetField(crane, "mMesh", new Mesh { vertices = new[] { new Vector3(-1f, -0.25f, -1f), new Vector3(1f, 0.25f, 1f) } });
             magnet.AddComponent<PickingCraneMagnet>();
 
             CraneBox = new GameObject("Box") { tag = "Box" };

@@ -30,6 +30,14 @@ namespace Game.Tests
             return character;
         }
 
+        /// <summary> The player runs to the parked car beside the start, within reach. </summary>
+        void RunToTheCar()
+        {
+            Input.Run("stick 0.8 -0.6");
+            Input.Wait(1.5f);
+            Input.Run("stick 0 0");
+        }
+
         static GameObject Named(string name) => EngineHost.Objects().FirstOrDefault(go => go.name == name);
 
         [Fact]
@@ -292,6 +300,7 @@ namespace Game.Tests
             control.ActivityVehicle += a => events.Add("active " + a);
             player.GetCarControl.SetVehicle += v => events.Add("set " + v.name);
 
+            RunToTheCar();
             Input.Run("tap CarButton");
             Assert.Equal(new[] { "set Car" }, events);
             Input.Wait(3f);
@@ -308,7 +317,7 @@ namespace Game.Tests
             Input.Run("stick 0 1");
             Input.Wait(2f);
             Input.Run("stick 0 0");
-            Assert.True(car.TF.position.z > 8f);
+            Assert.True(car.TF.position.z > 2f);
             Assert.True(car.Controller.speed > 20f);
             Assert.Equal(car.TF.position.z, player.TF.position.z, 1f);
 
@@ -373,6 +382,7 @@ namespace Game.Tests
             int brakes = 0;
             seat.BrakeSeat += () => brakes++;
 
+            RunToTheCar();
             Input.Run("tap CarButton");
             Input.Run("stick 1 0");
             Input.Run("stick 0 0");
