@@ -1,7 +1,8 @@
 using System;
 
 /// <summary>
-/// A quick bonus: what it gives, how much, and its cooldown.
+/// A quick bonus: what it gives, how much, and its cooldown. Taking it runs its effect and starts
+/// the cooldown, which CheckState counts down a second a call.
 /// </summary>
 public class BonusContainer
 {
@@ -13,6 +14,7 @@ public class BonusContainer
     public event Action<float, float> GetBothTimeEvent;
     public event Action TimeIsOutEvent;
     private Action onActivate;
+    private float timeLeft;
 
     public BonusContainer(string name, GiftType gift, BonusType type, int value, Action onActivate)
     {
@@ -23,23 +25,55 @@ public class BonusContainer
         this.onActivate = onActivate;
     }
 
+    /// <summary>
+    /// Does nothing while the cooldown runs.
+    /// </summary>
     public void ActivateBonus()
     {
-        throw new NotImplementedException();
+        if (!CheckAvailable())
+        {
+            return;
+        }
+        timeLeft = mainTime;
+        onActivate();
+        if (GetBothTimeEvent != null)
+        {
+            GetBothTimeEvent(timeLeft, mainTime);
+        }
     }
 
     public bool CheckAvailable()
     {
-        throw new NotImplementedException();
+        return timeLeft <= 0f;
     }
 
+    /// <summary>
+    /// Takes a second off the cooldown; true while it still runs. TimeIsOutEvent tells its end.
+    /// </summary>
     public bool CheckState()
     {
-        throw new NotImplementedException();
+        if (timeLeft <= 0f)
+        {
+            return false;
+        }
+        timeLeft -= 1f;
+        if (timeLeft > 0f)
+        {
+            if (GetBothTimeEvent != null)
+            {
+                GetBothTimeEvent(timeLeft, mainTime);
+            }
+            return true;
+        }
+        if (TimeIsOutEvent != null)
+        {
+            TimeIsOutEvent();
+        }
+        return false;
     }
 
     public void SetTime(int seconds)
     {
-        throw new NotImplementedException();
+        mainTime = seconds;
     }
 }

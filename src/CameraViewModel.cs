@@ -1,12 +1,13 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// The camera that shows the model of the shop's current item.
+/// The camera that shows the model of the shop's current item in its model place.
 /// </summary>
 public class CameraViewModel : MonoBehaviour
 {
     public static CameraViewModel I;
+
+    public Transform ModelPlace;
 
     void Awake()
     {
@@ -15,16 +16,21 @@ public class CameraViewModel : MonoBehaviour
 
     public void SetRenderTexture(RenderTexture rt)
     {
-        throw new NotImplementedException();
+        GetComponent<Camera>().targetTexture = rt;
     }
 
+    /// <summary>
+    /// Shows the model, turning the camera on.
+    /// </summary>
     public void Set(GameObject model)
     {
-        throw new NotImplementedException();
+        Active(true);
+        model.transform.SetParent(ModelPlace, false);
+        model.transform.localPosition = Vector3.zero;
     }
 
     public void Active(bool state)
     {
-        throw new NotImplementedException();
+        gameObject.SetActive(state);
     }
 }

@@ -1,8 +1,7 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// Creates the cars of the catalogue.
+/// Brings cars of the catalogue into the game: the bonus car and the car taken out of the garage.
 /// </summary>
 public class CarShopController
 {
@@ -10,6 +9,6 @@ public class CarShopController
 
     public GameObject CreateCar(CarsKinds kind, Vector3 position, Quaternion rotation)
     {
-        throw new NotImplementedException();
+        return StaticDataObjects.Cars.CreateGameCarByIDAtPosition((int)kind, position, rotation, Color.white).gameObject;
     }
 }

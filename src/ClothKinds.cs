@@ -3,4 +3,8 @@
 /// </summary>
 public enum ClothKinds
 {
+    JasonD = 0,
+    WildTiger = 1,
+    Grin = 2,
+    Panda = 3
 }

@@ -1,6 +1,7 @@
 /// <summary>
-/// Clothes sub-types of the catalogue.
+/// Clothes sub-types of the catalogue; the value is the item's category ID.
 /// </summary>
 public enum ClothesSubTypes
 {
+    MASKS = 1
 }

@@ -78,7 +78,7 @@ public abstract class TemplateStaticData <T, T2> where T : IdentifierClass where
 	Dictionary <int, CategoryPrefabs> PrefabsData;
 
 	/// Описывает категории <T>
-	T2[] Categories;
+	public T2[] Categories;
 
 	/// Описывает предметы
 	T[] AllItems;

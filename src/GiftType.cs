@@ -1,11 +1,11 @@
 /// <summary>
-/// What a quick bonus gives.
+/// What a quick bonus gives; the value is the bonus's key in BonusesController.
 /// </summary>
 public enum GiftType
 {
-    HEALTH,
-    ARMOR,
-    COP_STARS,
-    AMMO,
-    UNIQUE_CAR
+    HEALTH = 0,
+    ARMOR = 1,
+    AMMO = 2,
+    COP_STARS = 3,
+    UNIQUE_CAR = 4
 }

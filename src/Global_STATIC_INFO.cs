@@ -146,6 +146,10 @@ public class GLOBAL_STATIC_INFO
             new RecordPD("ClothesOnHero",
                          arg1 => PD.ClothesOnHero = FuncLoad(arg1, DefDTmp(Array(4), -1)),
                          () => FuncSave(PD.ClothesOnHero) ),
+
+            new RecordPD("CarTypes",
+                         arg1 => PD.CarTypes = CombineAndParserData.ConvertStringTo_iiDict(arg1, '|'),
+                         () => FuncSave(PD.CarTypes) ),
         };
     }
 

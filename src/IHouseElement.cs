@@ -1,10 +1,10 @@
 
 /// <summary>
-/// A house category: its items and the messages of their states.
+/// A part of the house: its items and the messages of their states.
 /// </summary>
 public interface IHouseElement
 {
     IHouseModel GetHouseModel(int categoryId, int type);
-    int GetHouseType();
+    CategoryType GetHouseType();
     string StatusMessage(StatusModelHouse status);
 }

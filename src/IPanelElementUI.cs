@@ -1,8 +1,7 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// Base of the panels that are shown and hidden as a whole.
+/// Base of the panels that are shown and hidden as a whole; isActive is 1 while shown.
 /// </summary>
 public class IPanelElementUI : MonoBehaviour
 {
@@ -10,6 +9,7 @@ public class IPanelElementUI : MonoBehaviour
 
     public void Active(bool state)
     {
-        throw new NotImplementedException();
+        isActive = state ? 1 : 0;
+        gameObject.SetActive(state);
     }
 }

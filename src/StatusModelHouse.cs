@@ -1,7 +1,8 @@
 /// <summary>
-/// Whether a house item can be used.
+/// Whether an owned item in the house can be used, or is in use already.
 /// </summary>
 public enum StatusModelHouse
 {
-    CanUse
+    CanUse,
+    Used
 }

@@ -44,9 +44,16 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+    public struct Scene
+    {
+        public int buildIndex { get; internal set; }
+    }
+
     public static class SceneManager
     {
         internal static int activeIndex = -1;
+
+        public static Scene GetActiveScene() => new Scene { buildIndex = activeIndex };
 
         /// <summary> Loads at the start of the next frame, as Unity does. </summary>
         public static void LoadScene(int sceneBuildIndex)
