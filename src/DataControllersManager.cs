@@ -4,7 +4,8 @@ using UnityEngine.Events;
 
 /// <summary>
 /// Opens a shop or the house in the store and home panel, with the controller of the asked part of
-/// the catalogue over the player data. At the start it dresses the hero in the clothes he wore.
+/// the catalogue over the player data; the house's head buttons switch between the wardrobe and the
+/// garage. At the start it dresses the hero in the clothes he wore.
 /// </summary>
 public class DataControllersManager : MonoBehaviour 
 {
@@ -12,6 +13,8 @@ public class DataControllersManager : MonoBehaviour
 
     void Start()
     {
+        StoreAndHome.HouseHead.Init(id => OpenHouse((CategoryType)id), new string[] {
+            GLOBAL_STATIC_INFO.RUL ? "Гардероб" : "Wardrobe", GLOBAL_STATIC_INFO.RUL ? "Гараж" : "Garage" });
         ClothShopModel.Dress();
     }
 

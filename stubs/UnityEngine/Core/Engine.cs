@@ -39,7 +39,8 @@ namespace UnityEngine
         {
             foreach (GameObject go in SceneObjects())
                 if (go.transform.parent == null && !go.destroyed) DestroyNow(go);
-            foreach (GameObject go in objects.ToArray()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
+            // Assets are files, not scene objects: one the game keeps (a cached prefab) stays usable.
+            foreach (GameObject go in objects.Where(o => !o.isAsset).ToArray()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
