@@ -49,6 +49,12 @@ namespace GameStart
             preview.ModelPlace.SetParent(preview.transform, false);
             preview.ModelPlace.localPosition = new Vector3(0f, 0f, 3f);
 
+            // The hero's head, where the clothes of the house go.
+            GameObject head = new GameObject("Head");
+            head.transform.SetParent(PlayerObject.transform, false);
+            head.transform.localPosition = new Vector3(0f, 1.7f, 0f);
+            EngineHost.SetBone(PlayerObject.GetComponent<Animator>(), HumanBodyBones.Head, head.transform);
+
             DataControllersManager shops = DataControllers = new GameObject("DataControllers").AddComponent<DataControllersManager>();
             shops.StoreAndHome = BuildStore();
             GameObject entry = Child(Canvas, "ShopsEntry");

@@ -57,6 +57,9 @@ namespace UnityEngine
         /// <summary> Placeholder for an animator's clips: their root walks forward at speed times the float parameter, per second. </summary>
         public static void SetRootMotion(Animator animator, string parameter, float speed) { animator.SetRootMotion(parameter, speed); }
 
+        /// <summary> Maps a humanoid bone of a placeholder model to a transform, for GetBoneTransform. </summary>
+        public static void SetBone(Animator animator, HumanBodyBones bone, Transform t) { animator.SetBone(bone, t); }
+
         public static void SetKey(KeyCode key, bool down)
         {
             if (down) Input.keys.Add(key);
