@@ -65,6 +65,18 @@ namespace Game.Tests
 
             Input.Run("tap ShopClose");
             Assert.False(CameraViewModel.I.gameObject.activeSelf);
+            Input.Run("tap GunShopButton");
+            Assert.Equal("Glock", Label("Item/Name"));
+            Assert.Equal("0 / 0", Label("Item/Count"));
+            Assert.True(Shown("Item/AmmoIcon"));
+            Assert.Equal("", Label("Item/Counter"));
+            Assert.Equal("Damage", Label("Stat0/Name"));
+            Assert.Equal(0.15f, Find("Stat0/Slider").GetComponent<Slider>().value, 3);
+            Assert.Equal("Glock(Clone)", CameraViewModel.I.ModelPlace.GetChild(0).name);
+            Input.Run("tap Category3");
+            Assert.Equal("Carabin", Label("Item/Name"));
+
+            Input.Run("tap ShopClose");
             Input.Run("tap ClothesShopButton");
             Assert.Equal("Jason D", Label("Item/Name"));
             Assert.False(Find("Stat0/Slider").activeSelf);
@@ -99,6 +111,17 @@ namespace Game.Tests
             Input.Wait(0.2f);
             Input.Run("tap CarShopButton");
             Assert.Equal("Bought", Label("BuyButton/Message"));
+
+            PlayerController.I.ControlMoney.Money = 2000;
+            Input.Run("tap ShopClose");
+            Input.Run("tap GunShopButton");
+            Input.Run("tap BuyButton");
+            Assert.Equal(1000, PlayerController.I.ControlMoney.Money);
+            Assert.Equal("17 / 34", Label("Item/Count"));
+            Assert.False(Shown("Item/Lock"));
+            Assert.Equal("1000", Label("BuyButton/Price"));
+            Assert.Contains("OpenWeapons\t0=1|", File.ReadAllText(PrefsPath));
+            Assert.Contains("CountAmmoWeapons\t0=34|", File.ReadAllText(PrefsPath));
             Assert.Empty(EngineHost.Errors);
         }
 
@@ -162,10 +185,18 @@ namespace Game.Tests
             Assert.Equal("+50", Label("Bonus0/Numbers"));
             Assert.Equal("-2", Label("Bonus2/Numbers"));
 
+            PoliceController.Instance.Stars = 3;
+            PropertiesWeapon shotgun = PlayerController.I.ControlWeapon.GetWeaponByKind(WeaponsKinds.SHOTGUN);
             Input.Run("tap TakeBonus0");
             Input.Run("tap TakeBonus1");
+            Input.Run("tap TakeBonus2");
+            Input.Run("tap TakeBonus3");
             Assert.Equal(70, Player.Info.LifeControl.HP);
             Assert.Equal(50, Player.Info.LifeControl.ARMOR);
+            Assert.Equal(1, PoliceController.Instance.Stars);
+            Assert.Equal(50, shotgun.OverAllAmmo);
+            Assert.Equal(50, PlayerController.I.ControlWeapon.GetWeaponByKind(WeaponsKinds.SNIPER).OverAllAmmo);
+            Assert.Equal("1:00", Label("Bonus3/Time"));
             Assert.Equal("5:00", Label("Bonus0/Time"));
             Input.Wait(1f);
             Assert.Equal("4:59", Label("Bonus0/Time"));
@@ -227,6 +258,15 @@ namespace Game.Tests
             Assert.Equal(GLOBAL_STATIC_INFO.MaxMoney - 1000, PlayerController.I.ControlMoney.Money);
             Assert.False(new ClothShopModel(2).Buy(CurrencyType.MONEY));
             Assert.Equal(GLOBAL_STATIC_INFO.MaxMoney - 1000, PlayerController.I.ControlMoney.Money);
+
+            PlayerController.I.ControlWeapon.GetWeaponByKind(WeaponsKinds.M4).ChangeCountAmmo = 1020;
+            Assert.Equal(StatusModelShop.FullAmmo, new WeaponShopModel(3).GetStatus(CurrencyType.MONEY));
+            Assert.False(new WeaponShopModel(3).Buy(CurrencyType.MONEY));
+            Player.Info.WeaponControl.data.CurrentWeapons.RemoveAll(pw => pw.Type == WeaponsKinds.SNIPER);
+            Assert.Equal(StatusModelShop.NotAvailable, new WeaponShopModel(4).GetStatus(CurrencyType.MONEY));
+            Assert.False(new WeaponShopModel(4).Buy(CurrencyType.MONEY));
+            Assert.Equal(GLOBAL_STATIC_INFO.MaxMoney - 1000, PlayerController.I.ControlMoney.Money);
+            Assert.Equal(0, GLOBAL_STATIC_INFO.PD.OpenWeapons[4]);
         }
 
         [Fact]
