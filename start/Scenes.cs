@@ -16,10 +16,11 @@ namespace GameStart
             EngineHost.RegisterScene(0, Menu);
             EngineHost.RegisterScene(2, Level);
             EngineHost.RegisterScene(3, Tutorial);
+            // The shops' models first: the catalogue loads its weapon models once, when first used.
+            ShopResources();
             PlayerResources();
             CombatResources();
             VehicleResources();
-            ShopResources();
             UiResources();
             MissionResources();
             SideMissionResources();
