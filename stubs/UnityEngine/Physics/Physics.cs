@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.Physics): colliders are boxes by their world bounds;
 // Raycast and OverlapSphere test those bounds, and the physics step moves rigidbodies by their
-// velocity and sends trigger and collision messages when bounds start or stop overlapping. No more
-// physics than that.
+// velocity, lets fixed joints hold their bodies and sends trigger and collision messages when
+// bounds start or stop overlapping. No more physics than that.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -93,6 +93,8 @@ namespace UnityEngine
         {
             foreach (Rigidbody rb in Engine.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<Rigidbody>()).ToArray())
                 rb.Move(dt);
+            foreach (FixedJoint joint in Engine.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<FixedJoint>()).ToArray())
+                joint.Hold();
 
             Collider[] live = Live();
             var now = new HashSet<(Collider, Collider)>();
