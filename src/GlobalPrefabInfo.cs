@@ -49,6 +49,7 @@ public class GlobalPrefabInfo
             "Icon" => "Temp/Icon",
             "QuestGiverNPC_0" => "NPC/Prefabs/QuestGiverNPC_0",
             "Mission_TutorMainLevel" => "GameRailsBeginPlay/Prefabs/Mission_TutorMainLevel",
+            _ when name.StartsWith("Car") && int.TryParse(name.Substring(3), out _) => "Cars/" + name,
             _ => string.Empty
         };
 

@@ -17,6 +17,11 @@ namespace GameStart
         static partial void SideMissionResources()
         {
             EngineHost.RegisterResource("Temp/Icon", EngineHost.Prefab("Icon", go => go.AddComponent<SpriteRenderer>().sprite = new Sprite()));
+            // "Car<N>" is the catalogue's N-th car, its in-game prefab.
+            int n = 0;
+            for (int category = 0; StaticDataObjects.Cars.GetData(category) != null; category++)
+                foreach (CarStatsInfo car in StaticDataObjects.Cars.GetData(category).Items)
+                    EngineHost.RegisterResource("Cars/Car" + ++n, StaticDataObjects.Cars.GetPrefab(car.ID, 2));
         }
 
         static partial void BuildSideMissions()
@@ -26,16 +31,16 @@ namespace GameStart
             timer.TimerText = Label(UiAt(GamePanel, "SideMissionTimer", 0f, 320f, 100f), "Time", "");
 
             WaypointsCars steal = root.AddComponent<WaypointsCars>();
-            steal.Waypoints = new[] { MissionPlace(root, "CarWaypoint", new Vector3(12f, 0f, 30f)), MissionPlace(root, "CarWaypoint", new Vector3(-16f, 0f, 30f)) };
-            steal.MainCheckPoint = MissionZone(root, "CarDelivery", new Vector3(-20f, 0f, -10f));
+            steal.Waypoints = new[] { PlaceAt(root, "CarWaypoint", new Vector3(12f, 0f, 30f)), PlaceAt(root, "CarWaypoint", new Vector3(-16f, 0f, 30f)) };
+            steal.MainCheckPoint = ZoneAt(root, "CarDelivery", new Vector3(-20f, 0f, -10f));
 
             CheckpointsCars race = root.AddComponent<CheckpointsCars>();
             race.CheckPoints = new[]
             {
-                MissionPlace(root, "RacePoint", new Vector3(50f, 0f, 0f)), MissionPlace(root, "RacePoint", new Vector3(50f, 0f, 40f)),
-                MissionPlace(root, "RacePoint", new Vector3(10f, 0f, 50f))
+                PlaceAt(root, "RacePoint", new Vector3(50f, 0f, 0f)), PlaceAt(root, "RacePoint", new Vector3(50f, 0f, 40f)),
+                PlaceAt(root, "RacePoint", new Vector3(10f, 0f, 50f))
             };
-            race.MainCheckPoint = MissionZone(root, "RaceCheckPoint", Vector3.zero);
+            race.MainCheckPoint = ZoneAt(root, "RaceCheckPoint", Vector3.zero);
 
             SideMissionsPanel = UiAt(GamePanel, "SideMissionsPanel", 0f, 250f, 600f);
             Text text = Label(GamePanel, "SideMissionText", "");
@@ -75,7 +80,7 @@ namespace GameStart
             });
         }
 
-        static Transform MissionPlace(GameObject parent, string name, Vector3 position)
+        static Transform PlaceAt(GameObject parent, string name, Vector3 position)
         {
             var t = new GameObject(name).transform;
             t.SetParent(parent.transform, false);
@@ -84,9 +89,9 @@ namespace GameStart
         }
 
         /// <summary> A trigger zone the player's car drives into. </summary>
-        static TriggerZone MissionZone(GameObject parent, string name, Vector3 position)
+        static TriggerZone ZoneAt(GameObject parent, string name, Vector3 position)
         {
-            Transform t = MissionPlace(parent, name, position);
+            Transform t = PlaceAt(parent, name, position);
             BoxCollider box = t.gameObject.AddComponent<BoxCollider>();
             box.isTrigger = true;
             box.center = new Vector3(0f, 1f, 0f);

@@ -24,6 +24,109 @@ namespace Game.Tests
 
         static void Kill(CharacterInfo victim, GameObject killer) => victim.LifeControl.TakeDamage(1000, true, killer);
 
+        /// <summary> The mission's car: the one with the icon over it. </summary>
+        static CarInfo MissionCar() => EngineHost.Objects().Single(go => go.name == "Icon(Clone)").GetComponentInParent<CarInfo>();
+
+        /// <summary> The player, put beside the car, gets in. </summary>
+        void Board(CharacterInfo player, CarInfo car)
+        {
+            player.TF.position = car.TF.position + new Vector3(-3f, 0f, 0f);
+            Input.Run("tap CarButton");
+            Input.Wait(3f);
+            Assert.Same(car.TF, Player.CurrentObjectPlayerControl);
+        }
+
+        static void DriveTo(CarInfo car, Vector3 position)
+        {
+            car.TF.position = position;
+            car.RB.velocity = Vector3.zero;
+        }
+
+        [Fact]
+        public void CarStealTheMarkedCarBroughtToTheDeliveryPointCompletes()
+        {
+            CharacterInfo player = Level();
+            Input.Run("tap CarStealButton");
+            CarInfo car = MissionCar();
+            Assert.Contains(car.TF.position, WaypointsCars.I.Waypoints.Select(w => w.position));
+            Assert.False(car.AI.enabled || car.Navigation.enabled);
+            Assert.Equal("2:00", Timer.text);
+            TriggerZone delivery = WaypointsCars.I.MainCheckPoint;
+            Assert.False(delivery.gameObject.activeSelf);
+
+            Board(player, car);
+            Assert.True(delivery.gameObject.activeSelf);
+            Input.Run("tap CarButton");
+            Input.Wait(1f);
+            // On foot the delivery point is off again.
+            Assert.False(delivery.gameObject.activeSelf);
+            Board(player, car);
+            DriveTo(car, delivery.TF.position);
+            Input.Wait(0.5f);
+            Assert.Equal("Mission complete", Shown("SideMissionText"));
+            // Ended: the player is out, the car gone, the point and the timer off.
+            Assert.Same(player.TF, Player.CurrentObjectPlayerControl);
+            Assert.False(car.GO);
+            Assert.False(delivery.gameObject.activeSelf);
+            Assert.False(Timer.gameObject.activeSelf);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void CarStealFailsOnTheCarsLossAndOnTimeOut()
+        {
+            CharacterInfo player = Level();
+            Input.Run("tap CarStealButton");
+            CarInfo car = MissionCar();
+            car.LifeControl.SetDamage(5000f);
+            Input.Frame();
+            Assert.Equal("Mission failed", Shown("SideMissionText"));
+            Assert.False(car);
+
+            Input.Run("tap CarStealButton");
+            Board(player, MissionCar());
+            Input.Wait(117f);
+            Assert.Equal("Mission failed", Shown("SideMissionText"));
+            Assert.Same(player.TF, Player.CurrentObjectPlayerControl);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void CheckpointsRaceEachCheckPointAddsTheTimeOfTheNextLegAndTheLastFinishes()
+        {
+            CharacterInfo player = Level();
+            CheckpointsCars race = CheckpointsCars.I;
+            Input.Run("tap CheckpointsButton");
+            CarInfo car = MissionCar();
+            TriggerZone point = race.MainCheckPoint;
+            Vector3 start = point.TF.position;
+            Assert.Equal(start, car.TF.position);
+            Assert.False(point.gameObject.activeSelf);
+
+            // Getting in at the start reaches it: the point moves on and the first leg's time is added.
+            Board(player, car);
+            Vector3 next = point.TF.position;
+            Assert.NotEqual(start, next);
+            Assert.True(point.gameObject.activeSelf);
+            int leg = (int)((next - start).magnitude / race.SpeedOnCourse);
+            Assert.Equal(System.TimeSpan.FromSeconds(20 - 3 + leg).ToString(@"m\:ss"), Timer.text);
+            Assert.False(race.IsFinish());
+            DriveTo(car, next);
+            Input.Wait(0.5f);
+            Assert.True(race.IsFinish());
+            Assert.NotEqual(next, point.TF.position);
+            Assert.Equal("", Shown("SideMissionText"));
+            DriveTo(car, point.TF.position);
+            Input.Wait(0.5f);
+            Assert.Equal("Mission complete", Shown("SideMissionText"));
+            // Ended: a new course waits, its point off, at a start of it.
+            Assert.False(car.GO);
+            Assert.False(point.gameObject.activeSelf);
+            Assert.False(race.IsFinish());
+            Assert.Contains(point.TF.position, race.CheckPoints.Select(c => c.position));
+            Assert.Empty(EngineHost.Errors);
+        }
+
         [Fact]
         public void ChaosWalkerHoldsTheStarsUntilTheTimerEnds()
         {
