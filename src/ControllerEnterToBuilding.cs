@@ -8,13 +8,37 @@ public class ControllerEnterToBuilding : MonoBehaviour
 {
     public static ControllerEnterToBuilding I;
 
+    ObjectType type;
+    Action onEnter;
+
     void Awake()
     {
         I = this;
     }
 
+    /// <summary>
+    /// Shows the prompt with the building's name. Enter reports the entry through the callback and
+    /// opens the building; cancel only closes the prompt.
+    /// </summary>
     public void EnterToInteractive(ObjectType type, int id, Action analytics)
     {
-        throw new NotImplementedException();
+        this.type = type;
+        onEnter = analytics;
+        Leave();
+        EnterToHousePanel.Instance.ApplyHousePanelEvent += Enter;
+        EnterToHousePanel.Instance.CancelHousePanelEvent += Leave;
+        EnterToHousePanel.Instance.OpenPanel(type, id);
+    }
+
+    void Enter()
+    {
+        Leave();
+        onEnter();
+    }
+
+    void Leave()
+    {
+        EnterToHousePanel.Instance.ApplyHousePanelEvent -= Enter;
+        EnterToHousePanel.Instance.CancelHousePanelEvent -= Leave;
     }
 }

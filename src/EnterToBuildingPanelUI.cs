@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +7,6 @@ public class EnterToBuildingPanelUI : MonoBehaviour
 {
     public void Active(bool state)
     {
-        throw new NotImplementedException();
+        gameObject.SetActive(state);
     }
 }

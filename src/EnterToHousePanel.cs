@@ -38,6 +38,9 @@ public class EnterToHousePanel : MonoBehaviour
 
     void Start()
     {
+        InitTranslations();
+        EnterButton.onClick.AddListener(EnterToHouse);
+        ExitButton.onClick.AddListener(ClosePanel);
     }
 
     public void OpenPanel(ObjectType type, int id)
@@ -47,8 +50,7 @@ public class EnterToHousePanel : MonoBehaviour
             EnterPanelUI.Active(true);
             if (EnterPanelText)
             {
-                // Translations is never filled here, so this lookup needs the dictionary built and
-                // an entry for the type, holding the Russian text at index 0 and the other at
+                // Each building's entry holds the Russian text at index 0 and the English one at
                 // index 1.
                 EnterPanelText.text = GLOBAL_STATIC_INFO.RUL ? Translations[type][0] : Translations[type][1];
             }
@@ -84,5 +86,10 @@ public class EnterToHousePanel : MonoBehaviour
 
     void InitTranslations()
     {
+        Translations = new Dictionary<ObjectType, string[]>
+        {
+            { ObjectType.Gunshop, new[] { "Оружейный магазин", "Gun shop" } },
+            { ObjectType.Other, new[] { "Дом", "House" } }
+        };
     }
 }

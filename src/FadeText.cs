@@ -17,13 +17,16 @@ public class FadeText : MonoBehaviour
 	}
 	public void Show()
 	{
-		gameObject.SetActive(true);
 		// Holds the text ten seconds once the fade-in has finished.
-		StartCoroutine(ShowFade(10.0f));
+		Show(10.0f);
 	}
 	public void Show(float time)
 	{
 		gameObject.SetActive(true);
+		// A new show replaces the running one; stopped here, since a coroutine that stops all
+		// coroutines stops itself too.
+		StopAllCoroutines();
+		CancelInvoke();
 		StartCoroutine(ShowFade(time));
 	}
 	public void Hide()
@@ -34,9 +37,6 @@ public class FadeText : MonoBehaviour
 	private Color tmpColor;
 	System.Collections.IEnumerator ShowFade(float time)
 	{
-		StopAllCoroutines();
-		CancelInvoke();
-
 		tmpColor.a = 0;
 		_text.color = tmpColor;
 

@@ -50,8 +50,8 @@ public class LegendControl : MonoBehaviour {
         {
             if(currenPanelState == 1)
             {
-                currentRect.Translate(speed,0,0);
-                if(currentRect.anchoredPosition.x >= positions[currenPanelState].x)
+                currentRect.Translate(-speed,0,0);
+                if(currentRect.anchoredPosition.x <= positions[currenPanelState].x)
                 {
                     currentRect.anchoredPosition = positions[currenPanelState];
                     isMove = false;
@@ -59,8 +59,8 @@ public class LegendControl : MonoBehaviour {
             }
             else
             {
-                currentRect.Translate(-speed, 0, 0);
-                if (currentRect.anchoredPosition.x <= positions[currenPanelState].x)
+                currentRect.Translate(speed, 0, 0);
+                if (currentRect.anchoredPosition.x >= positions[currenPanelState].x)
                 {
                     currentRect.anchoredPosition = positions[currenPanelState];
                     isMove = false;

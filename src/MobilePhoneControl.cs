@@ -117,7 +117,11 @@ public class MobilePhoneControl : MonoBehaviour {
 			// Analytics
 			UserAnalytics.PushMessageSent("USER_ACTION_EVENTS:{ PhoneCall answer }");
 
-			MissionsDialogs.PlayDialog (currentCaller.ID, currentCaller.Part, null, true);
+			if (currentCaller.dialogText != null) {
+				UIControllerDialog.I.ManualShow (currentCaller.dialogText);
+			} else {
+				MissionsDialogs.PlayDialog (currentCaller.ID, currentCaller.Part, null, true);
+			}
 		}
 	}
 
@@ -136,6 +140,9 @@ public class MobilePhoneControl : MonoBehaviour {
 			if (indexGiver != -1) {
 				CallersList.RemoveAt (indexGiver);
 			}
+			// The next caller in the queue, if any, rings after the pause.
+			currentCaller = null;
+			RestartQueue ();
 		}
 	}
 

@@ -1,8 +1,8 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// A voice clip of a dialog line: its path, its time, and whether it plays through a pause.
+/// A voice clip of a dialog line: the clip loaded from its Resources path, the pause before the
+/// next clip (the clip's length unless given), and whether the next clip starts with it instead.
 /// </summary>
 public class RecordDialogAudio
 {
@@ -10,18 +10,20 @@ public class RecordDialogAudio
     public float time;
     public bool isNotPausing;
 
-    public RecordDialogAudio(string path)
+    public RecordDialogAudio(string path) : this(path, false)
     {
-        throw new NotImplementedException();
     }
 
     public RecordDialogAudio(string path, float time)
     {
-        throw new NotImplementedException();
+        audio = Resources.Load<AudioClip>(path);
+        this.time = time;
     }
 
     public RecordDialogAudio(string path, bool isNotPausing)
     {
-        throw new NotImplementedException();
+        audio = Resources.Load<AudioClip>(path);
+        time = audio.length;
+        this.isNotPausing = isNotPausing;
     }
 }

@@ -28,6 +28,7 @@ public class TestConditions : MonoBehaviour {
 	}
 
 	void Start () {
+		ChangeCondition ();
 	}
 
 	void ChangeCondition() {

@@ -14,6 +14,6 @@ public class UIPanelMacroDialog
 
     public void Active(bool state)
     {
-        throw new NotImplementedException();
+        Panel.SetActive(state);
     }
 }

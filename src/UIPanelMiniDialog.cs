@@ -13,6 +13,6 @@ public class UIPanelMiniDialog
 
     public void Active(bool state)
     {
-        throw new NotImplementedException();
+        Panel.SetActive(state);
     }
 }

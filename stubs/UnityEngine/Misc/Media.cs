@@ -14,6 +14,8 @@ namespace UnityEngine
         public float volume = 1f;
         public bool loop;
         public float pitch = 1f;
+        public int priority = 128;
+        public float maxDistance = 500f;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = clip; }
