@@ -2,10 +2,13 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds: one-shot clips at a place, and the audio sources scripts register.
+/// Plays the game's sounds: one-shot clips at a place, and the audio sources scripts register,
+/// which play at the player's sound or music volume.
 /// </summary>
 public static class AudioController
 {
+    private static int countSources;
+
     /// <summary>
     /// Plays the clip once from an object at the position, at the sound setting's volume; the
     /// object goes when the clip ends. A negative distance keeps the source's own.
@@ -24,8 +27,10 @@ public static class AudioController
         UnityEngine.Object.Destroy(go, clip.length);
     }
 
+    /// <summary> Returns the source's id, its number among the registered ones. </summary>
     public static int RegisterSource(AudioSource source, bool isMusic)
     {
-        throw new NotImplementedException();
+        source.volume = isMusic ? GLOBAL_STATIC_INFO.PD.Music : GLOBAL_STATIC_INFO.PD.Sound;
+        return countSources++;
     }
 }
