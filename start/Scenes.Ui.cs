@@ -59,7 +59,7 @@ namespace GameStart
             // Dialog subtitles.
             var dialog = new GameObject("Dialogs").AddComponent<UIControllerDialog>();
             GameObject macro = Child(canvas, "MacroDialog"), mini = Child(canvas, "MiniDialog");
-            dialog.MacroDialog = new UIPanelMacroDialog { Panel = macro, Text = UiText(macro, "Text"), SkipButton = Child(macro, "SkipDialog").AddComponent<UIPointerDownUpElements>() };
+            dialog.MacroDialog = new UIPanelMacroDialog { Panel = macro, Text = UiText(macro, "Text"), SkipButton = Elements(Child(macro, "SkipDialog"), "SkipDialog") };
             dialog.MiniDialog = new UIPanelMiniDialog { Panel = mini, Text = UiText(mini, "Text") };
 
             // Hints and quick messages.
@@ -80,11 +80,10 @@ namespace GameStart
             var mobile = phone.AddComponent<UIMobile>();
             mobile.MobilePhonePanel = Child(phone, "PhonePanel");
             mobile.CallerNameText = UiText(mobile.MobilePhonePanel, "CallerName");
-            mobile.Buttons = Child(mobile.MobilePhonePanel, "PhoneButtons").AddComponent<UIPointerDownUpElements>();
-            var ring = Child(mobile.Buttons.gameObject, "Answer").AddComponent<SelfAnimCanvas>();
-            Child(mobile.Buttons.gameObject, "Reject").AddComponent<Image>();
+            mobile.Buttons = Elements(Child(mobile.MobilePhonePanel, "PhoneButtons"), "Answer", "Reject");
+            var ring = mobile.Buttons.Elements[0].Image.gameObject.AddComponent<SelfAnimCanvas>();
             ring.TA = SelfAnimCanvas.TypeAnimation.FlashColor;
-            ring.Target = ring.gameObject.AddComponent<Image>();
+            ring.Target = mobile.Buttons.Elements[0].Image;
             ring.PlayOnEnable = true;
             ring.SpeedPlayAnim = ring.SpeedBetweenAnim = 0.5f;
             ring.BeginColor = Color.white;
@@ -159,7 +158,7 @@ namespace GameStart
             var pause = Child(canvas, "DeepPauseMessage").AddComponent<UIDeepPauseMessage>();
             pause.PanelText = UiText(pause.gameObject, "Text");
             pause.PanelObject = pause.gameObject;
-            pause.Button = Child(pause.gameObject, "Close").AddComponent<UIPointerDownUpElements>();
+            pause.Button = Elements(Child(pause.gameObject, "Buttons"), "Close");
             pause.gameObject.SetActive(false);
             Child(canvas, "FadeText").AddComponent<Text>().gameObject.AddComponent<FadeText>();
             Child(canvas, "FlickText").AddComponent<Text>().gameObject.AddComponent<TextFlick>();
@@ -184,6 +183,17 @@ namespace GameStart
             mark.MaxDist = maxDist;
             mark.Sprite = new Sprite { name = type + "Icon" };
             return mark;
+        }
+
+        /// <summary> Pressable elements: the object's own image when one is named after it, else child images. </summary>
+        static UIPointerDownUpElements Elements(GameObject go, params string[] names)
+        {
+            var elements = go.AddComponent<UIPointerDownUpElements>();
+            elements.Elements = System.Array.ConvertAll(names, name => new UIPointerDownUpElements.Element
+            {
+                Image = (name == go.name ? go : Child(go, name)).AddComponent<Image>()
+            });
+            return elements;
         }
 
         static Text UiText(GameObject parent, string name) => Child(parent, name).AddComponent<Text>();
