@@ -187,11 +187,12 @@ namespace Game.Tests
             Input.Wait(0.3f);
             Assert.Equal("B", TextOf("CallerName"));
 
-            GlobalEventInGame.PlayerIsDeath();
+            Player.Info.GetComponent<Healther>().TakeDamage(1000, true);
             Assert.Equal(new[] { "B rejected" }, talked);
             Input.Wait(31f);
-            GlobalEventInGame.PlayerRespawn();
-            Input.Wait(30.1f);
+            Input.Run("tap AcceptButton");
+            Assert.Equal(100, Player.Info.GetComponent<Healther>().Health);
+            Input.Wait(31.5f);
             Assert.Equal("A", TextOf("CallerName"));
             Input.Run("tap Answer");
             Input.Wait(5.1f);
