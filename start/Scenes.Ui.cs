@@ -181,6 +181,7 @@ namespace GameStart
             var mark = go.AddComponent<MappedObject>();
             mark.type = type;
             mark.MaxDist = maxDist;
+            mark.isMapScaleable = true;
             mark.Sprite = new Sprite { name = type + "Icon" };
             return mark;
         }

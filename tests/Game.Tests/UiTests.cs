@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using GameMaps;
+using GameStart;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -350,6 +352,68 @@ namespace Game.Tests
             Assert.Equal(Color.gray, task.DescriptionText.color);
             Assert.True(task.CompleteImage.gameObject.activeSelf);
             Assert.Equal(40f, ((RectTransform)task.transform).anchoredPosition.x);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void MapIconsFollowTheirObjectsShowByDistanceAndGoAndTheViewMovesToATappedIcon()
+        {
+            Level();
+            Transform icons = Find("MapIcons").transform, minimap = Find("Minimap/Icons").transform;
+            Assert.Equal(3, icons.childCount);
+            Assert.Equal(3, minimap.childCount);
+            Transform shop = icons.GetChild(0), shopMini = minimap.GetChild(2), house = icons.GetChild(1), marker = icons.GetChild(2);
+            Vector3 markerScale = marker.localScale;
+            Input.Run("stick 0 1");
+            Input.Wait(1f);
+            Input.Run("stick 0 0");
+            Transform player = Player.CurrentObjectPlayerControl;
+            Assert.Equal(new Vector3(0f, 275f, 30f), shop.position);
+            Vector3 offset = (Scenes.ShopDoor.transform.position - player.position) * 2.5f;
+            float yaw = FreeLookCam.I.camTrans.eulerAngles.y;
+            Vector3 expected = Quaternion.Euler(0f, 0f, yaw) * new Vector3(offset.x, offset.z, 0f);
+            Assert.InRange((shopMini.localPosition - expected).magnitude, 0f, 0.01f);
+            Assert.Equal(new Vector3(player.position.x, 275f, player.position.z), Find("PlayerMapArrow").transform.position);
+            Assert.Equal(yaw - player.eulerAngles.y, Find("PlayerArrow").transform.localEulerAngles.z, 2);
+            Assert.NotEqual(markerScale, marker.localScale);
+
+            Scenes.HouseDoor.transform.position = new Vector3(100f, 0f, 0f);
+            Input.Frame();
+            Assert.False(house.gameObject.activeSelf);
+            Assert.False(minimap.GetChild(1).gameObject.activeSelf);
+            Scenes.HouseDoor.transform.position = new Vector3(20f, 0f, 0f);
+            Input.Frame();
+            Assert.True(house.gameObject.activeSelf);
+            Assert.Equal(new Vector3(20f, 275f, 0f), house.position);
+            Find("MissionMarker").SetActive(false);
+            Input.Frame();
+            Assert.Equal(2, icons.childCount);
+            Assert.Equal(2, minimap.childCount);
+
+            var zone = Find("Zone").GetComponent<MapZoneOwner>();
+            SpriteRenderer art = zone.zoneRenderer;
+            zone.owner = MapZoneOwner.Owner.Martinez;
+            Assert.Equal("MartinezZone", art.sprite.name);
+            Input.Wait(0.5f);
+            Assert.InRange(art.color.a, 0.4f, 0.6f);
+            Input.Wait(0.6f);
+            Assert.Equal(Color.white, art.color);
+            zone.owner = MapZoneOwner.Owner.Player;
+            Input.Wait(0.5f);
+            Assert.Equal("MartinezZone", art.sprite.name);
+            Assert.InRange(art.color.a, 0.4f, 0.6f);
+            Input.Wait(1f);
+            Assert.Equal("PlayerZone", art.sprite.name);
+            Assert.InRange(art.color.a, 0.4f, 0.6f);
+            Input.Wait(0.6f);
+            Assert.Equal(Color.white, art.color);
+
+            Input.Run("tap ToPlayer");
+            Transform view = Find("MapCamera").transform;
+            Assert.Equal(new Vector3(player.position.x, 300f, player.position.z), view.position);
+            Assert.Equal(100f, view.GetComponent<Camera>().orthographicSize);
+            Assert.Equal(0.2f, NewMapController.I.mapScaleFactor, 4);
+            Assert.Equal(shop.GetComponent<MapIcon>().baseScale * 0.2f, shop.localScale);
             Assert.Empty(EngineHost.Errors);
         }
     }
