@@ -59,7 +59,7 @@ namespace GameStart
             // Dialog subtitles.
             var dialog = new GameObject("Dialogs").AddComponent<UIControllerDialog>();
             GameObject macro = Child(canvas, "MacroDialog"), mini = Child(canvas, "MiniDialog");
-            dialog.MacroDialog = new UIPanelMacroDialog { Panel = macro, Text = UiText(macro, "Text"), SkipButton = Elements(Child(macro, "SkipDialog"), "SkipDialog") };
+            dialog.MacroDialog = new UIPanelMacroDialog { Panel = macro, Text = UiText(macro, "Text"), SkipButton = Elements(macro, "SkipDialog") };
             dialog.MiniDialog = new UIPanelMiniDialog { Panel = mini, Text = UiText(mini, "Text") };
 
             // Hints and quick messages.
@@ -80,7 +80,7 @@ namespace GameStart
             var mobile = phone.AddComponent<UIMobile>();
             mobile.MobilePhonePanel = Child(phone, "PhonePanel");
             mobile.CallerNameText = UiText(mobile.MobilePhonePanel, "CallerName");
-            mobile.Buttons = Elements(Child(mobile.MobilePhonePanel, "PhoneButtons"), "Answer", "Reject");
+            mobile.Buttons = Elements(mobile.MobilePhonePanel, "Answer", "Reject");
             var ring = mobile.Buttons.Elements[0].Image.gameObject.AddComponent<SelfAnimCanvas>();
             ring.TA = SelfAnimCanvas.TypeAnimation.FlashColor;
             ring.Target = mobile.Buttons.Elements[0].Image;
@@ -98,8 +98,8 @@ namespace GameStart
             enterPanel.EnterPanelText = UiText(enterPanel.EnterPanelUI.gameObject, "Text");
             enterPanel.EnterButton = UiButton(enterPanel.EnterPanelUI.gameObject, "Enter", null);
             enterPanel.ExitButton = UiButton(enterPanel.EnterPanelUI.gameObject, "Exit", null);
-            ShopDoor = Door("ShopDoor", MappedObject.ObjectType.Gunshop, new Vector3(0f, 0f, 30f));
-            HouseDoor = Door("HouseDoor", MappedObject.ObjectType.Other, new Vector3(30f, 0f, 0f));
+            ShopDoor = Door("ShopDoor", MappedObject.ObjectType.Gunshop, new Vector3(0f, 0f, -30f));
+            HouseDoor = Door("HouseDoor", MappedObject.ObjectType.Other, new Vector3(0f, 0f, -15f));
 
             // The map: icons over the world at the map's height, the minimap on the canvas.
             var map = new GameObject("Map").AddComponent<MapObjectController>();
@@ -158,7 +158,7 @@ namespace GameStart
             var pause = Child(canvas, "DeepPauseMessage").AddComponent<UIDeepPauseMessage>();
             pause.PanelText = UiText(pause.gameObject, "Text");
             pause.PanelObject = pause.gameObject;
-            pause.Button = Elements(Child(pause.gameObject, "Buttons"), "Close");
+            pause.Button = Elements(pause.gameObject, "Close");
             pause.gameObject.SetActive(false);
             Child(canvas, "FadeText").AddComponent<Text>().gameObject.AddComponent<FadeText>();
             Child(canvas, "FlickText").AddComponent<Text>().gameObject.AddComponent<TextFlick>();
@@ -171,7 +171,7 @@ namespace GameStart
             door.Type = type;
             var box = door.gameObject.AddComponent<BoxCollider>();
             box.isTrigger = true;
-            box.size = new Vector3(2f, 3f, 2f);
+            box.size = new Vector3(6f, 3f, 1f);
             Mark(door.gameObject, type, 50f);
             return door;
         }
@@ -184,17 +184,6 @@ namespace GameStart
             mark.isMapScaleable = true;
             mark.Sprite = new Sprite { name = type + "Icon" };
             return mark;
-        }
-
-        /// <summary> Pressable elements: the object's own image when one is named after it, else child images. </summary>
-        static UIPointerDownUpElements Elements(GameObject go, params string[] names)
-        {
-            var elements = go.AddComponent<UIPointerDownUpElements>();
-            elements.Elements = System.Array.ConvertAll(names, name => new UIPointerDownUpElements.Element
-            {
-                Image = (name == go.name ? go : Child(go, name)).AddComponent<Image>()
-            });
-            return elements;
         }
 
         static Text UiText(GameObject parent, string name) => Child(parent, name).AddComponent<Text>();

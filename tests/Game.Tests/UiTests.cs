@@ -368,7 +368,7 @@ namespace Game.Tests
             Input.Wait(1f);
             Input.Run("stick 0 0");
             Transform player = Player.CurrentObjectPlayerControl;
-            Assert.Equal(new Vector3(0f, 275f, 30f), shop.position);
+            Assert.Equal(new Vector3(0f, 275f, -30f), shop.position);
             Vector3 offset = (Scenes.ShopDoor.transform.position - player.position) * 2.5f;
             float yaw = FreeLookCam.I.camTrans.eulerAngles.y;
             Vector3 expected = Quaternion.Euler(0f, 0f, yaw) * new Vector3(offset.x, offset.z, 0f);
@@ -414,6 +414,26 @@ namespace Game.Tests
             Assert.Equal(100f, view.GetComponent<Camera>().orthographicSize);
             Assert.Equal(0.2f, NewMapController.I.mapScaleFactor, 4);
             Assert.Equal(shop.GetComponent<MapIcon>().baseScale * 0.2f, shop.localScale);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void WalkingIntoADoorOpensThePromptEnterOpensTheBuildingCancelCloses()
+        {
+            Level();
+            Input.Run("stick 0 -1");
+            for (int i = 0; i < 150 && !Shown("EnterPanel"); i++) Input.Frame();
+            Assert.Equal("House", TextOf("EnterPanel/Text"));
+            Input.Run("tap Exit");
+            Assert.False(Shown("EnterPanel"));
+            for (int i = 0; i < 150 && !Shown("EnterPanel"); i++) Input.Frame();
+            Input.Run("stick 0 0");
+            Assert.Equal("Gun shop", TextOf("EnterPanel/Text"));
+            Input.Run("tap Enter");
+            Assert.False(Shown("EnterPanel"));
+            Assert.Contains("OpenInteractiveBulding: Gunshop", UserAnalytics.Messages);
+            Assert.Contains("USER_ACTION_EVENTS:{ Open Gunshop }", UserAnalytics.Messages);
+            Assert.DoesNotContain("USER_ACTION_EVENTS:{ Open Other }", UserAnalytics.Messages);
             Assert.Empty(EngineHost.Errors);
         }
     }
