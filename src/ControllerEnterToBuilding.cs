@@ -18,7 +18,7 @@ public class ControllerEnterToBuilding : MonoBehaviour
 
     /// <summary>
     /// Shows the prompt with the building's name. Enter reports the entry through the callback and
-    /// opens the building; cancel only closes the prompt.
+    /// opens the building with the entry prompt's data controllers; cancel only closes the prompt.
     /// </summary>
     public void EnterToInteractive(ObjectType type, int id, Action analytics)
     {
@@ -30,10 +30,18 @@ public class ControllerEnterToBuilding : MonoBehaviour
         EnterToHousePanel.Instance.OpenPanel(type, id);
     }
 
+    /// <summary>
+    /// The gun shop opens its guns; any other building is the house, opening on its wardrobe.
+    /// </summary>
     void Enter()
     {
         Leave();
         onEnter();
+        DataControllersManager buildings = EnterToHousePanel.Instance.DCManager;
+        if (type == ObjectType.Gunshop)
+            buildings.OpenShop(CategoryType.WEAPONS);
+        else
+            buildings.OpenHouse(CategoryType.CLOTHES);
     }
 
     void Leave()

@@ -93,7 +93,7 @@ namespace GameStart
             new GameObject("EnterToBuilding").AddComponent<ControllerEnterToBuilding>();
             GameObject enter = Child(canvas, "EnterToHouse");
             var enterPanel = enter.AddComponent<EnterToHousePanel>();
-            enterPanel.DCManager = new GameObject("DataControllers").AddComponent<DataControllersManager>();
+            enterPanel.DCManager = DataControllers;
             enterPanel.EnterPanelUI = Child(enter, "EnterPanel").AddComponent<EnterToBuildingPanelUI>();
             enterPanel.EnterPanelText = UiText(enterPanel.EnterPanelUI.gameObject, "Text");
             enterPanel.EnterButton = UiButton(enterPanel.EnterPanelUI.gameObject, "Enter", null);

@@ -429,11 +429,23 @@ namespace Game.Tests
             for (int i = 0; i < 150 && !Shown("EnterPanel"); i++) Input.Frame();
             Input.Run("stick 0 0");
             Assert.Equal("Gun shop", TextOf("EnterPanel/Text"));
+            Assert.False(Shown("StoreAndHome"));
             Input.Run("tap Enter");
             Assert.False(Shown("EnterPanel"));
+            Assert.True(Shown("ShopHead"));
+            Assert.Equal("Glock", TextOf("Item/Name"));
             Assert.Contains("OpenInteractiveBulding: Gunshop", UserAnalytics.Messages);
             Assert.Contains("USER_ACTION_EVENTS:{ Open Gunshop }", UserAnalytics.Messages);
             Assert.DoesNotContain("USER_ACTION_EVENTS:{ Open Other }", UserAnalytics.Messages);
+
+            Input.Run("tap ShopClose");
+            Input.Run("stick 0 1");
+            for (int i = 0; i < 150 && !Shown("EnterPanel"); i++) Input.Frame();
+            Input.Run("stick 0 0");
+            Input.Run("tap Enter");
+            Assert.True(Shown("HouseHead"));
+            Assert.False(Shown("ShopHead"));
+            Assert.Contains("USER_ACTION_EVENTS:{ Open Other }", UserAnalytics.Messages);
             Assert.Empty(EngineHost.Errors);
         }
     }
