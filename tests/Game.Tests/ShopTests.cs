@@ -32,6 +32,14 @@ namespace Game.Tests
 
         static bool Shown(string path) => Find(path).GetComponent<Graphic>().enabled;
 
+        /// <summary> One car of that name 10 m ahead of the player and 2 m up. </summary>
+        static void AssertCarAhead(string name)
+        {
+            Transform player = Player.Info.TF;
+            Vector3 place = player.position + player.forward * 10f + Vector3.up * 2f;
+            Assert.Single(Object.FindObjectsOfType<CarInfo>(), c => c.name == name && Vector3.Distance(c.TF.position, place) < 0.01f);
+        }
+
         [Fact]
         public void BrowsingAShopShowsEachItemAndWrapsAround()
         {
@@ -144,6 +152,10 @@ namespace Game.Tests
             Input.Run("tap Garage");
             Assert.Equal("Discharge", Label("Item/Name"));
             Assert.Equal("Select", Label("UseButton/Message"));
+            Input.Run("tap UseButton");
+            Assert.Equal("Selected", Label("UseButton/Message"));
+            Assert.Contains("CarTypes\t10=2", File.ReadAllText(PrefsPath));
+            AssertCarAhead("Discharge(Clone)");
             Assert.Empty(EngineHost.Errors);
 
             EngineHost.LoadScene(0);
@@ -209,6 +221,10 @@ namespace Game.Tests
             Assert.False(Find("Bonus0/TimeSlider").activeSelf);
             Input.Run("tap TakeBonus0");
             Assert.Equal(100, Player.Info.LifeControl.HP);
+
+            Input.Run("tap UniqueCarButton");
+            Input.Run("tap UniqueCarButton");
+            AssertCarAhead("Dominator(Clone)");
 
             Input.Run("tap BonusesClose");
             Assert.False(Find("BonusesPanel").activeSelf);
