@@ -135,7 +135,7 @@ public class BuildingTutorial : MonoBehaviour, ITutorialScheme {
         isTutorialCompleted = true;
         if (HomeDoor)
         {
-            HomeDoor.Enter -= StartTutorial;
+            HomeDoor.Enter -= AddEvents;
         }
 
         // unlockAll re-enables every listed button, so the null is not used.

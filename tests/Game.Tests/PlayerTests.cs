@@ -20,8 +20,8 @@ namespace Game.Tests
             return Player.Info;
         }
 
-        static UIInfoPanel Info => Scenes.GamePanel.GetComponentInChildren<UIInfoPanel>();
-        static string MoneyText => Scenes.GamePanel.GetComponentInChildren<UIBabloBar>().moneyLabelText.text;
+        static UIInfoPanel Info => Scenes.GamePanel.GetComponentInChildren<UIInfoPanel>(true);
+        static string MoneyText => Scenes.GamePanel.GetComponentInChildren<UIBabloBar>(true).moneyLabelText.text;
         static GameObject Dialog => ControllerUserDialogMessage.I.Panel;
 
         /// <summary> Kills the player and waits for the death dialog: 1.5 s of time slowed to half. </summary>
