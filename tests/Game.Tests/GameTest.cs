@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary> Each test starts with a clear stand-in, the start's scenes and its own PlayerPrefs file. </summary>
+    /// <summary> Each test starts with a clear stand-in and analytics, the start's scenes and its own PlayerPrefs file. </summary>
     public abstract class GameTest : IDisposable
     {
         protected readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".playerprefs");
@@ -20,6 +20,7 @@ namespace Game.Tests
         {
             EngineHost.Clear();
             EngineHost.PlayerPrefsPath = PrefsPath;
+            UserAnalytics.Messages.Clear();
             Scenes.Register();
             Input = new Commands(Output);
         }

@@ -155,7 +155,6 @@ namespace Game.Tests
         public void ADestroyedCarFailsPart2WhichStartsAgainAndFailsAgainOnTheNextLoss()
         {
             CharacterInfo player = Tutorial();
-            int completed = UserAnalytics.Messages.Count;
             MissionTutorialPart2 part2 = Scenes.TutorialMission.Part2;
             CarInfo car = Scenes.MissionCar;
             BoardTheCar();
@@ -190,7 +189,7 @@ namespace Game.Tests
             Input.Wait(3f);
             DriveToTheCheckPoint(part2);
             Assert.False(part2);
-            Assert.Equal(1, UserAnalytics.Messages.Skip(completed).Count(m => m.Contains("Mission_1_Part_2")));
+            Assert.Equal(1, UserAnalytics.Messages.Count(m => m.Contains("Mission_1_Part_2")));
             Assert.Empty(EngineHost.Errors);
         }
     }
