@@ -28,7 +28,7 @@ namespace GameStart
         {
             var root = new GameObject("SideMissions");
             SOLTAZOTimeController timer = root.AddComponent<SOLTAZOTimeController>();
-            timer.TimerText = Label(UiAt(GamePanel, "SideMissionTimer", 0f, 320f, 100f), "Time", "");
+            timer.TimerText = Label(UiAt(GamePanel, "SideMissionTimer", 0f, 270f, 100f), "Time", "");
 
             WaypointsCars steal = root.AddComponent<WaypointsCars>();
             steal.Waypoints = new[] { PlaceAt(root, "CarWaypoint", new Vector3(12f, 0f, 30f)), PlaceAt(root, "CarWaypoint", new Vector3(-16f, 0f, 30f)) };
@@ -42,9 +42,9 @@ namespace GameStart
             };
             race.MainCheckPoint = ZoneAt(root, "RaceCheckPoint", Vector3.zero);
 
-            SideMissionsPanel = UiAt(GamePanel, "SideMissionsPanel", 0f, 250f, 600f);
+            SideMissionsPanel = UiAt(GamePanel, "SideMissionsPanel", 0f, 200f, 600f);
             Text text = Label(GamePanel, "SideMissionText", "");
-            ((RectTransform)text.transform).anchoredPosition = new Vector2(0f, 190f);
+            ((RectTransform)text.transform).anchoredPosition = new Vector2(0f, 140f);
             Predicate<InfoAboutDeathUnit> byPlayer = death => death.Killer != null && death.Killer.transform == Player.CurrentObjectPlayerControl;
             SideMission(text, "CarStealButton", -240f, false,
                 () => new SOLTAZOMissionCarSteal(SideInfo(MissionModEnum.TimeToFinish, 120, 0)));
