@@ -59,8 +59,8 @@ public class CheckPointArrow : MonoBehaviour
     });
     }
     /// <summary>
-    /// Removing while the index moves forward skips the element after each match, so one call may
-    /// leave duplicates of the same target.
+    /// Takes away every arrow of the target; i steps back after each removal so the next node is
+    /// not skipped.
     /// </summary>
     public void Remove(Transform target)
     {
@@ -69,6 +69,7 @@ public class CheckPointArrow : MonoBehaviour
         {
             this.pullArrow.Return(this.targets[i].Obj);
             this.targets.Remove(this.targets[i]);
+            i--;
         }
     }
 
@@ -121,8 +122,8 @@ public class CheckPointArrow : MonoBehaviour
                     // px from the screen centre along its new up axis, kept at least 50 px inside
                     // each edge.
                     this.relPos = camT.InverseTransformDirection(node.Target.position - camPos);
-                    this.dirLocal = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f) + node.Obj.up * 500f;
                     node.Obj.rotation = Quaternion.LookRotation(Vector3.forward, this.relPos);
+                    this.dirLocal = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f) + node.Obj.up * 500f;
                     node.Obj.position = new Vector2(
                         Mathf.Clamp(this.dirLocal.x, 50f, Screen.width - 50f),
                         Mathf.Clamp(this.dirLocal.y, 50f, Screen.height - 50f));

@@ -111,6 +111,10 @@ public class GLOBAL_STATIC_INFO
                          arg1 => PD.CountAmmoWeapons = FuncLoad(arg1, DefDTmp(WeaponIDs, 0)),
                          () => FuncSave(PD.CountAmmoWeapons) ),
 
+            new RecordPD("CompletedMissions",
+                         arg1 => PD.CompletedMissions = FuncLoad(arg1, DefDTmp(MissionIDs, 0)),
+                         () => FuncSave(PD.CompletedMissions) ),
+
             new RecordPD("Money",
                          arg1 => PD.Money = FuncLoad(arg1, 0),
                          () => FuncSave(PD.Money) ),

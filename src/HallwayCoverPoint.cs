@@ -1,8 +1,9 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// A cover point of the hallway shootout, with its neighbours.
+/// A cover point of the hallway shootout: where the hero stands in cover (selfTransform), the
+/// covers a swipe right or left leads to, the camera's place for it, the kind of cover, and the
+/// highlight that shows the point can be reached.
 /// </summary>
 public class HallwayCoverPoint : MonoBehaviour
 {
@@ -11,9 +12,20 @@ public class HallwayCoverPoint : MonoBehaviour
     public Transform selfTransform;
     public Transform CameraPointTransform;
     public int type;
+    public GameObject Highlight;
+
+    void Awake()
+    {
+        selfTransform = transform;
+    }
+
+    public void ActivateHighlight()
+    {
+        Highlight.SetActive(true);
+    }
 
     public void DeactivateHighlight()
     {
-        throw new NotImplementedException();
+        Highlight.SetActive(false);
     }
 }

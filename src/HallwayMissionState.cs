@@ -1,7 +1,9 @@
 /// <summary>
-/// State of a hallway shootout.
+/// State of a hallway shootout: ready to start, under way, won.
 /// </summary>
 public enum HallwayMissionState
 {
-    AVAILABLE
+    AVAILABLE,
+    IN_PROGRESS,
+    COMPLETED
 }

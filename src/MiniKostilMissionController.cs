@@ -1,12 +1,16 @@
 using System;
+using System.Collections;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// Owns the story missions and their completed and failed panels.
+/// Owns the story missions: starts mission 2 while it is not completed, marks completed missions
+/// in the player data, and shows the completed and failed mission panels.
 /// </summary>
 public class MiniKostilMissionController : MonoBehaviour
 {
     public static MiniKostilMissionController I;
+    public Mission2Main Mission2;
     public MissionPanels MissionUI;
 
     [Serializable]
@@ -16,31 +20,76 @@ public class MiniKostilMissionController : MonoBehaviour
         public FailedPanel Failed;
     }
 
+    /// <summary>
+    /// A panel with its text, shown for ShowTime seconds.
+    /// </summary>
     [Serializable]
-    public class CompletedPanel
+    public class MissionPanel
     {
-        public void Set(int money, int ammo)
+        public GameObject Panel;
+        public Text Label;
+        public float ShowTime = 4f;
+
+        protected void Show(string text)
         {
-            throw new NotImplementedException();
+            Label.text = text;
+            I.StartCoroutine(I.ShowPanel(Panel, ShowTime));
         }
     }
 
     [Serializable]
-    public class FailedPanel
+    public class CompletedPanel : MissionPanel
+    {
+        public void Set(int money, int ammo)
+        {
+            Show(GLOBAL_STATIC_INFO.RUL
+                ? "Миссия выполнена!\n+" + money + "$\n+" + ammo + " патронов"
+                : "Mission complete!\n+" + money + "$\n+" + ammo + " ammo");
+        }
+    }
+
+    [Serializable]
+    public class FailedPanel : MissionPanel
     {
         public void Set(string reason)
         {
-            throw new NotImplementedException();
+            Show((GLOBAL_STATIC_INFO.RUL ? "Миссия провалена\n" : "Mission failed\n") + reason);
         }
     }
 
     void Awake()
     {
         I = this;
+        MissionUI.Completed.Panel.SetActive(false);
+        MissionUI.Failed.Panel.SetActive(false);
     }
 
+    void Start()
+    {
+        if (Mission2 != null && !IsCompleted(2))
+            Mission2.StartMission();
+    }
+
+    IEnumerator ShowPanel(GameObject panel, float time)
+    {
+        panel.SetActive(true);
+        yield return new WaitForSeconds(time);
+        panel.SetActive(false);
+    }
+
+    public bool IsCompleted(int id)
+    {
+        int done;
+        return GLOBAL_STATIC_INFO.PD.CompletedMissions != null
+            && GLOBAL_STATIC_INFO.PD.CompletedMissions.TryGetValue(id, out done) && done > 0;
+    }
+
+    /// <summary>
+    /// Marks the mission completed in the player data and saves it.
+    /// </summary>
     public void COMPLETE_MISSION(int id)
     {
-        throw new NotImplementedException();
+        GLOBAL_STATIC_INFO.PD.CompletedMissions[id] = 1;
+        GLOBAL_STATIC_INFO.SavePlayerData();
     }
 }

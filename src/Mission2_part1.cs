@@ -68,6 +68,8 @@ public class Mission2_part1 : MonoBehaviour, ITask<Mission2Main> {
 		if (!gameObject.activeSelf) gameObject.SetActive(true);
 		TZCar.Active(false);
 		TZCutscene.Active(false);
+		TZCar.Enter -= OnEnterTZCar;
+		TZCutscene.Enter -= OnEnterTZCutscene;
 
 		if (SeatZ != null) StopCoroutine(SeatZ);
 

@@ -31,8 +31,19 @@ public class Mission2_part3 : MonoBehaviour
         this.CutScene1.EndCutScene += OnEndCutScene1;
     }
 
+    /// <summary>
+    /// A death in the shootout starts it again from its start point; the battle is ended first so
+    /// that the new start adds its handlers once.
+    /// </summary>
     public void RestartMission()
     {
+        HallwayMission shootout = CoverSystem.CurrentMission;
+        if (shootout)
+        {
+            CoverSystem.DisableMobs();
+            CoverSystem.CurrentMission = shootout;
+            Perestrelka_iopta.RestartMissionWhenPlayerDeath();
+        }
     }
 
     private void OnEndCutScene1()

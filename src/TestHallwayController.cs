@@ -89,6 +89,8 @@ public class TestHallwayController : MonoBehaviour {
 			newCoverSystem.CurrentMission.MissionCompleteEvent -= SetDefaultMode;
 		}
 		PlayerWeapon.ShootingMode = WeaponMode.CUSTOM;
+		PoliceCtrl.enabled = true;
+		BanditsCtrl.enabled = true;
 		newCoverSystem.DisableMobs();
 		PlayerController.I.ControlWeapon.ChooseWeapon(WeaponsSubTypes.RIFLES);
 		PlayerController.I.ControlWeapon.SetUnlimitedAmmo(WeaponsSubTypes.PISTOLS, false);

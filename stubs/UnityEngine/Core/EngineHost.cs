@@ -57,6 +57,9 @@ namespace UnityEngine
         /// <summary> Placeholder for an animator's clips: their root walks forward at speed times the float parameter, per second. </summary>
         public static void SetRootMotion(Animator animator, string parameter, float speed) { animator.SetRootMotion(parameter, speed); }
 
+        /// <summary> Maps a humanoid bone of an animator's model to a transform (GetBoneTransform). </summary>
+        public static void SetBone(Animator animator, HumanBodyBones bone, Transform t) { animator.SetBone(bone, t); }
+
         /// <summary> Placeholder for a state of an animator's controller: entered while the int parameter has the value, it ends after length seconds and the behaviour hears OnStateExit. </summary>
         public static void SetStateClip(Animator animator, string parameter, int value, float length, StateMachineBehaviour behaviour) { animator.SetStateClip(parameter, value, length, behaviour); }
 
