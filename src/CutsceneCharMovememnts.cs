@@ -25,8 +25,10 @@ public class CutsceneCharMovememnts
     public void DoMovement(Action onEnd)
     {
         ImprovedAICharacterControl ai = runner.AI;
-        // A move left unfinished (a cutscene started again) no longer answers.
+        // A move left unfinished (a cutscene started again) no longer answers, and what the
+        // runner looked at before is let go.
         ai.WasReachedTarget -= reached;
+        ai.LookAtTarget(null);
         Move move = Moves[nextMovement++];
         reached = delegate
         {

@@ -60,9 +60,10 @@ namespace GameStart
             Mission2_part2 part2 = part2Object.AddComponent<Mission2_part2>();
             Mission2.Part2 = part2;
             part2.Tommy = tommy;
-            part2.IDPlayerFreeCar = 1;
-            part2.IDPlayerPaidCar = 12;
-            part2.IDRunAwayCar = 4;
+            // Catalogue cars: Big Jim, Dominator, Discharge.
+            part2.IDPlayerFreeCar = 5;
+            part2.IDPlayerPaidCar = 8;
+            part2.IDRunAwayCar = 11;
             part2.PlayerStartTF = MissionPoint(m, "PlayerCarStart", new Vector3(-74f, 0f, 100f), 0f);
             part2.RunnerStartTF = MissionPoint(m, "RunnerStart", new Vector3(-79f, 0f, 120f), 0f);
             part2.runnerPath = new GameObject("RunnerPath").AddComponent<WayPointsPathInfo>();

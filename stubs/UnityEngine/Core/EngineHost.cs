@@ -57,7 +57,7 @@ namespace UnityEngine
         /// <summary> Placeholder for an animator's clips: their root walks forward at speed times the float parameter, per second. </summary>
         public static void SetRootMotion(Animator animator, string parameter, float speed) { animator.SetRootMotion(parameter, speed); }
 
-        /// <summary> Maps a humanoid bone of an animator's model to a transform (GetBoneTransform). </summary>
+        /// <summary> Maps a humanoid bone of a placeholder model to a transform, for GetBoneTransform. </summary>
         public static void SetBone(Animator animator, HumanBodyBones bone, Transform t) { animator.SetBone(bone, t); }
 
         /// <summary> Placeholder for a state of an animator's controller: entered while the int parameter has the value, it ends after length seconds and the behaviour hears OnStateExit. </summary>
