@@ -290,9 +290,11 @@ public class BestSystemCover : MonoBehaviour
 
         if (!inCombat)
         {
-            // Leaving combat drops the pending flight callback and stops any flight in progress.
+            // Leaving combat drops the pending flight callback and stops any flight in progress,
+            // so the flight no longer blocks swipes.
             FlyingCamera.OnFlyEnd -= EndCameraFlight;
             FlyingCamera.AbortFlight();
+            cameraFlying = false;
         }
     }
 

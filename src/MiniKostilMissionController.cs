@@ -4,13 +4,12 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Owns the story missions: starts mission 2 while it is not completed, marks completed missions
-/// in the player data, and shows the completed and failed mission panels.
+/// The story missions' common part: marks completed missions in the player data and shows the
+/// completed and failed mission panels.
 /// </summary>
 public class MiniKostilMissionController : MonoBehaviour
 {
     public static MiniKostilMissionController I;
-    public Mission2Main Mission2;
     public MissionPanels MissionUI;
 
     [Serializable]
@@ -64,24 +63,11 @@ public class MiniKostilMissionController : MonoBehaviour
         MissionUI.Failed.Panel.SetActive(false);
     }
 
-    void Start()
-    {
-        if (Mission2 != null && !IsCompleted(2))
-            Mission2.StartMission();
-    }
-
     IEnumerator ShowPanel(GameObject panel, float time)
     {
         panel.SetActive(true);
         yield return new WaitForSeconds(time);
         panel.SetActive(false);
-    }
-
-    public bool IsCompleted(int id)
-    {
-        int done;
-        return GLOBAL_STATIC_INFO.PD.CompletedMissions != null
-            && GLOBAL_STATIC_INFO.PD.CompletedMissions.TryGetValue(id, out done) && done > 0;
     }
 
     /// <summary>

@@ -32,17 +32,20 @@ public class Mission2_part3 : MonoBehaviour
     }
 
     /// <summary>
-    /// A death in the shootout starts it again from its start point; the battle is ended first so
-    /// that the new start adds its handlers once.
+    /// A death in the shootout starts it again from its start point. The battle is ended first so
+    /// that the new start adds its handlers once, and this part's end handler is added after them
+    /// again, so the last cutscene starts once the shootout has given the hero back.
     /// </summary>
     public void RestartMission()
     {
         HallwayMission shootout = CoverSystem.CurrentMission;
         if (shootout)
         {
+            shootout.MissionCompleteEvent -= this.OnEndPerestrelka_iopta;
             CoverSystem.DisableMobs();
             CoverSystem.CurrentMission = shootout;
             Perestrelka_iopta.RestartMissionWhenPlayerDeath();
+            shootout.MissionCompleteEvent += this.OnEndPerestrelka_iopta;
         }
     }
 

@@ -1,5 +1,5 @@
-// Mission 2 in the level: its owner (MiniKostilMissionController) with the completed and failed
-// panels, the checkpoint arrows, the cutscene camera, Mission2Main with its three parts and all
+// Mission 2 in the level: its start button, the missions' completed and failed panels
+// (MiniKostilMissionController), the checkpoint arrows, the cutscene camera, Mission2Main with its three parts and all
 // they name (Z, Tommy, the meeting point, the drop and cutscene zones, the chase's start places
 // and path, the final places), the three cutscenes, and the hallway shootout with its covers and
 // enemies; and the prefab of the checkpoint arrow.
@@ -68,7 +68,7 @@ namespace GameStart
             part2.RunnerStartTF = MissionPoint(m, "RunnerStart", new Vector3(-79f, 0f, 120f), 0f);
             part2.runnerPath = new GameObject("RunnerPath").AddComponent<WayPointsPathInfo>();
             part2.runnerPath.transform.SetParent(m);
-            float[] pathZ = { 160f, 220f, 280f, 340f };
+            float[] pathZ = { 160f, 240f, 320f, 400f, 480f };
             part2.runnerPath.DataPath = new WayPointsPathData { Path = new WayPointsData[pathZ.Length], Count = pathZ.Length };
             for (int i = 0; i < pathZ.Length; i++)
                 part2.runnerPath.DataPath.Path[i] = new WayPointsData { point = new Vector3(-79f, 0f, pathZ[i]) };
@@ -99,8 +99,11 @@ namespace GameStart
 
             new GameObject("Bands").AddComponent<BandsController>();
 
+            // The mission starts from its button on the HUD, which then goes.
+            Button start = Button(GamePanel, "Mission2Button", -560f, 200f, Mission2.StartMission);
+            start.onClick.AddListener(() => start.gameObject.SetActive(false));
+
             var owner = new GameObject("Missions").AddComponent<MiniKostilMissionController>();
-            owner.Mission2 = Mission2;
             owner.MissionUI = new MiniKostilMissionController.MissionPanels
             {
                 Completed = new MiniKostilMissionController.CompletedPanel(),
