@@ -40,10 +40,10 @@ namespace GameStart
 
             Mission2 = new GameObject("Mission2").AddComponent<Mission2Main>();
             Transform m = Mission2.transform;
-            Mission2.TZBeginMission = MissionZone(m, "MeetingPoint", new Vector3(-40f, 0f, 0f), 6f);
-            CharacterInfo z = Character("Z", new Vector3(-60f, 0f, 0f));
+            Mission2.TZBeginMission = MissionZone(m, "MeetingPoint", new Vector3(8f, 0f, 40f), 6f);
+            CharacterInfo z = Character("Z", new Vector3(11f, 0f, 70f));
             Arm(z, false, WeaponsSubTypes.GLOCK);
-            CharacterInfo tommy = Character("Tommy", new Vector3(-70f, 0f, 82f));
+            CharacterInfo tommy = Character("Tommy", new Vector3(0f, 0f, 132f));
             tommy.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
             EngineHost.SetBone(tommy.GetComponent<Animator>(), HumanBodyBones.Head, MissionPoint(tommy.transform, "Head", new Vector3(0f, 1.7f, 0f), 0f));
 
@@ -51,8 +51,8 @@ namespace GameStart
             Mission2.Part1 = new GameObject("Part1").AddComponent<Mission2_part1>();
             Mission2.Part1.transform.SetParent(m);
             Mission2.Part1.Z = z;
-            Mission2.Part1.TZCar = MissionZone(m, "DropPoint", new Vector3(-60f, 0f, 60f), 8f);
-            Mission2.Part1.TZCutscene = MissionZone(m, "CutscenePoint", new Vector3(-70f, 0f, 70f), 4f);
+            Mission2.Part1.TZCar = MissionZone(m, "DropPoint", new Vector3(8f, 0f, 110f), 8f);
+            Mission2.Part1.TZCutscene = MissionZone(m, "CutscenePoint", new Vector3(0f, 0f, 120f), 4f);
 
             // Part 2: the meeting with Tommy, his escape in his car, the chase along its path.
             var part2Object = new GameObject("Part2");
@@ -64,16 +64,16 @@ namespace GameStart
             part2.IDPlayerFreeCar = 5;
             part2.IDPlayerPaidCar = 8;
             part2.IDRunAwayCar = 11;
-            part2.PlayerStartTF = MissionPoint(m, "PlayerCarStart", new Vector3(-74f, 0f, 100f), 0f);
-            part2.RunnerStartTF = MissionPoint(m, "RunnerStart", new Vector3(-79f, 0f, 120f), 0f);
+            part2.PlayerStartTF = MissionPoint(m, "PlayerCarStart", new Vector3(-4f, 0f, 150f), 0f);
+            part2.RunnerStartTF = MissionPoint(m, "RunnerStart", new Vector3(-9f, 0f, 170f), 0f);
             part2.runnerPath = new GameObject("RunnerPath").AddComponent<WayPointsPathInfo>();
             part2.runnerPath.transform.SetParent(m);
-            float[] pathZ = { 160f, 240f, 320f, 400f, 480f };
+            float[] pathZ = { 210f, 290f, 370f, 450f, 530f };
             part2.runnerPath.DataPath = new WayPointsPathData { Path = new WayPointsData[pathZ.Length], Count = pathZ.Length };
             for (int i = 0; i < pathZ.Length; i++)
-                part2.runnerPath.DataPath.Path[i] = new WayPointsData { point = new Vector3(-79f, 0f, pathZ[i]) };
-            part2.playerPosFinal = MissionPoint(m, "PlayerAfterChase", new Vector3(-90f, 0f, 380f), 0f);
-            part2.carPosFinal = MissionPoint(m, "CarAfterChase", new Vector3(-86f, 0f, 380f), 0f);
+                part2.runnerPath.DataPath.Path[i] = new WayPointsData { point = new Vector3(-9f, 0f, pathZ[i]) };
+            part2.playerPosFinal = MissionPoint(m, "PlayerAfterChase", new Vector3(-20f, 0f, 430f), 0f);
+            part2.carPosFinal = MissionPoint(m, "CarAfterChase", new Vector3(-16f, 0f, 430f), 0f);
             part2.Cutscene = BuildCutSceneM2_1(m);
             part2Object.SetActive(false);
 
@@ -82,8 +82,8 @@ namespace GameStart
             part3Object.transform.SetParent(m);
             Mission2_part3 part3 = part3Object.AddComponent<Mission2_part3>();
             Mission2.Part3 = part3;
-            part3.PlayerEndPos = MissionPoint(m, "PlayerEnd", new Vector3(-80f, 0f, 400f), 0f);
-            part3.CarRespawn = MissionPoint(m, "RewardCar", new Vector3(-76f, 0f, 400f), 0f);
+            part3.PlayerEndPos = MissionPoint(m, "PlayerEnd", new Vector3(-10f, 0f, 450f), 0f);
+            part3.CarRespawn = MissionPoint(m, "RewardCar", new Vector3(-6f, 0f, 450f), 0f);
             part3.Misc = MissionPoint(part3.transform, "Misc", Vector3.zero, 0f);
             part3.CutScene1 = BuildCutSceneM2_2(m);
             part3.CutScene2 = BuildCutSceneM2_3(m, part3.Misc);
@@ -119,17 +119,17 @@ namespace GameStart
         static CutSceneM2_1 BuildCutSceneM2_1(Transform parent)
         {
             CutSceneM2_1 scene = Cutscene<CutSceneM2_1>(parent, "CutSceneM2_1", new[] { 3, 3, 1, 3 },
-                new Vector3(-70f, 4f, 66f), new Vector3(-76f, 3f, 78f));
+                new Vector3(0f, 4f, 116f), new Vector3(-6f, 3f, 128f));
             scene.movements = new[]
             {
-                Moves(scene.transform, "Z", new Vector3(-68f, 0f, 76f), new Vector3(-68f, 0f, 79f), new Vector3(-68f, 0f, 80f), new Vector3(-67f, 0f, 84f)),
-                Moves(scene.transform, "Hero", new Vector3(-72f, 0f, 76f), new Vector3(-72f, 0f, 79f), new Vector3(-72f, 0f, 80f), new Vector3(-73f, 0f, 84f)),
-                Moves(scene.transform, "Tommy", new Vector3(-70f, 0f, 81f), new Vector3(-75f, 0f, 84f), new Vector3(-78f, 0f, 86f))
+                Moves(scene.transform, "Z", new Vector3(2f, 0f, 126f), new Vector3(2f, 0f, 129f), new Vector3(2f, 0f, 130f), new Vector3(3f, 0f, 134f)),
+                Moves(scene.transform, "Hero", new Vector3(-2f, 0f, 126f), new Vector3(-2f, 0f, 129f), new Vector3(-2f, 0f, 130f), new Vector3(-3f, 0f, 134f)),
+                Moves(scene.transform, "Tommy", new Vector3(0f, 0f, 131f), new Vector3(-5f, 0f, 134f), new Vector3(-8f, 0f, 136f))
             };
             scene.movements[2].Moves[1].Type = scene.movements[2].Moves[2].Type = MovementType.Run;
             SetField(scene, "tCarCur", AnimationCurve.Linear(0f, 0f, 1f, 1f));
-            SetField(scene, "tCP1", MissionPoint(scene.transform, "TommyCarStart", new Vector3(-79f, 0f, 86f), 0f));
-            SetField(scene, "tCP2", MissionPoint(scene.transform, "TommyCarAway", new Vector3(-79f, 0f, 120f), 0f));
+            SetField(scene, "tCP1", MissionPoint(scene.transform, "TommyCarStart", new Vector3(-9f, 0f, 136f), 0f));
+            SetField(scene, "tCP2", MissionPoint(scene.transform, "TommyCarAway", new Vector3(-9f, 0f, 170f), 0f));
             return scene;
         }
 
@@ -137,19 +137,19 @@ namespace GameStart
         static CutSceneM2_2 BuildCutSceneM2_2(Transform parent)
         {
             CutSceneM2_2 scene = Cutscene<CutSceneM2_2>(parent, "CutSceneM2_2", new[] { 1, 1, 1, 1, 1 },
-                new Vector3(-84f, 4f, 384f), new Vector3(-92f, 3f, 396f), new Vector3(-100f, 3f, 410f));
+                new Vector3(-14f, 4f, 434f), new Vector3(-22f, 3f, 446f), new Vector3(-30f, 3f, 460f));
             scene.movements = new[]
             {
-                Moves(scene.transform, "Tommy", new Vector3(-96f, 0f, 392f), new Vector3(-98f, 0f, 400f), new Vector3(-100f, 0f, 408f)),
-                Moves(scene.transform, "Hero", new Vector3(-94f, 0f, 392f))
+                Moves(scene.transform, "Tommy", new Vector3(-26f, 0f, 442f), new Vector3(-28f, 0f, 450f), new Vector3(-30f, 0f, 458f)),
+                Moves(scene.transform, "Hero", new Vector3(-24f, 0f, 442f))
             };
             scene.movements[0].Moves[0].Instant = scene.movements[0].Moves[2].Instant = true;
             scene.movements[0].Moves[1].Type = MovementType.Run;
             scene.tCarObj = new GameObject("TommyCar").transform;
             scene.tCarObj.SetParent(scene.transform);
             MissionPoint(scene.tCarObj, "Model", Vector3.zero, 0f).gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material();
-            scene.pTCar1 = MissionPoint(scene.transform, "TommyCarFrom", new Vector3(-96f, 0f, 360f), 0f);
-            scene.pTCar2 = MissionPoint(scene.transform, "TommyCarTo", new Vector3(-96f, 0f, 390f), 0f);
+            scene.pTCar1 = MissionPoint(scene.transform, "TommyCarFrom", new Vector3(-26f, 0f, 410f), 0f);
+            scene.pTCar2 = MissionPoint(scene.transform, "TommyCarTo", new Vector3(-26f, 0f, 440f), 0f);
             scene.tCarGoin = AnimationCurve.Linear(0f, 0f, 1f, 1f);
             return scene;
         }
@@ -158,12 +158,12 @@ namespace GameStart
         static CutSceneM2_3 BuildCutSceneM2_3(Transform parent, Transform misc)
         {
             CutSceneM2_3 scene = Cutscene<CutSceneM2_3>(parent, "CutSceneM2_3", new[] { 1, 1, 1, 1, 1, 1, 2 },
-                new Vector3(-96f, 3f, 444f), new Vector3(-104f, 3f, 444f));
+                new Vector3(-26f, 3f, 494f), new Vector3(-34f, 3f, 494f));
             scene.movements = new[]
             {
-                Moves(scene.transform, "Tommy", new Vector3(-100f, 0f, 448f)),
-                Moves(scene.transform, "Z", new Vector3(-98f, 0f, 444f), new Vector3(-98f, 0f, 436f)),
-                Moves(scene.transform, "Jake", new Vector3(-102f, 0f, 444f), new Vector3(-102f, 0f, 436f))
+                Moves(scene.transform, "Tommy", new Vector3(-30f, 0f, 498f)),
+                Moves(scene.transform, "Z", new Vector3(-28f, 0f, 494f), new Vector3(-28f, 0f, 486f)),
+                Moves(scene.transform, "Jake", new Vector3(-32f, 0f, 494f), new Vector3(-32f, 0f, 486f))
             };
             foreach (CutsceneCharMovememnts character in scene.movements)
                 character.Moves[0].Instant = true;
@@ -172,7 +172,7 @@ namespace GameStart
             Transform shadows = MissionPoint(scene.transform, "Shadows", Vector3.zero, 0f);
             SetField(scene, "shadows", shadows);
             SetField(scene, "shJ", MissionPoint(shadows, "ShadowJake", Vector3.zero, 0f));
-            GameObject blood = MissionPoint(misc, "BloodTommy", new Vector3(-100f, 0f, 448f), 0f).gameObject;
+            GameObject blood = MissionPoint(misc, "BloodTommy", new Vector3(-30f, 0f, 498f), 0f).gameObject;
             blood.AddComponent<ParticleSystem>();
             blood.SetActive(false);
             SetField(scene, "BloodTommy", blood);
@@ -212,7 +212,7 @@ namespace GameStart
         {
             Hallway = new GameObject("Hallway").AddComponent<HallwayMission>();
             Transform h = Hallway.transform;
-            h.position = new Vector3(-100f, 0f, 420f);
+            h.position = new Vector3(-30f, 0f, 470f);
             float[] coverX = { 0f, 4f, -4f };
             Hallway.CoverPoints = new HallwayCoverPoint[coverX.Length];
             for (int i = 0; i < coverX.Length; i++)

@@ -225,7 +225,7 @@ namespace Game.Tests
             Assert.NotNull(runner.GetComponent<KeepDist>());
             Input.Run("stick 0 1");
             Input.Wait(3f);
-            Assert.True(runner.TF.position.z > 130f && runner.Controller.speed > 50f, "the runner drives away");
+            Assert.True(runner.TF.position.z > Mission.Part2.RunnerStartTF.position.z + 10f && runner.Controller.speed > 50f, "the runner drives away");
             Assert.InRange((runner.TF.position - car.TF.position).magnitude, 10f, 250f);
             WaitFor(() => Mission.Part3.gameObject.activeSelf, 20f, "part 3");
             Input.Run("stick 0 0");
