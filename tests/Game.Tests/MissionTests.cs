@@ -245,6 +245,7 @@ namespace Game.Tests
             PlayShootout(player);
             Assert.Equal(HallwayMissionState.COMPLETED, Scenes.Hallway.MissionState);
             Assert.Equal(WeaponMode.CUSTOM, player.WeaponControl.ShootingMode);
+            Assert.True(PoliceController.Instance.enabled && BandsController.Instance.enabled);
             Assert.True(Mission.Part3.CutScene2.gameObject.activeSelf);
             WaitFor(() => !Mission, 40f, "the end of the mission");
             Assert.Equal(Mission.Part3.PlayerEndPos.position, player.TF.position);
