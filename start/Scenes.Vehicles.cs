@@ -97,7 +97,7 @@ namespace GameStart
             BuildProps();
         }
 
-        /// <summary> Far buildings and trees hidden by distance, a hydrant, scrolling signs and a turning one. </summary>
+        /// <summary> Far buildings and trees hidden by distance, a hydrant (its fountain gushes with a sound), scrolling signs and a turning one. </summary>
         static void BuildProps()
         {
             var building = Prop("Building", new Vector3(0f, 0f, 64f));
@@ -113,6 +113,7 @@ namespace GameStart
             {
                 go.AddComponent<ParticleSystem>();
                 go.AddComponent<FontanForce>();
+                go.AddComponent<SpecialEffect>().Sound = new AudioClip { name = "Gush", length = 2f };
             }).transform;
 
             Prop("ArrowSign", new Vector3(6f, 0f, -6f)).AddComponent<MaterialMove>().arrow = new Material();

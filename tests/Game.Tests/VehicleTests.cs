@@ -451,6 +451,8 @@ namespace Game.Tests
             Object.Destroy(Named("Hydrant").GetComponent<FixedJoint>());
             Input.Wait(0.1f);
             Assert.Equal(new Vector3(-3f, 0f, -4f), Named("Fountain(Clone)").transform.position);
+            AudioSource gush = Named("One shot audio").GetComponent<AudioSource>();
+            Assert.Equal(("Gush", new Vector3(-3f, 0f, -4f), true), (gush.clip.name, gush.transform.position, gush.isPlaying));
             Assert.Null(Named("Hydrant").GetComponent<Gidrant>());
             float arrow = Named("ArrowSign").GetComponent<MaterialMove>().arrow.mainTextureOffset.y;
             float shop = Named("ShopSign").GetComponent<MeshRenderer>().material.mainTextureOffset.y;
