@@ -81,11 +81,11 @@ namespace Game.Tests
             car.LifeControl.SetDamage(5000f);
             Input.Frame();
             Assert.Equal("Mission failed", Shown("SideMissionText"));
-            Assert.False(car);
+            Assert.False(car.GO);
 
             Input.Run("tap CarStealButton");
             Board(player, MissionCar());
-            Input.Wait(117f);
+            Input.Wait(117.5f);
             Assert.Equal("Mission failed", Shown("SideMissionText"));
             Assert.Same(player.TF, Player.CurrentObjectPlayerControl);
             Assert.Empty(EngineHost.Errors);

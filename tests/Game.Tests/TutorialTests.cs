@@ -104,7 +104,8 @@ namespace Game.Tests
             Assert.True(player.GO.activeSelf);
             Assert.Same(player.TF, Player.CurrentObjectPlayerControl);
             // The tutorial is done: its parts and manager are gone and the menu loads the level next.
-            Assert.False(part3 || Scenes.TutorialMission);
+            Assert.False(part3);
+            Assert.False(Scenes.TutorialMission);
             Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
             Assert.Empty(EngineHost.Errors);
         }
