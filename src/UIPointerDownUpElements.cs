@@ -48,6 +48,15 @@ public class UIPointerDownUpElements : MonoBehaviour, IPointerDownHandler, IPoin
             Callback(id, false);
     }
 
+    /// <summary>
+    /// Hidden while pressed (a cutscene hides the HUD), the set never hears the finger lifted, so it
+    /// lets the pressed element go itself.
+    /// </summary>
+    void OnDisable()
+    {
+        OnPointerUp(null);
+    }
+
     /// <summary> The element whose image is the object or one of its parents; -1 for none. </summary>
     int IndexOf(GameObject go)
     {

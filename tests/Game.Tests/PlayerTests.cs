@@ -430,6 +430,11 @@ namespace Game.Tests
             button.ShowVisual(0, false);
             Input.Tap("AttackButton");
             Assert.Equal("down up down up ", presses);
+            button.ShowVisual(0, true);
+            Input.Run("press AttackButton down");
+            Scenes.GamePanel.SetActive(false);
+            Assert.Equal("down up down up down up ", presses);
+            Scenes.GamePanel.SetActive(true);
 
             int pauses = 0;
             UIPausePanel.I.Activity += (id, state) => pauses += state ? 1 : 10;
