@@ -34,9 +34,12 @@ namespace UnityEngine
 
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static Collider[] Live() =>
-            Engine.SceneObjects().Where(go => go.activeInHierarchy)
-                  .SelectMany(go => go.GetComponents<Collider>()).Where(c => c.enabled).ToArray();
+        static GameObject[] Active() => Engine.SceneObjects().Where(go => go.activeInHierarchy).ToArray();
+
+        static Collider[] Live() => Live(Active());
+
+        static Collider[] Live(GameObject[] active) =>
+            active.SelectMany(go => go.GetComponents<Collider>()).Where(c => c.enabled).ToArray();
 
         static bool Hits(Collider c, int layerMask, QueryTriggerInteraction q) =>
             (layerMask & (1 << c.gameObject.layer)) != 0 && !(c.isTrigger && q == QueryTriggerInteraction.Ignore);
@@ -91,12 +94,14 @@ namespace UnityEngine
 
         internal static void Simulate(float dt)
         {
-            foreach (Rigidbody rb in Engine.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<Rigidbody>()).ToArray())
+            // No script runs within the step, so one list of the active objects serves it all.
+            GameObject[] active = Active();
+            foreach (Rigidbody rb in active.SelectMany(go => go.GetComponents<Rigidbody>()))
                 rb.Move(dt);
-            foreach (FixedJoint joint in Engine.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<FixedJoint>()).ToArray())
+            foreach (FixedJoint joint in active.SelectMany(go => go.GetComponents<FixedJoint>()))
                 joint.Hold();
 
-            Collider[] live = Live();
+            Collider[] live = Live(active);
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Length; i++)
                 for (int j = i + 1; j < live.Length; j++)
