@@ -192,6 +192,10 @@ namespace Game.Tests
             Input.Wait(1.2f);
             Assert.False(Scenes.Bandit.MoveControl.IsFallBack);
             Assert.False(player.MoveControl.IsFallBack);
+            // The blast pushed them slightly down; the ground holds them.
+            Input.Wait(3f);
+            Assert.Equal(0f, player.TF.position.y, 3);
+            Assert.Equal(0f, Scenes.Bandit.TF.position.y, 3);
             // The launch and the two hurt characters: 5 + 10 + 10 crime, two stars.
             Assert.Equal(2, PoliceController.Instance.Stars);
             Assert.Empty(EngineHost.Errors);

@@ -32,12 +32,12 @@ namespace Game.Tests
 
         static bool Shown(string path) => Find(path).GetComponent<Graphic>().enabled;
 
-        /// <summary> One car of that name 10 m ahead of the player and 2 m up. </summary>
+        /// <summary> One car of that name 10 m ahead of the player, put 2 m up and falling from there. </summary>
         static void AssertCarAhead(string name)
         {
             Transform player = Player.Info.TF;
             Vector3 place = player.position + player.forward * 10f + Vector3.up * 2f;
-            Assert.Single(Object.FindObjectsOfType<CarInfo>(), c => c.name == name && Vector3.Distance(c.TF.position, place) < 0.01f);
+            Assert.Single(Object.FindObjectsOfType<CarInfo>(), c => c.name == name && Vector3.Distance(c.TF.position, place) < 0.01f + place.y - c.TF.position.y);
         }
 
         [Fact]

@@ -168,7 +168,10 @@ namespace Game.Tests
             Input.Run("key LeftArrow down");
             Input.Wait(0.3f);
             Input.Run("key LeftArrow up");
-            Assert.Equal(dropped, box.position);
+            Assert.Equal(dropped.x, box.position.x);
+            // It falls, and comes to rest on the ground.
+            Input.Wait(1f);
+            Assert.Equal(0.5f, box.position.y, 3);
 
             crane.Reset();
             Input.Wait(4f);

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Collider, BoxCollider, SphereCollider, CapsuleCollider,
-// Rigidbody, Joint, FixedJoint): shapes kept as world bounds, and a body that moves by its velocity.
+// Rigidbody, Joint, FixedJoint): shapes kept as world bounds, and a body that moves by its velocity,
+// falls by gravity and rests on the level's ground, flat at y 0.
 using System;
 
 namespace UnityEngine
@@ -115,11 +116,29 @@ namespace UnityEngine
         public void MovePosition(Vector3 position) { this.position = position; }
         public void MoveRotation(Quaternion rot) { rotation = rot; }
 
+        /// <summary> The bottom of the body's solid colliders, or its position without one. </summary>
+        float Lowest()
+        {
+            float low = float.PositiveInfinity;
+            foreach (Collider c in GetComponentsInChildren<Collider>())
+                if (c.enabled && !c.isTrigger && c.attachedRigidbody == this) low = Math.Min(low, c.bounds.min.y);
+            return float.IsPositiveInfinity(low) ? position.y : low;
+        }
+
         internal void Move(float dt)
         {
             if (isKinematic) return;
+            if (useGravity) velocity += Vector3.down * 9.81f * dt;
             if (drag > 0f) velocity *= Math.Max(0f, 1f - drag * dt);
+            // A body on the ground goes no lower; one that falls through it is set back on it.
+            if (velocity.y < 0f && Lowest() <= 0.001f) velocity.y = 0f;
             transform.position += velocity * dt;
+            float below = -Lowest();
+            if (below > 0f)
+            {
+                transform.position += Vector3.up * below;
+                velocity.y = 0f;
+            }
             if (angularVelocity.sqrMagnitude > 0f && (constraints & RigidbodyConstraints.FreezeRotation) == 0)
                 transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * Mathf.Rad2Deg * dt, angularVelocity) * transform.rotation;
         }
