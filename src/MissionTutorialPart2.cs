@@ -30,6 +30,7 @@ public class MissionTutorialPart2 : MonoBehaviour, ITask<MissionTutorialMain>
         CheckPointArrow.Instance.Remove(Checkpoint.TF);
         PlayerController.I.CarControl.InVeh -= ChangeArrowTargetCP;
         PlayerController.I.CarControl.OutVeh -= ChangeArrowTargetCar;
+        WalkLifeController.I.SetManualRespawnActions(null, null, null);
         UserAnalytics.PushMessageSent("CHECKPOINTS:{ Mission_1_Part_2 - Complete } ");
         manager.TaskComplete();
     }
@@ -103,6 +104,8 @@ public class MissionTutorialPart2 : MonoBehaviour, ITask<MissionTutorialMain>
             child.SetParent(Container.transform, true);
 
         target = manager.Global.PlayerCar.TF;
+        // The part takes over the player's death: no dialog, the part fails and starts again.
+        WalkLifeController.I.SetManualRespawnActions(TaskBreak);
 
         InitDefault();
         ActionOnHideBlackScreen(Z_CUTSCENE, 1.5f);

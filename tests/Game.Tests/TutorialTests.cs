@@ -178,6 +178,8 @@ namespace Game.Tests
             Input.Wait(3f);
             Assert.True(Scenes.GamePanel.activeSelf);
             Assert.Equal(1, ArrowsShown());
+            // The part took over the death: no death dialog is left over it.
+            Assert.False(UserDialogMessage.ControllerUserDialogMessage.I.Panel.activeSelf);
 
             // Once more, the player on foot: the restarted part fails again and starts again.
             car.LifeControl.SetDamage(5000f);
