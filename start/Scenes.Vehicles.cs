@@ -189,7 +189,7 @@ namespace GameStart
             Crane.transform.position = new Vector3(-30f, 0f, -30f);
             var shoulder = new GameObject("Shoulder").transform;
             shoulder.SetParent(Crane.transform, false);
-            shoulder.localPosition = new Vector3(0f, 12f, 0f);
+            shoulder.localPosition = new Vector3(0f, 14f, 0f);
             var elbow = new GameObject("Elbow").transform;
             elbow.SetParent(shoulder, false);
             elbow.localPosition = new Vector3(0f, 0f, 8f);
@@ -206,8 +206,10 @@ namespace GameStart
             magnet.AddComponent<Rigidbody>().isKinematic = true;
 
             ControllerCrane crane = Crane.AddComponent<ControllerCrane>();
+            // Low and fast enough for tutorial part 3 to drop its box below -12 before the part goes.
             crane.upPos = -2f;
-            crane.downPos = -11f;
+            crane.downPos = -13f;
+            SetField(crane, "vertSpeed", 6f);
             SetField(crane, "shoulder", shoulder);
             SetField(crane, "elbow", elbow);
             SetField(crane, "ankle", ankle);

@@ -87,7 +87,7 @@ namespace Game.Tests
             Assert.False(FreeLookCam.I.enabled);
             Assert.False(JoyMobile.I.gameObject.activeSelf);
             ControllerCrane crane = Scenes.Crane.GetComponent<ControllerCrane>();
-            Input.Wait(3.5f);
+            Input.Wait(2.5f);
             // Lowered onto the box, the magnet holds it and lifts it as it swings.
             Assert.InRange(crane.GetArrowDeviation(), 1f, 90f);
             Vector3 held = Scenes.CraneBox.transform.position;
@@ -107,6 +107,11 @@ namespace Game.Tests
             Assert.False(part3);
             Assert.False(Scenes.TutorialMission);
             Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
+            // Before it went, the part dropped and hid the box; the crane goes back to its start.
+            Assert.False(Scenes.CraneBox.activeSelf);
+            Input.Wait(8f);
+            Assert.InRange(crane.GetArrowDeviation(), 0f, 0.01f);
+            Assert.Equal(crane.upPos, crane.GetMagnetHeight(), 2);
             Assert.Empty(EngineHost.Errors);
         }
 

@@ -149,9 +149,9 @@ namespace Game.Tests
             Input.Wait(4f);
             Input.Run("key DownArrow up");
             Assert.True(picked);
-            Assert.Equal(-11f, crane.GetMagnetHeight());
+            Assert.Equal(-13f, crane.GetMagnetHeight());
             Input.Run("key UpArrow down");
-            Input.Wait(1f);
+            Input.Wait(0.5f);
             Input.Run("key UpArrow up");
             Assert.InRange(box.position.y, 3f, 4.5f);
 
