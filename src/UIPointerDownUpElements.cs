@@ -27,8 +27,8 @@ public class UIPointerDownUpElements : MonoBehaviour, IPointerDownHandler, IPoin
     public void OnPointerDown(PointerEventData eventData)
     {
         int id = IndexOf(eventData.pointerEnter != null ? eventData.pointerEnter : eventData.pointerPress);
-        // A hidden image takes no touch, as it is no raycast target.
-        if (id < 0 || !Elements[id].Clickable || !Elements[id].Image.enabled)
+        // A hidden image takes no touch, as it is no raycast target; nor does a locked (disabled) button.
+        if (id < 0 || !Elements[id].Clickable || !Elements[id].Image.enabled || Locked(Elements[id].Image))
             return;
         pressed = id;
         ShowSprite(id);
@@ -55,6 +55,12 @@ public class UIPointerDownUpElements : MonoBehaviour, IPointerDownHandler, IPoin
     void OnDisable()
     {
         OnPointerUp(null);
+    }
+
+    static bool Locked(Image image)
+    {
+        Button button = image.GetComponent<Button>();
+        return button != null && !button.enabled;
     }
 
     /// <summary> The element whose image is the object or one of its parents; -1 for none. </summary>

@@ -208,7 +208,7 @@ namespace GameStart
                 return button;
             }
 
-            /// <summary> UIPointerDownUpElements over an image per named element, in order of their ids. </summary>
+            /// <summary> UIPointerDownUpElements over a button's image per named element, in order of their ids. </summary>
             public static UIPointerDownUpElements Trigger(GameObject parent, string name, out GameObject[] elements, params string[] names)
             {
                 GameObject go = Child(parent, name);
@@ -218,6 +218,7 @@ namespace GameStart
                 for (int i = 0; i < names.Length; i++)
                 {
                     Image image = Image(go, names[i]);
+                    image.gameObject.AddComponent<Button>().image = image;
                     elements[i] = image.gameObject;
                     list[i] = new UIPointerDownUpElements.Element { Image = image };
                 }

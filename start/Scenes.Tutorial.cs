@@ -69,15 +69,12 @@ namespace GameStart
             building.StepsForTutorial = new[] { TutorialStepOn("Garage"), TutorialStepOn("ItemNext"), TutorialStepOn("ShopClose") };
         }
 
-        /// <summary> A step highlighting the house's element of that name: its button, made one if it is none, swiping its image. </summary>
+        /// <summary> A step highlighting the house's element of that name: its button, swiping its image. </summary>
         static TutorialStep TutorialStepOn(string name)
         {
             GameObject go = DataControllers.StoreAndHome.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
             Image image = go.GetComponent<Image>();
             Button button = go.GetComponent<Button>();
-            if (!button)
-                button = go.AddComponent<Button>();
-            button.image = image;
             TutorialAnimations animation = go.AddComponent<TutorialAnimations>();
             animation.TA = SelfAnimCanvas.TypeAnimation.SwipeImage;
             animation.Target = image;

@@ -120,6 +120,8 @@ namespace Game.Tests
         [Fact]
         public void BuildingTutorialEnteringTheHomeLocksAllButTheHighlightedStepUntilTappedThenUnlocksAll()
         {
+            PlayerPrefs.SetString("WardrobeClothes", "1=1|2=1|3=1");
+            PlayerPrefs.SetString("CarTypes", "10=1");
             CharacterInfo player = Tutorial();
             Input.Wait(6f);
             player.TF.position = Scenes.HouseDoor.transform.position;
@@ -135,11 +137,20 @@ namespace Game.Tests
             Assert.Equal(new[] { "Highlight", "Plain" }, seen.OrderBy(n => n));
             Assert.Equal("Plain", next.image.sprite.name);
 
+            // The locked elements do nothing: no other mask shown, none put on, the wardrobe stays.
+            Text item = house.GetComponentsInChildren<Text>().Single(t => t.name == "Name" && t.transform.parent.name == "Item");
+            string mask = item.text;
             Input.Run("tap ShopClose");
+            Input.Run("tap ItemNext");
+            Input.Run("tap UseButton");
             Assert.True(house.activeSelf);
+            Assert.Equal(mask, item.text);
+            Assert.Equal(0, player.Anim.GetBoneTransform(HumanBodyBones.Head).childCount);
             Input.Run("tap Garage");
             Assert.Equal((false, true, false), (garage.enabled, next.enabled, close.enabled));
             Assert.Equal("Plain", garage.image.sprite.name);
+            Input.Run("tap Wardrobe");
+            Assert.Equal("Discharge", item.text);
             Input.Run("tap ItemNext");
             Assert.Equal((false, false, true), (garage.enabled, next.enabled, close.enabled));
             Input.Run("tap ShopClose");
