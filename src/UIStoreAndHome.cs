@@ -578,6 +578,17 @@ public class UIStoreAndHome : IPanelElementUI {
             }
         }
         ModelView.Img.enabled = isFind;
+        if (!isFind) {
+            // Nothing available: no item is shown, and Select or Buy takes no tap.
+            Items.InfoItems.Set(string.Empty, false);
+            Items.Property.Set(new Stats[0]);
+            Items.SetCount(0, 0);
+            if (ShopHead.HeadLinePanel.activeSelf) {
+                ButtonsStore.Set(0, string.Empty, false, false, null);
+            } else {
+                ButtonsHouse.Set(string.Empty, false);
+            }
+        }
     }
 
     void SetTypeObject (MyObjectType type) {

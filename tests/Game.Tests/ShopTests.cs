@@ -134,6 +134,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHousePartWithNothingOwnedShowsNoItemAndItsSelectDoesNothing()
+        {
+            Level("CarTypes", "10=1");
+            Input.Run("tap HouseButton");
+            Assert.Equal("", Label("Item/Name"));
+            Input.Run("tap UseButton");
+            Input.Run("tap Garage");
+            Assert.Equal("Discharge", Label("Item/Name"));
+            Input.Run("tap ShopClose");
+            Input.Run("tap HouseButton");
+            Assert.Equal(("", ""), (Label("Item/Name"), Label("UseButton/Message")));
+            Input.Run("tap UseButton");
+            Input.Run("tap UseButton");
+            Assert.Equal(1, GLOBAL_STATIC_INFO.PD.CarTypes[10]);
+            Assert.Equal(0, Player.Info.Anim.GetBoneTransform(HumanBodyBones.Head).childCount);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void TheHouseShowsOwnedItemsAndSelectingOnePutsItOnAndSavesIt()
         {
             Level("WardrobeClothes", "3=1", "CarTypes", "10=1");
