@@ -117,13 +117,16 @@ public sealed class SniperRifleControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// On switches to Aim; any other state switches to On.
+	/// On switches to Aim and Aim back to On; Off (no rifle in hand) stays Off.
 	/// </summary>
 	void OnClickModeButton ()
 	{
 		SniperControlState newState;
 
 		switch (State) {
+		case SniperControlState.Off:
+			return;
+
 		case SniperControlState.On:
 			newState = SniperControlState.Aim;
 			break;

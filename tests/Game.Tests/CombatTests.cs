@@ -135,6 +135,11 @@ namespace Game.Tests
             Camera main = FreeLookCam.I.cam;
             Assert.False(sniper.enabled);
             Assert.False(scopeUi.activeSelf);
+            // With no rifle in hand the aim button opens nothing.
+            Input.Run("tap AimButton");
+            Input.Run("tap AimButton");
+            Assert.True(main.enabled);
+            Assert.False(sniper.FirstCamera.enabled);
             for (int i = 0; i < 3; i++)
                 Input.Run("tap NextWeapon");
             Assert.Equal(WeaponsSubTypes.CARABIN, Player.Info.WeaponControl.CurrentTypeWeapon);
