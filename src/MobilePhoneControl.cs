@@ -83,8 +83,14 @@ public class MobilePhoneControl : MonoBehaviour {
 		CallersList.Clear ();
 	}
 
+	/// <summary>
+	/// A death rejects the ringing call, as the phone's reject button does; a call being talked
+	/// is left to end, so its caller, not the next, leaves the queue.
+	/// </summary>
 	void PlayerDeath() {
-		RejectAction ();
+		if (!inAction) {
+			RejectCall ();
+		}
 
 		if (BetweenCallsCoroutine != null) {
 			StopCoroutine (BetweenCallsCoroutine);

@@ -33,6 +33,8 @@ public class UIMobile : MonoBehaviour {
 
 	void OnEnable() {
 		MobilePhoneControl.ViewPanel += Set;
+		// A reject from elsewhere (the player's death) also puts the phone away.
+		MobilePhoneControl.RejectCallEvent += RemovePanel;
 	}
 
 	/// <summary>
@@ -40,6 +42,7 @@ public class UIMobile : MonoBehaviour {
 	/// </summary>
 	void OnDisable() {
 		MobilePhoneControl.ViewPanel -= Set;
+		MobilePhoneControl.RejectCallEvent -= RemovePanel;
 
 		RemovePanel ();
 	}

@@ -191,16 +191,21 @@ namespace Game.Tests
 
             Player.Info.GetComponent<Healther>().TakeDamage(1000, true);
             Assert.Equal(new[] { "B rejected" }, talked);
+            Assert.False(Shown("PhonePanel"));
             Input.Wait(31f);
             Input.Run("tap AcceptButton");
             Assert.Equal(100, Player.Info.GetComponent<Healther>().Health);
             Input.Wait(31.5f);
             Assert.Equal("A", TextOf("CallerName"));
+            // A death during the talk: A leaves when it ends, and B rings again after the respawn.
             Input.Run("tap Answer");
+            Player.Info.GetComponent<Healther>().TakeDamage(1000, true);
             Input.Wait(5.1f);
             Assert.Equal(new[] { "B rejected", "A" }, talked);
-            Input.Wait(30.2f);
+            Input.Run("tap AcceptButton");
+            Input.Wait(31.5f);
             Assert.Equal("B", TextOf("CallerName"));
+            Assert.True(Shown("PhonePanel"));
             Assert.Empty(EngineHost.Errors);
         }
 
