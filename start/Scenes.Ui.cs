@@ -135,11 +135,6 @@ namespace GameStart
             UiButton(right, "SettingsButton", () => panel.OpenOrCloseSettings(true));
             UiButton(panel.SettingsPanel, "CloseSettings", () => panel.OpenOrCloseSettings(false));
             panel.SettingsPanel.SetActive(false);
-            foreach (string name in new[] { "Joystick", "TouchPad" })
-            {
-                var select = UiButton(panel.SettingsPanel, name + "Control", null).gameObject.AddComponent<SelectElementByClick>();
-                select.ClickedSprite = new Sprite { name = "Selected" };
-            }
             var task = Child(tasks, "Task").AddComponent<TasksView>();
             task.DescriptionText = UiText(task.gameObject, "Description");
             task.CompleteImage = Child(task.gameObject, "Complete").AddComponent<Image>();

@@ -285,12 +285,9 @@ namespace Game.Tests
             Assert.Equal(-111f, legend.anchoredPosition.x, 3);
 
             Input.Run("tap SettingsButton");
-            SelectElementByClick selected = null;
-            var joystick = Find("JoystickControl").GetComponent<SelectElementByClick>();
-            joystick.ActivateEvent += s => selected = s;
-            Input.Run("tap JoystickControl");
-            Assert.Same(joystick, selected);
-            Assert.Equal("Selected", joystick.SelfButton.image.sprite.name);
+            Assert.True(Shown("Settings"));
+            // No select buttons that no code listens to.
+            Assert.Null(Object.FindObjectOfType<SelectElementByClick>());
             Input.Run("tap CloseSettings");
             Assert.False(Shown("Settings"));
             Assert.Empty(EngineHost.Errors);
