@@ -39,6 +39,7 @@ namespace GameStart
         /// <summary> A car as its prefab holds it: CarInfo first, as its Awake must run before CarDetails'. </summary>
         static void CarPrefab(GameObject go, CarStatsInfo car)
         {
+            go.tag = "Car";
             go.AddComponent<CarInfo>();
             go.AddComponent<Rigidbody>().mass = 1000f;
             GameObject model = CarBody(go);

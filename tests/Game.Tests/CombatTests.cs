@@ -105,6 +105,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABulletOnACarPlaysTheMetalHit()
+        {
+            CharacterInfo player = Level();
+            // A car between the shot's start and the target.
+            CarInfo car = Object.FindObjectsOfType<CarInfo>().First();
+            Vector3 origin = player.TF.position + player.TF.forward * 5f, target = Scenes.Passerby.TF.position;
+            car.TF.position = (origin + target) / 2f;
+            Input.Run("tap PrevWeapon");
+            Input.Run("tap AttackButton");
+            Assert.Single(EngineHost.Objects(), g => g.name == "Hit1(Clone)" && g.activeSelf);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void FistsHitTheEnemyWithinReach()
         {
             CharacterInfo player = Level();
