@@ -131,12 +131,13 @@ namespace UnityEngine
             if (useGravity) velocity += Vector3.down * 9.81f * dt;
             if (drag > 0f) velocity *= Math.Max(0f, 1f - drag * dt);
             // A body on the ground goes no lower; one that falls through it is set back on it.
-            if (velocity.y < 0f && Lowest() <= 0.001f) velocity.y = 0f;
+            float low = Lowest();
+            if (velocity.y < 0f && low <= 0.001f) velocity.y = 0f;
             transform.position += velocity * dt;
-            float below = -Lowest();
-            if (below > 0f)
+            low += velocity.y * dt;
+            if (low < 0f)
             {
-                transform.position += Vector3.up * below;
+                transform.position += Vector3.up * -low;
                 velocity.y = 0f;
             }
             if (angularVelocity.sqrMagnitude > 0f && (constraints & RigidbodyConstraints.FreezeRotation) == 0)
