@@ -107,6 +107,9 @@ public class UIControllerDialog : MonoBehaviour
 		isDialogShow = false;
 		if(OnDialogWasShown != null)
 			OnDialogWasShown();
+		// The end of a mini dialog (unscale is false for it) also reaches the micro listeners.
+		if(!unscale && OnMicroDialogWasShown != null)
+			OnMicroDialogWasShown();
 	}
 
 	public void ManualShow(string[] texts, bool MacroDialog = true, float timer = defaultTimer)
@@ -236,7 +239,7 @@ public class UIControllerDialog : MonoBehaviour
 				}
 			}
 		}
-		else
+		else if(MacroDialog.Panel.activeSelf || MiniDialog.Panel.activeSelf)
 		{
 			Hide();
 		}

@@ -210,6 +210,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFinishedDialogTellsItsListenersOnceAndAMiniOneAlsoTellsTheMicroListeners()
+        {
+            Level();
+            var dialog = UIControllerDialog.I;
+            int ends = 0, microEnds = 0;
+            dialog.OnDialogWasShown += () => ends++;
+            dialog.OnMicroDialogWasShown += () => microEnds++;
+            dialog.ManualShow("mini", false, 1f);
+            Input.Wait(1.5f);
+            Assert.False(Shown("MiniDialog"));
+            Assert.Equal(new[] { 1, 1 }, new[] { ends, microEnds });
+            dialog.ManualShow("macro", true, 1f);
+            Input.Wait(1.5f);
+            Assert.False(Shown("MacroDialog"));
+            Assert.Equal(new[] { 2, 1 }, new[] { ends, microEnds });
+        }
+
+        [Fact]
         public void TimersRunScaledOrUnscaledAndStopUpdateAndDeepPauseActOnThem()
         {
             Level();
@@ -290,6 +308,7 @@ namespace Game.Tests
             Assert.Null(Object.FindObjectOfType<SelectElementByClick>());
             Input.Run("tap CloseSettings");
             Assert.False(Shown("Settings"));
+
             Assert.Empty(EngineHost.Errors);
         }
 
