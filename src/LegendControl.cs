@@ -84,7 +84,10 @@ public class LegendControl : MonoBehaviour {
     {
         currentRect.anchoredPosition = positions[0];
         currenPanelState = 0;
-        WrapButton.image.sprite = LegendButtonSprites[currenPanelState];
+        if (WrapButton != null)
+        {
+            WrapButton.image.sprite = LegendButtonSprites[currenPanelState];
+        }
         isMove = false;
     }    
 }

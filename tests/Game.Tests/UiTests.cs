@@ -309,6 +309,13 @@ namespace Game.Tests
             Input.Run("tap CloseSettings");
             Assert.False(Shown("Settings"));
 
+            // A legend without a button hides its panel and is enabled without a fault.
+            var bare = new GameObject("BareLegend");
+            bare.SetActive(false);
+            var bareLegend = bare.AddComponent<LegendControl>();
+            bareLegend.currentRect = new GameObject("BarePanel").AddComponent<RectTransform>();
+            bare.SetActive(true);
+            Assert.False(bareLegend.currentRect.gameObject.activeSelf);
             Assert.Empty(EngineHost.Errors);
         }
 
