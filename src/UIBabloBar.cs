@@ -37,10 +37,13 @@ public sealed class UIBabloBar : FreeMonoBehaviourTemplate
 	public override void SetDisable()
 	{
 		StopAllCoroutines();
+		// A counter stopped halfway starts again on the next enable.
+		isEnd = true;
 	}
 
 	private void Active()
 	{
+		PlayerController.I.ControlMoney.Change -= ChangeValue;
 		PlayerController.I.ControlMoney.Change += ChangeValue;
 		targetMoney = PlayerController.I.ControlMoney.Money;
 		if (isEnd && currMoney != targetMoney)
@@ -65,7 +68,9 @@ public sealed class UIBabloBar : FreeMonoBehaviourTemplate
 		if (targetMoney < currMoney)
 			stepMoney = -stepMoney;
 
-		if (isEnd && stepMoney != 0)
+		// While the bar is hidden only the target and the step follow the balance; the counter
+		// starts on the next enable.
+		if (isEnd && stepMoney != 0 && isActiveAndEnabled)
 		{
 			StartCoroutine(ChangeCash());
 		}

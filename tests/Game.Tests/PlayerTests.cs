@@ -191,6 +191,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMoneyCounterHiddenHalfwayCountsOnWhenShownAndStartsNothingWhileHidden()
+        {
+            Level();
+            GameObject bar = Scenes.GamePanel.GetComponentInChildren<UIBabloBar>(true).gameObject;
+            PlayerController.I.ControlMoney.Money += 3000;
+            Assert.Equal("1000", MoneyText);
+            var log = new System.IO.StringWriter();
+            System.IO.TextWriter stderr = System.Console.Error;
+            System.Console.SetError(log);
+            bar.SetActive(false);
+            bar.SetActive(true);
+            bar.SetActive(false);
+            PlayerController.I.ControlMoney.Money += 500;
+            System.Console.SetError(stderr);
+            Assert.DoesNotContain("inactive", log.ToString());
+            bar.SetActive(true);
+            Input.Wait(0.5f);
+            Assert.Equal("3500", MoneyText);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void PacksFillHealthOrArmourOnlyWhenAliveAndBelowTheMaximum()
         {
             PlayerPrefs.SetString("PlayerHealth", "40");
