@@ -71,7 +71,7 @@ public class UIMobile : MonoBehaviour {
 		CallerNameText.text = ((name.Length > 0) ? name : defaultName);
 		MobilePhonePanel.SetActive (true);
 
-		StartCoroutine (PhoneRingingCoroutine ());
+		StartCoroutine ("PhoneRingingCoroutine");
 	}
 
 	IEnumerator PhoneRingingCoroutine () {		
@@ -110,7 +110,7 @@ public class UIMobile : MonoBehaviour {
 	}
 
 	void RemovePanel () {
-		StopCoroutine (PhoneRingingCoroutine ());
+		StopCoroutine ("PhoneRingingCoroutine");
 		Ring (false);
 
 		// Hiding the panel also ends the ringing loop at its next check.
