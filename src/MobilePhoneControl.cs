@@ -188,8 +188,8 @@ public class MobilePhoneControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// If a talk is running when the timer ends, the ring is postponed by another 30 seconds
-	/// instead of showing the panel.
+	/// If a talk is running when the timer ends, the panel is not shown; the end of the talk
+	/// starts the head's 30-second timer again.
 	/// </summary>
 	void CallToMobile() {
 		if (ViewPanel != null && currentCaller != null) {
