@@ -447,7 +447,10 @@ public class Weapon : MonoBehaviour
             if (UnityEngine.Physics.Raycast(origin, direction, out raycastHit) && raycastHit.collider != null)
             {
                 CheckBulletHit(raycastHit.collider);
-                BulletHitPoolController.I.Hit(raycastHit);
+                if (BulletHitPoolController.I)
+                {
+                    BulletHitPoolController.I.Hit(raycastHit);
+                }
             }
         }
     }
@@ -473,17 +476,20 @@ public class Weapon : MonoBehaviour
                 policeman.behaviorType = PolicemanState.Attack;
             }
             healther.TakeDamage(PW.Info.DamageInBody, false, this.gameObject);
-            // A kill adds 15 stars' worth of crime below 3 stars and 10 at or above, then moves
-            // the crosshair on.
+            // A kill adds 15 stars' worth of crime below 3 stars and 10 at or above, where there
+            // are police, then moves the crosshair on.
             if (healther.HP <= 0)
             {
-                if (PoliceController.Instance.Stars < 3)
+                if (PoliceController.Instance)
                 {
-                    PoliceController.Instance.AddCrimeStar(15);
-                }
-                else
-                {
-                    PoliceController.Instance.AddCrimeStar(10);
+                    if (PoliceController.Instance.Stars < 3)
+                    {
+                        PoliceController.Instance.AddCrimeStar(15);
+                    }
+                    else
+                    {
+                        PoliceController.Instance.AddCrimeStar(10);
+                    }
                 }
                 PlayerCrosshair.Instance.FindNextTarget();
             }

@@ -119,6 +119,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithoutPoliceAndHitEffectsAShotgunStillKills()
+        {
+            Level();
+            PoliceController.Instance = null;
+            Object.Destroy(BulletHitPoolController.I.gameObject);
+            Input.Run("tap NextWeapon");
+            Input.Run("press AttackButton down");
+            Input.Wait(3f);
+            Assert.False(Scenes.Passerby.LifeControl.isLived);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void FistsHitTheEnemyWithinReach()
         {
             CharacterInfo player = Level();
