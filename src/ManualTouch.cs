@@ -66,7 +66,7 @@ public class ManualTouch : MonoBehaviour
 
 	public void ChangeTouchArea(int ind)
 	{
-		if (areas.Length > 1 && areas.Length > ind && ind != curInd)
+		if (ind >= 0 && areas.Length > ind && ind != curInd)
 		{
 			if (currentArea != null)
 			{
@@ -185,9 +185,12 @@ public class ManualTouch : MonoBehaviour
 
 	void Update()
 	{
-		if (m_Dragging && Input.touchCount >= m_Id + 1 && m_Id != -1 && m_Id < Input.touchCount)
+		// m_Id is the finger's id, not its place in Input.touches, which shifts when an earlier
+		// finger lifts.
+		int index = System.Array.FindIndex(Input.touches, t => t.fingerId == m_Id);
+		if (m_Dragging && m_Id != -1 && index != -1)
 		{
-			Vector2 tM = Input.touches[m_Id].position;
+			Vector2 tM = Input.touches[index].position;
 
 			motionPoint.x = m_UseX ? (tM.x - m_PreviousPos.x) / scaleRatio.x : 0;
 			motionPoint.y = m_UseY ? (tM.y - m_PreviousPos.y) / scaleRatio.y : 0;

@@ -281,6 +281,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APadOfOneAreaFollowsItsOwnFingerWhenAnEarlierFingerLifts()
+        {
+            GameObject pad = new GameObject("TouchControl");
+            TouchArea area = Scenes.UiAt(pad, "TouchPad", 0f, 0f, 100f).AddComponent<TouchArea>();
+            area.Image = area.gameObject.AddComponent<Image>();
+            ManualTouch touch = pad.AddComponent<ManualTouch>();
+            Vector2 down = area.transform.position;
+            // Finger 0 holds elsewhere; finger 1 goes down on the pad and drags 80 px right.
+            EngineHost.SetTouch(0, new Vector2(5f, 5f), true);
+            EngineHost.SetTouch(1, down, true);
+            area.OnPointerDown(new UnityEngine.EventSystems.PointerEventData { pointerId = 1, position = down });
+            EngineHost.SetTouch(1, down + new Vector2(80f, 0f), true);
+            Input.Frame();
+            Assert.Equal(new Vector2(0.5f, 0f), touch.PublicMotionPoint);
+            EngineHost.SetTouch(0, new Vector2(5f, 5f), false);
+            Input.Frame();
+            Input.Frame();
+            Assert.Equal(new Vector2(0.5f, 0f), touch.PublicMotionPoint);
+            touch.ChangeControlStyle(ManualTouch.ControlStyle.Swipe);
+        }
+
+        [Fact]
         public void TheScreenFadesToBlackBackOrBothAndCallsBackAtTheEnd()
         {
             Level();
