@@ -112,8 +112,9 @@ public sealed class SniperRifleControl : MonoBehaviour
 		screenHeight = __screenHeight * 0.15f;
 
 		// Dividing the pixel drag by dpi measures it in inches, so the feel matches across
-		// screens.
-		scaleRatio.x = scaleRatio.y = Screen.dpi;
+		// screens. Screen.dpi is 0 when unknown; then the canvas scaler's usual fallback of 96 is
+		// used.
+		scaleRatio.x = scaleRatio.y = Screen.dpi > 0f ? Screen.dpi : 96f;
 	}
 
 	/// <summary>
@@ -185,6 +186,10 @@ public sealed class SniperRifleControl : MonoBehaviour
 			{
 				isRotate = false;
 			}
+		}
+		else
+		{
+			isRotate = false;
 		}
 
 		// Преобразуем расстояние на экране, Zoom тут не просто так, чем больше увеличили тем 

@@ -197,6 +197,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheScopeTurnsThePlayerByTheDragAndANewTouchAfterALiftStartsWithoutAJump()
+        {
+            // A screen that reports no dpi: the drag is measured at 96.
+            Screen.dpi = 0f;
+            try
+            {
+                Level();
+                for (int i = 0; i < 3; i++)
+                    Input.Run("tap NextWeapon");
+                Input.Run("tap AimButton");
+                Transform player = Player.Info.TF;
+                float yaw = player.localEulerAngles.y;
+                EngineHost.SetTouch(0, new Vector2(500f, 400f), true);
+                Input.Frame();
+                // 20 px at 96 dpi and zoom 1 turn by 180 * 20 / 96 = 37.5 degrees.
+                EngineHost.SetTouch(0, new Vector2(520f, 400f), true);
+                Input.Frame();
+                Assert.Equal(yaw + 37.5f, player.localEulerAngles.y, 3);
+                EngineHost.SetTouch(0, new Vector2(520f, 400f), false);
+                Input.Wait(0.1f);
+                EngineHost.SetTouch(0, new Vector2(800f, 400f), true);
+                Input.Wait(0.1f);
+                Assert.Equal(yaw + 37.5f, player.localEulerAngles.y, 3);
+                Assert.Empty(EngineHost.Errors);
+            }
+            finally
+            {
+                Screen.dpi = 160f;
+            }
+        }
+
+        [Fact]
         public void ARocketFliesToTheTargetAndItsBlastHurtsKnocksDownAndPushes()
         {
             CharacterInfo player = Level();
