@@ -208,9 +208,9 @@ public class ControllerInvKinem : MonoBehaviour
     {
         if (bone.useObj && bone.forPos != null)
         {
-            // Elbow steps are never advanced in Update and stay at 0 after Init, so hint weight
-            // stays 0 as written.
-            this.animator.SetIKHintPositionWeight(bone.Hint, bone.step);
+            // Elbow steps are never advanced in Update, so, as for the look target, the hint
+            // weight applies at once.
+            this.animator.SetIKHintPositionWeight(bone.Hint, bone.wPos);
             this.animator.SetIKHintPosition(bone.Hint, bone.forPos.position);
         }
     }
