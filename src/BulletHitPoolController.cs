@@ -150,7 +150,7 @@ public class BulletHitPoolController : MonoBehaviour
         string tag = gameObject.tag;
         if (   tag is "Player")
         {
-            gameObject = GetHitObjectFromPool(obj.GetComponent<Healther>() != null ? 5 : 1);
+            gameObject = GetHitObjectFromPool(gameObject.GetComponent<Healther>() != null ? 5 : 1);
             gameObject.transform.position = position;
             gameObject.transform.rotation = Quaternion.LookRotation(normal);
             gameObject.SetActive(true);
