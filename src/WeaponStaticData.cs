@@ -17,7 +17,7 @@ public class WeaponStaticData : TemplateStaticData<WeaponInfo, WeaponData>
 
         // Every category uses these same stats as its ceiling, so ViewStats bars are relative to
         // them; for example a damage of 15 shows as 15/100 = 0.15.
-        WeaponInfo defaultStats = new WeaponInfo(30, 2000, 100, 100, 5f, 1f, 100);
+        WeaponInfo defaultStats = new WeaponInfo(30, 2000, 100, 100, 5f, 1f, 200);
 
         // Labels are chosen once at init from GLOBAL_STATIC_INFO.RUL, so changing the language
         // later does not relabel them; their order must match the three entries
