@@ -150,7 +150,8 @@ public class TimerController : MonoBehaviour
         float time = Time.time;
         float unscaleTime = Time.unscaledTime;
         // обновляем все таймеры
-        for (int i = countTimers - 1; i >= 0; i--)
+        // An action may stop other timers: the next index is kept inside the shortened list.
+        for (int i = countTimers - 1; i >= 0; i = Mathf.Min(i, countTimers) - 1)
         {
             tempNode = ListOfTimers[i];
             if (tempNode.CounterTimer <= (tempNode.UnscaleTime ? unscaleTime : time))

@@ -278,6 +278,14 @@ namespace Game.Tests
             Input.Wait(1.1f);
             Assert.Equal(new[] { 2, 4, 1 }, log);
             Assert.Equal(3, d);
+
+            // The last timer's action stops an earlier one: the timers left still fire, nothing throws.
+            int e = timers.AddTimer(5f, () => log.Add(5));
+            timers.AddTimer(2f, () => log.Add(6));
+            timers.AddTimer(1f, () => timers.StopTimer(e));
+            Input.Wait(6f);
+            Assert.Equal(new[] { 2, 4, 1, 6 }, log);
+            Assert.Empty(EngineHost.Errors);
         }
 
         [Fact]
