@@ -524,7 +524,7 @@ public class GLOBAL_STATIC_INFO
             }
             if (t.ForSave == null) return;
 
-            PlayerPrefs.SetString(name, t.ForSave());
+            PlayerPrefs.SetString(t.Name, t.ForSave());
             PlayerPrefs.Save();
         }
 

@@ -110,12 +110,16 @@ namespace Game.Tests
             GLOBAL_STATIC_INFO.PD.SaveOneElement("TestRecord");
             Assert.Equal("a", PlayerPrefs.GetString("TestRecord"));
             Assert.Contains("TestRecord", File.ReadAllText(PrefsPath));
+            value = "c";
+            GLOBAL_STATIC_INFO.PD.SaveOneElement("testRecord");
+            Assert.Equal("c", PlayerPrefs.GetString("TestRecord"));
+            Assert.False(PlayerPrefs.HasKey("testRecord"));
 
             GLOBAL_STATIC_INFO.RemoveRecord("TESTRECORD");
             value = "b";
             GLOBAL_STATIC_INFO.PD.SaveOneElement("TestRecord");
             GLOBAL_STATIC_INFO.PD.Save();
-            Assert.Equal("a", PlayerPrefs.GetString("TestRecord"));
+            Assert.Equal("c", PlayerPrefs.GetString("TestRecord"));
         }
 
         [Fact]
