@@ -22,10 +22,10 @@ public class ClothModel2 : IModel
         set
         {
             // Both outcomes leave ChangeModelEvent and BuyModelEvent silent when value is false,
-            // yet money is still taken on success.
+            // and money is taken only when value is true.
             if (price > 0 && PlayerController.I.ControlMoney.Money >= price)
             {
-                PlayerController.I.ControlMoney.Money -= price;
+                if (value) PlayerController.I.ControlMoney.Money -= price;
 
                 bought = value;
                 if (bought)

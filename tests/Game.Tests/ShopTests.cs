@@ -293,6 +293,10 @@ namespace Game.Tests
             Assert.Equal(GLOBAL_STATIC_INFO.MaxMoney - 1000, PlayerController.I.ControlMoney.Money);
             Assert.False(new ClothShopModel(2).Buy(CurrencyType.MONEY));
             Assert.Equal(GLOBAL_STATIC_INFO.MaxMoney - 1000, PlayerController.I.ControlMoney.Money);
+            var unbought = new ClothModel2();
+            unbought.isBuy = false;
+            Assert.False(unbought.isBuy);
+            Assert.Equal(GLOBAL_STATIC_INFO.MaxMoney - 1000, PlayerController.I.ControlMoney.Money);
 
             PlayerController.I.ControlWeapon.GetWeaponByKind(WeaponsKinds.M4).ChangeCountAmmo = 1020;
             Assert.Equal(StatusModelShop.FullAmmo, new WeaponShopModel(3).GetStatus(CurrencyType.MONEY));
