@@ -42,10 +42,16 @@ public class BonusesController : MonoBehaviour
         // SetBonuses relies on this order.
         SetBonuses();
     }
+    private void OnEnable()
+    {
+        // A loop stopped by OnDisable goes on when the object is enabled again.
+        if (timeCoroutine != null)
+            timeCoroutine = StartCoroutine(TimeCount());
+    }
     private void OnDisable()
     {
-        // Clears nothing else: timeCoroutine keeps its old value, so StartTimer will not restart
-        // the loop after the object is enabled again.
+        // Clears nothing else: timeCoroutine keeps its old value, so OnEnable restarts the loop
+        // and StartTimer does not start a second one.
         if (timeCoroutine != null)
             StopCoroutine(timeCoroutine);
     }

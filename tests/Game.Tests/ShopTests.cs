@@ -229,6 +229,9 @@ namespace Game.Tests
             Assert.Equal(50, PlayerController.I.ControlWeapon.GetWeaponByKind(WeaponsKinds.SNIPER).OverAllAmmo);
             Assert.Equal("1:00", Label("Bonus3/Time"));
             Assert.Equal("5:00", Label("Bonus0/Time"));
+            // Disabled and enabled again, the controller goes on counting.
+            BonusesController.Instance.gameObject.SetActive(false);
+            BonusesController.Instance.gameObject.SetActive(true);
             Input.Wait(1f);
             Assert.Equal("4:59", Label("Bonus0/Time"));
             Assert.True(Find("Bonus0/TimeSlider").activeSelf);
