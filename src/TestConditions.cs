@@ -21,6 +21,7 @@ public class TestConditions : MonoBehaviour {
 		}
 		set
 		{
+			conditionType = value;
 			Conditions = ConditionsController.Instance.GetCondition (value);
 
 			SetCondition ();

@@ -164,6 +164,14 @@ namespace Game.Tests
             Assert.False(MobilePhoneControl.I.InAction);
             Input.Wait(40f);
             Assert.False(Shown("PhonePanel"));
+
+            // A condition set from outside is kept and checked: with the pistol open, Y rings.
+            var test = Find("Conditions").GetComponent<TestConditions>();
+            GLOBAL_STATIC_INFO.PD.OpenWeapons[0] = 1;
+            test.CondType = ConditionType.GUN_AVAILABLE;
+            Assert.Equal(ConditionType.GUN_AVAILABLE, test.CondType);
+            Input.Wait(5.1f);
+            Assert.Equal("Y", TextOf("CallerName"));
             Assert.Empty(EngineHost.Errors);
         }
 
