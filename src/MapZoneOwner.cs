@@ -12,9 +12,14 @@ public class MapZoneOwner : MonoBehaviour
 		{
 			return this._owner;
 		}
-		// Each set starts a new fade; overlapping sets run in parallel coroutines.
+		// Each set stops a fade still running and starts a new one from the owner's art fully shown.
 		set
 		{
+			base.StopAllCoroutines();
+			if (this._owner != MapZoneOwner.Owner.None)
+			{
+				this.zoneRenderer.color = Color.white;
+			}
 			base.StartCoroutine(this.ChangeOwner(value));
 		}
 	}

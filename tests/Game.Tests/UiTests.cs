@@ -451,6 +451,14 @@ namespace Game.Tests
             Assert.InRange(art.color.a, 0.4f, 0.6f);
             Input.Wait(0.6f);
             Assert.Equal(Color.white, art.color);
+            // Set back while the fade runs: the last owner and its art stay.
+            zone.owner = MapZoneOwner.Owner.Martinez;
+            Input.Wait(0.5f);
+            zone.owner = MapZoneOwner.Owner.Player;
+            Input.Wait(2f);
+            Assert.Equal(MapZoneOwner.Owner.Player, zone.owner);
+            Assert.Equal("PlayerZone", art.sprite.name);
+            Assert.Equal(Color.white, art.color);
 
             Input.Run("tap ToPlayer");
             Transform view = Find("MapCamera").transform;
