@@ -65,7 +65,7 @@ public class LoadMenu : MonoBehaviour
 
 	public void PlayGameStart(bool tutorial)
 	{
-		playTutorial = PlayerPrefs.GetInt("Tutorial") == 0;
+		playTutorial = tutorial;
 		PrepareLoading();
 		StartCoroutine("StartLoading");
 	}
