@@ -24,11 +24,11 @@ public class CarModel2 : IModel
         get { return bought; }
         set
         {
-            // Setting isBuy charges the price even when the value set is false; a price of 0 or
+            // Setting isBuy charges the price only when the value set is true; a price of 0 or
             // less always counts as no money.
             if (price > 0 && PlayerController.I.ControlMoney.Money >= price)
             {
-                PlayerController.I.ControlMoney.Money -= price;
+                if (value) PlayerController.I.ControlMoney.Money -= price;
 
                 bought = value;
                 // Change fires before Buy; both fire only when set to true.

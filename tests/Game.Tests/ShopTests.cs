@@ -298,6 +298,7 @@ namespace Game.Tests
             Assert.Equal(GLOBAL_STATIC_INFO.MaxMoney - 1000, PlayerController.I.ControlMoney.Money);
             var unbought = new ClothModel2();
             unbought.isBuy = false;
+            new CarModel2().isBuy = false;
             Assert.False(unbought.isBuy);
             Assert.Equal(GLOBAL_STATIC_INFO.MaxMoney - 1000, PlayerController.I.ControlMoney.Money);
 
