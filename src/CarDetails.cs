@@ -242,8 +242,8 @@ public sealed class CarDetails : VehicleDetails
 	}
 
 	/// <summary>
-	/// The ray side flips with door parity: even doors cast along -right, odd along +right. The x
-	/// comes from the car's centre.
+	/// The ray side flips with door parity: even doors cast along -right, odd along +right. The ray
+	/// starts at the door moved along the car's right axis onto its centre line.
 	/// </summary>
 	private bool GetExit (ref int door, out Vector3 pos, bool force)
 	{
@@ -252,15 +252,15 @@ public sealed class CarDetails : VehicleDetails
 		if (door > Doors.Length - 1)
 			door = Doors.Length - 1;
 		Vector3 posCur = Doors [door].position;
-		float posX = thisVehInfo.TF.position.x;
-		posCur.x = posX;
+		Vector3 side = thisVehInfo.TF.right;
+		posCur -= side * Vector3.Dot (posCur - thisVehInfo.TF.position, side);
 		bool noOutVeh = !Physics.Raycast (posCur, outVec * Mathf.Pow (-1, door + 3), out hit, 1.0f, Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore);
 		if (!noOutVeh) {
 			for (int i = Doors.Length - 1; i >= 0; i--) {
 				if (i == door)
 					continue;
 				posCur = Doors [i].position;
-				posCur.x = posX;
+				posCur -= side * Vector3.Dot (posCur - thisVehInfo.TF.position, side);
 				noOutVeh = !Physics.Raycast (posCur, outVec * Mathf.Pow (-1, i + 3), out hit, 1.0f, Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore);
 				if (noOutVeh) {
 					door = i;

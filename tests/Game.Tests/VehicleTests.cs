@@ -417,6 +417,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACarTurnedAlongTheWorldXAxisPutsThePlayerOutBesideItsFrontLeftDoor()
+        {
+            Level();
+            CarInfo turned = EngineHost.Objects().Where(go => go.name == "Car").ElementAt(1).GetComponent<CarInfo>();
+            Assert.Equal(1f, turned.TF.forward.x, 3);
+            PlayerController.I.CarControl.ForceGetInVehicle(turned);
+            PlayerController.I.CarControl.GetOutOfVehicle();
+            Assert.InRange((turned.TF.position - turned.TF.right * 1.4f + turned.TF.forward * 0.5f - Player.Info.TF.position).magnitude, 0f, 0.1f);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void ADestroyedCarKillsItsPassengersAndPutsTheImmortalOnesOut()
         {
             Level();
