@@ -42,18 +42,15 @@ namespace SOLTAZO
         }
 
         /// <summary>
-        /// Timer handlers are removed only in TimeToFinish mode, although AddMission always
-        /// subscribes them.
+        /// The timer is stopped and its handler removed in every mode, as AddMission always
+        /// starts and subscribes them.
         /// </summary>
         protected override void EndMission()
         {
             Player.Info.LifeControl.OnDeath -= PlayerIsDead;
 
-            if (info.TypeMissionMod == MissionModEnum.TimeToFinish)
-            {
-                SOLTAZOTimeController.I.DeactivateTimer();
-                SOLTAZOTimeController.I.TimedEvent -= ChangeTime;
-            }
+            SOLTAZOTimeController.I.DeactivateTimer();
+            SOLTAZOTimeController.I.TimedEvent -= ChangeTime;
 
             // Returns the police to a zero wanted level with normal decay and growth.
             PoliceController.Instance.Stars = 0;

@@ -150,6 +150,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ChaosWalkerWithoutATimeLimitStopsItsTimerWhenItFails()
+        {
+            CharacterInfo player = Level();
+            var walker = new SOLTAZOMissionChaosWalker(new SOLTAZOMissionInfo { TypeMissionMod = MissionModEnum.NoTimeLimit, CurrentTimer = System.TimeSpan.FromSeconds(60), TargetCount = 3 });
+            int changes = 0;
+            walker.Changed += info => changes++;
+            walker.StartMission();
+            Assert.True(Timer.gameObject.activeSelf);
+            player.LifeControl.TakeDamage(1000, true);
+            Input.Frame();
+            int ended = changes;
+            Input.Wait(2f);
+            Assert.Equal(ended, changes);
+            Assert.False(Timer.gameObject.activeSelf);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void KillingCountsThePlayersKillsToTheTarget()
         {
             CharacterInfo player = Level();
