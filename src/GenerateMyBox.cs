@@ -55,8 +55,8 @@ public class GenerateMyBox : MonoBehaviour
       }
       for (int i = 0; i < cube.Length; i++)
       {
-         // The same index fills the vertex, texture and normal slots of each face corner.
-         fileData += String.Format("f {0}/{0}/{0} {1}/{1}/{1} {2}/{2}/{2}\n", cube[i].x, cube[i].y, cube[i].z);
+         // Each face corner gives only its vertex index, as the file has no texture or normal lines.
+         fileData += String.Format("f {0} {1} {2}\n", cube[i].x, cube[i].y, cube[i].z);
       }
       // The relative path is resolved against the working directory, and an existing file is
       // overwritten.

@@ -493,7 +493,7 @@ namespace Game.Tests
                 string[] lines = System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "AAA_MYBOX.obj"));
                 Assert.Equal("g MyBox ", lines[0]);
                 Assert.Equal(8, lines.Count(l => l.StartsWith("v ")));
-                Assert.Equal("f 1/1/1 2/2/2 3/3/3", lines.First(l => l.StartsWith("f ")));
+                Assert.Equal("f 1 2 3", lines.First(l => l.StartsWith("f ")));
                 Assert.Equal(12, lines.Count(l => l.StartsWith("f ")));
             }
             finally
