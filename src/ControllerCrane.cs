@@ -92,6 +92,9 @@ public class ControllerCrane : MonoBehaviour {
         // Blocks re-pickup for one second so the magnet trigger does not grab the dropped box at
         // once.
         StartCoroutine( "Malfunction" );
+
+        if (OnDropped != null)
+            OnDropped ();
     }
     
     public void Reset()

@@ -143,7 +143,9 @@ namespace Game.Tests
             ControllerCrane crane = Scenes.Crane.GetComponent<ControllerCrane>();
             Transform box = Scenes.CraneBox.transform;
             bool picked = false;
+            int drops = 0;
             crane.OnPickedUp += () => picked = true;
+            crane.OnDropped += () => drops++;
 
             Input.Run("key DownArrow down");
             Input.Wait(4f);
@@ -164,6 +166,7 @@ namespace Game.Tests
 
             Input.Run("key Space down");
             Input.Run("key Space up");
+            Assert.Equal(1, drops);
             Vector3 dropped = box.position;
             Input.Run("key LeftArrow down");
             Input.Wait(0.3f);
@@ -176,6 +179,14 @@ namespace Game.Tests
             crane.Reset();
             Input.Wait(4f);
             Assert.InRange(crane.GetArrowDeviation(), 0f, 0.01f);
+            Assert.Equal(-2f, crane.GetMagnetHeight());
+            Input.Run("key DownArrow down");
+            Input.Wait(0.2f);
+            Input.Run("key DownArrow up");
+            Assert.True(crane.GetMagnetHeight() < -2f);
+            // Reset with the arm at its start and the magnet lowered raises it, then frees the keys.
+            crane.Reset();
+            Input.Wait(1f);
             Assert.Equal(-2f, crane.GetMagnetHeight());
             Input.Run("key DownArrow down");
             Input.Wait(0.2f);
