@@ -364,6 +364,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ADeathWhileZWalksFromTheDropPointStartsPart1AgainAndItsEndStartsPart2Once()
+        {
+            CharacterInfo player = Level();
+            GetInTheCar(player);
+            GoTo(Mission.TZBeginMission.TF.position);
+            GoTo(Z.TF.position + new Vector3(3f, 0f, 0f));
+            WaitFor(() => Z.GetCarControl.CharInVehicle, 5f, "Z in the car");
+            GoTo(Mission.Part1.TZCar.TF.position);
+            Assert.True(Mission.Part1.TZCutscene.gameObject.activeSelf);
+            player.LifeControl.TakeDamage(1000, true);
+            WaitFor(() => Dialog.activeSelf, 4f, "the death dialog");
+            Input.Run("tap CancelButton");
+            Input.Wait(2f);
+            Assert.False(Mission.Part1.TZCutscene.gameObject.activeSelf);
+
+            GetInTheCar(player);
+            GoTo(Z.TF.position + new Vector3(3f, 0f, 0f));
+            WaitFor(() => Z.GetCarControl.CharInVehicle, 5f, "Z in the car again");
+            GoTo(Mission.Part1.TZCar.TF.position);
+            Input.Run("tap CarButton");
+            WaitFor(() => !player.GetCarControl.CharInVehicle, 2f, "out of the car");
+            GoTo(Mission.Part1.TZCutscene.TF.position);
+            Assert.Single(UserAnalytics.Messages, m => m == "CHECKPOINTS:{ Mission_2_Part_1 - Complete } ");
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void InTheShootoutCoversStopTheEnemiesRoundsAndSwipesFollowTheCoversLinks()
         {
             CharacterInfo player = Level(false);
