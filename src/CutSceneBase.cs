@@ -122,12 +122,13 @@ public class CutSceneBase : MonoBehaviour
 		{
 			curve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
 		}
-		// Ends one frame short of t=1, so the object may stop just before toP.
+		// The loop ends one frame short of t=1, so the end of the curve is applied after it.
 		for (float cTime = 0f; cTime < time; cTime += Time.deltaTime)
 		{
 			trans.position = Vector3.Lerp(fromP.position, toP.position, curve.Evaluate(cTime / time));
 			yield return null;
 		}
+		trans.position = Vector3.Lerp(fromP.position, toP.position, curve.Evaluate(1f));
 		// The finished lerp counts as one completion for the current step.
 		Progress();
 	}
