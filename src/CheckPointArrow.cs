@@ -131,8 +131,10 @@ public class CheckPointArrow : MonoBehaviour
             }
 	        else
             {
-                // Nodes whose target or arrow was destroyed are dropped, and i is stepped back so
-                // the next node is not skipped.
+                // Nodes whose target or arrow was destroyed are dropped, a live arrow going back to
+                // the pool, and i is stepped back so the next node is not skipped.
+                if (node.Obj != null)
+                    this.pullArrow.Return(node.Obj);
                 this.targets.RemoveAt(i);
                 i--;
             }
