@@ -234,7 +234,7 @@ public class UserCarControl
             return;
         }
         // While the joystick is in use, pressing the button does not start entering a car.
-        if (JoyMobile.I.IsJoyStick)
+        if (JoyMobile.I != null && JoyMobile.I.IsJoyStick)
             return;
         // Null lets SeatInVehicle pick the car; the interrupt hooks are added only if seating
         // started.
