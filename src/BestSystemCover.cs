@@ -281,7 +281,7 @@ public class BestSystemCover : MonoBehaviour
         playerHallwayControl.OnEndShootingAnimation -= StopShooting;
         playerAnimator.runtimeAnimatorController = DefaultController;
         playerCharacterControl.WasReachedTarget -= CheckTargetReached;
-        running = false;
+        SetRunningMode(false);
     }
 
     public void SetCombatMode(bool inCombat)

@@ -426,6 +426,15 @@ namespace Game.Tests
             player.TF.position += Vector3.right * 2f;
             Input.Wait(2f);
             Assert.True(player.LifeControl.HP < hp);
+
+            // Won while the hero runs to a cover: the touch pad, crosshair and attack button come back.
+            Swipe(-100f, 0f);
+            foreach (EnemyHallway enemy in hallway.Enemies)
+                enemy.GetComponent<Healther>().TakeDamage(1000, true);
+            Input.Frame();
+            Assert.Equal(HallwayMissionState.COMPLETED, hallway.MissionState);
+            Assert.True(ManualTouch.I.enabled && PlayerCrosshair.Instance.enabled);
+            Assert.True(UIGamePanel.I.AttackButton.Button.Elements[(int)Clickables.TargetView].Clickable);
             Assert.Empty(EngineHost.Errors);
         }
     }
