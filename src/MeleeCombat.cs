@@ -43,9 +43,9 @@ public class MeleeCombat: MonoBehaviour
 
     public void SetTarget(GameObject obj)
     {
-        target = obj.GetComponent<Rigidbody>();
+        target = obj.GetComponentInParent<Rigidbody>();
         targetPos = obj.transform;
-        targetHealther = target.GetComponent<Healther>();
+        targetHealther = target.GetComponentInParent<Healther>();
     }
 
     private void SelfLookAt()
@@ -61,8 +61,8 @@ public class MeleeCombat: MonoBehaviour
     private void SetTarget(Collider obj)
     {
         targetPos = obj.transform;
-        target = targetPos.GetComponent<Rigidbody>();
-        targetHealther = targetPos.GetComponent<Healther>();
+        target = targetPos.GetComponentInParent<Rigidbody>();
+        targetHealther = targetPos.GetComponentInParent<Healther>();
     }
     private Healther healther;
     private void CheckSphere()
@@ -87,12 +87,12 @@ public class MeleeCombat: MonoBehaviour
                         dist = d;
                         targetCollider = c;
                         targetHealther = healther;
-                        // The public overload reads the Rigidbody from this collider's object, and
-                        // takes Healther from that Rigidbody's object.
+                        // The public overload reads the Rigidbody from this collider's object or its
+                        // parents, and takes Healther from that Rigidbody's object or its parents.
                         SetTarget(c.gameObject);
                         SelfLookAt();
 
-                        damager = c.GetComponent<MeleeCombat>();
+                        damager = c.GetComponentInParent<MeleeCombat>();
                         // This only sets the other fighter's flag. It does not call its FightOn.
                         if(damager != null) damager.FightMode = true;
                         // The loop stops at the first collider within range, which is not

@@ -150,6 +150,19 @@ namespace Game.Tests
             Input.Wait(0.1f);
             Assert.Equal(80, thug.HP);
             Assert.Equal(100, Scenes.Passerby.LifeControl.HP);
+
+            // A limb's own collider in reach, the body and health on the thug out of reach, is hit too.
+            Input.Wait(0.6f);
+            var arm = new GameObject("Arm") { tag = "AI" };
+            arm.AddComponent<BoxCollider>();
+            arm.transform.SetParent(Scenes.Thug.transform, false);
+            Scenes.Thug.transform.position = new Vector3(3f, 0f, 0f);
+            arm.transform.position = new Vector3(1f, 0.8f, 0f);
+            Input.Run("press AttackButton down");
+            Input.Wait(0.1f);
+            Assert.InRange(Vector3.Angle(player.TF.forward, Vector3.right), 0f, 1f);
+            Assert.Equal(70, thug.HP);
+            Input.Run("press AttackButton up");
             Assert.Empty(EngineHost.Errors);
         }
 
