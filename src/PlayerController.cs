@@ -424,9 +424,15 @@ public class PlayerController : MonoBehaviour {
                 ChangeWeapon(Weapon);
             }
 
-            // Re-applies the current subtype, so a melee selection hooks the new Damager to the
-            // attack button.
+            // Re-applies the current subtype. ChooseWeapon hooks the attack button only on a switch
+            // to or from melee, so the new weapon's shot, or the new Damager once, is hooked here.
             ChooseWeapon(Weapon.CurrentTypeWeapon);
+            if (Weapon.CurrentTypeWeapon != WeaponsSubTypes.HandToHand) {
+                UIGamePanel.I.ClickButtonAttack += Weapon.EbaniyKostilForShoot;
+            } else {
+                UIGamePanel.I.ClickButtonAttack -= Damager.FightOn;
+                UIGamePanel.I.ClickButtonAttack += Damager.FightOn;
+            }
 
             if (Weapon != null && Weapon.data != null && Weapon.data.CurrentWeapons != null) {
                 for (int i = Weapon.data.CurrentWeapons.Count - 1; i >= 0; i--) {

@@ -65,6 +65,24 @@ namespace Game.Tests
             Input.Run("tap CloseWeapons");
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal("30/60", ammo.text);
+
+            // A weapon swapped in with a gun in hand takes the attack button: its pistol fires.
+            Weapon other = Scenes.Passerby.WeaponControl;
+            var pistol = new PropertiesWeapon { Type = WeaponsKinds.PISTOL, SubType = WeaponsSubTypes.GLOCK };
+            pistol.Init();
+            other.data.CurrentWeapons.Add(pistol);
+            other.data.AvailableWeapons.Add(pistol);
+            other.CurrentTypeWeapon = WeaponsSubTypes.GLOCK;
+            PlayerController.I.ControlWeapon.SetWeapon(other, Scenes.Passerby.DamagerControl);
+            Assert.Equal("17/34", PlayerController.I.ControlWeapon.ViewCountAmmo(WeaponsKinds.PISTOL));
+            Input.Run("tap AttackButton");
+            Assert.Equal("16/33", PlayerController.I.ControlWeapon.ViewCountAmmo(WeaponsKinds.PISTOL));
+            // Swapped back in with its fists already in hand, the player's own weapon fights.
+            player.WeaponControl.ChooseWeapon(WeaponsSubTypes.FISTS);
+            PlayerController.I.ControlWeapon.SetWeapon(player.WeaponControl, player.DamagerControl);
+            Input.Run("press AttackButton down");
+            Assert.True(player.DamagerControl.FightMode);
+            Input.Run("press AttackButton up");
             Assert.Empty(EngineHost.Errors);
         }
         [Fact]
