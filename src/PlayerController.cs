@@ -146,8 +146,9 @@ public class PlayerController : MonoBehaviour {
             }
             if (Healther != null) {
                 // Detach from the previous Healther so its changes no longer write into saved
-                // progress.
+                // progress, and mark it inactive so Active(true) subscribes the new one.
                 SetEvents(false);
+                isActive = false;
             }
 
             Healther = healther;

@@ -130,6 +130,15 @@ namespace Game.Tests
             player.LifeControl.TakeDamage(50);
             Assert.Equal(30, GLOBAL_STATIC_INFO.PD.CurrentHealth);
             Assert.Equal(Color.red, bar.color);
+
+            // Another health set in play takes over with the saved health: its damage is saved and counted.
+            Healther other = Scenes.Thug.LifeControl;
+            PlayerController.I.ControlHealth.SetPlayerHealth(other);
+            Assert.Equal(30, other.HP);
+            other.TakeDamage(10);
+            player.LifeControl.TakeDamage(5);
+            Assert.Equal(20, GLOBAL_STATIC_INFO.PD.CurrentHealth);
+            Assert.Equal(110, taken);
         }
 
         [Fact]
