@@ -167,7 +167,11 @@ public class MeleeCombat: MonoBehaviour
 
     private void OnDisable()
     {
+        // Invokes outlive a disabled component, so the search stops here and the fists are put
+        // away at once instead of after the delay.
+        CancelInvoke("DetectEnemy");
         CancelInvoke("ActiveFightOff");
+        ActiveFightOff();
     }
 
     private void SetFists(bool active)

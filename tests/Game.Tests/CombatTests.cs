@@ -185,6 +185,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABanditKilledInAFistFightPutsItsFistsAwayAndTurnsToNoOneInReach()
+        {
+            CharacterInfo player = Level();
+            CharacterInfo thug = Scenes.Thug;
+            Collider fist = thug.GetComponentInChildren<Fist>().GetComponent<Collider>();
+            thug.TF.position = new Vector3(0f, 0f, 1.2f);
+            thug.GetComponent<BanditCtrl>().AttackBand(player.TF, false);
+            Input.Wait(0.1f);
+            Assert.True(thug.DamagerControl.FightMode && fist.enabled);
+
+            // Killed with a passer-by in its reach.
+            Scenes.Passerby.TF.position = thug.TF.position + Vector3.right;
+            Quaternion facing = thug.TF.rotation;
+            thug.LifeControl.TakeDamage(1000, true);
+            Input.Wait(1f);
+            Assert.False(thug.DamagerControl.FightMode);
+            Assert.False(fist.enabled);
+            Assert.Equal(facing, thug.TF.rotation);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void TheAimButtonOpensTheSniperScopeAndTheSliderZooms()
         {
             Level();
