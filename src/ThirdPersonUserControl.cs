@@ -21,6 +21,12 @@ public class ThirdPersonUserControl
 
     public void SetTarget(CharacterInfo _char)
     {
+        // The previous character's AI no longer switches player input.
+        if (character != null)
+        {
+            character.AI.WasActive -= OnActiveAI;
+            character.AI.WasDeactive -= OnDeactiveAI;
+        }
         character = _char;
         moveControl = _char.MoveControl;
         // Player input switches off while the AI drives this character and back on when the AI

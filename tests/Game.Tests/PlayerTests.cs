@@ -424,6 +424,15 @@ namespace Game.Tests
             Input.Wait(1f);
             Assert.Equal(MovementType.Run, player.MoveControl.Info.TypeMove);
             Assert.True(player.TF.position.x > at.x + 1f);
+
+            // Control given to another character: the first one's AI no longer takes it away.
+            CharacterInfo other = Scenes.Thug;
+            other.AI.Active(false);
+            PlayerController.I.MoveControl.SetTarget(other);
+            player.AI.Active(true);
+            Input.Wait(0.5f);
+            Assert.Equal(MovementType.Run, other.MoveControl.Info.TypeMove);
+            Assert.Empty(EngineHost.Errors);
         }
 
         [Fact]
