@@ -15,7 +15,9 @@ public abstract class GetOutObject : TriggerElement
 			if (!gameObject.activeSelf) {
 				gameObject.SetActive (true);
 			}	
-			// A second Fire(true) starts another timer without stopping the first.
+			// A second Fire(true) replaces the running timer, so Fire(false) always stops the one left.
+			if (burn != null)
+				StopCoroutine (burn);
 			if (LifeTime >= 0f)
 				burn = StartCoroutine (FIIIIIIRE ());
 		} else if (burn != null)

@@ -343,6 +343,15 @@ namespace Game.Tests
             Input.Wait(20f);
             Assert.Empty(Object.FindObjectsOfType<BabloDropItem>());
             Assert.Equal(money, PlayerController.I.ControlMoney.Money);
+
+            // A drop fired twice and then stopped stays.
+            var kept = Object.Instantiate(GlobalPrefabInfo.Get("Money"), new Vector3(20f, 0.5f, 20f), Quaternion.identity).GetComponent<BabloDropItem>();
+            kept.LifeTime = 1f;
+            kept.Fire(true);
+            kept.Fire(true);
+            kept.Fire(false);
+            Input.Wait(1.5f);
+            Assert.True(kept != null);
             Assert.Empty(EngineHost.Errors);
         }
 
