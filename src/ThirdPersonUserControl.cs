@@ -93,7 +93,7 @@ public class ThirdPersonUserControl
 		moveControl.Info.Direction.z = CamForward.z * movePos.y + CamRight.z * movePos.x;
         float dirSqr = moveControl.Info.Direction.x * moveControl.Info.Direction.x + moveControl.Info.Direction.z * moveControl.Info.Direction.z;
         // Stick length 0.4 gives 0.16, which is Walk. Length 0.8 gives 0.64, which is Run.
-        if (dirSqr > 0f && dirSqr < ThirdPC.WalkSqr)
+        if (dirSqr > 0f && dirSqr <= ThirdPC.WalkSqr)
         {
             moveControl.Info.TypeMove = MovementType.Walk;
         }
