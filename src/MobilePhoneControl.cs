@@ -52,6 +52,8 @@ public class MobilePhoneControl : MonoBehaviour {
 		RejectCallEvent -= RejectAction;
 		AnswerToCallEvent -= CallerAction;
 		ConditionsController.ConditionDoneEvent -= AddCallerToList;
+		GlobalEventInGame.PlayerIsDeath -= PlayerDeath;
+		GlobalEventInGame.PlayerRespawn -= RestartQueue;
 	}
 
 	void OnEnable() {
