@@ -55,15 +55,21 @@ namespace Game.Tests
         CharacterInfo PlayPart1()
         {
             CharacterInfo player = Level();
+            DriveZToTheDropPoint(player);
+            Input.Run("tap CarButton");
+            WaitFor(() => !player.GetCarControl.CharInVehicle, 2f, "out of the car");
+            GoTo(Mission.Part1.TZCutscene.TF.position);
+            return player;
+        }
+
+        /// <summary> Part 1 up to the drop point: the car to the meeting point, Z picked up and driven to the drop point. </summary>
+        void DriveZToTheDropPoint(CharacterInfo player)
+        {
             GetInTheCar(player);
             GoTo(Mission.TZBeginMission.TF.position);
             GoTo(Z.TF.position + new Vector3(3f, 0f, 0f));
             WaitFor(() => Z.GetCarControl.CharInVehicle, 5f, "Z in the car");
             GoTo(Mission.Part1.TZCar.TF.position);
-            Input.Run("tap CarButton");
-            WaitFor(() => !player.GetCarControl.CharInVehicle, 2f, "out of the car");
-            GoTo(Mission.Part1.TZCutscene.TF.position);
-            return player;
         }
 
         /// <summary> Part 2 played: the bonus car taken or not, the chase driven to the end of the runner's path. </summary>
@@ -367,11 +373,7 @@ namespace Game.Tests
         public void ADeathWhileZWalksFromTheDropPointStartsPart1AgainAndItsEndStartsPart2Once()
         {
             CharacterInfo player = Level();
-            GetInTheCar(player);
-            GoTo(Mission.TZBeginMission.TF.position);
-            GoTo(Z.TF.position + new Vector3(3f, 0f, 0f));
-            WaitFor(() => Z.GetCarControl.CharInVehicle, 5f, "Z in the car");
-            GoTo(Mission.Part1.TZCar.TF.position);
+            DriveZToTheDropPoint(player);
             Assert.True(Mission.Part1.TZCutscene.gameObject.activeSelf);
             player.LifeControl.TakeDamage(1000, true);
             WaitFor(() => Dialog.activeSelf, 4f, "the death dialog");
@@ -379,10 +381,7 @@ namespace Game.Tests
             Input.Wait(2f);
             Assert.False(Mission.Part1.TZCutscene.gameObject.activeSelf);
 
-            GetInTheCar(player);
-            GoTo(Z.TF.position + new Vector3(3f, 0f, 0f));
-            WaitFor(() => Z.GetCarControl.CharInVehicle, 5f, "Z in the car again");
-            GoTo(Mission.Part1.TZCar.TF.position);
+            DriveZToTheDropPoint(player);
             Input.Run("tap CarButton");
             WaitFor(() => !player.GetCarControl.CharInVehicle, 2f, "out of the car");
             GoTo(Mission.Part1.TZCutscene.TF.position);
