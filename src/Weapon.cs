@@ -132,12 +132,12 @@ public class Weapon : MonoBehaviour
     /// </summary>
     public void ChooseNextSubTypeWeapon()
     {
-        WeaponsSubTypes oldSubType = CurrentTypeWeapon;
+        WeaponsSubTypes nextSubType = CurrentTypeWeapon;
         do
         {
-            oldSubType = (WeaponsSubTypes)(((int)oldSubType + 1) % 9);
+            nextSubType = (WeaponsSubTypes)(((int)nextSubType + 1) % (int)WeaponsSubTypes.COUNT_ELEMS);
         }
-        while (!ChooseWeapon(oldSubType) && oldSubType != WeaponsSubTypes.FISTS);
+        while (!ChooseWeapon(nextSubType) && nextSubType != WeaponsSubTypes.FISTS);
     }
 
     /// <summary>
@@ -145,17 +145,17 @@ public class Weapon : MonoBehaviour
     /// </summary>
     public void ChoosePrevSubTypeWeapon()
     {
-        WeaponsSubTypes oldSubType = CurrentTypeWeapon;
+        WeaponsSubTypes prevSubType = CurrentTypeWeapon;
         do
         {
-            int typeOfWeapon = (int)oldSubType - 1;
+            int typeOfWeapon = (int)prevSubType - 1;
             if (typeOfWeapon < 0)
             {
-                typeOfWeapon = 8;
+                typeOfWeapon = (int)WeaponsSubTypes.COUNT_ELEMS - 1;
             }
-            oldSubType = (WeaponsSubTypes)typeOfWeapon;
+            prevSubType = (WeaponsSubTypes)typeOfWeapon;
         }
-        while (!ChooseWeapon(oldSubType) && oldSubType != WeaponsSubTypes.FISTS);
+        while (!ChooseWeapon(prevSubType) && prevSubType != WeaponsSubTypes.FISTS);
     }
 
     private void Awake()
