@@ -384,7 +384,7 @@ public class PlayerController : MonoBehaviour {
                 // This cycles through the nine subtypes, wrapping 8 to 0. It stops at the first
                 // one ChooseWeapon accepts, or at HandToHand even if that is refused, so it takes
                 // at most nine steps.
-                current = (WeaponsSubTypes)(((int)current + 1) % 9);
+                current = (WeaponsSubTypes)(((int)current + 1) % (int)WeaponsSubTypes.COUNT_ELEMS);
             } while (!ChooseWeapon(current) && current != WeaponsSubTypes.HandToHand);
         }
 
@@ -394,7 +394,7 @@ public class PlayerController : MonoBehaviour {
                 // Stepping back from 0 gives -1, which wraps to 8.
                 int id = ((int)current - 1);
                 if (id < 0) {
-                    id = 8;
+                    id = (int)WeaponsSubTypes.COUNT_ELEMS - 1;
                 }
                 current = (WeaponsSubTypes)(id);
             } while (!ChooseWeapon(current) && current != WeaponsSubTypes.HandToHand);
