@@ -185,9 +185,9 @@ public class PlayerController : MonoBehaviour {
             }
         }
 
-        void OnTakenDamage(int k) {
+        void OnTakenDamage(int damage) {
             if (OnTakeDamage != null) {
-                OnTakeDamage(k);
+                OnTakeDamage(damage);
             }
         }
 
