@@ -437,12 +437,11 @@ public class Weapon : MonoBehaviour
     private void ShotGunCheck(Vector3 pnt)
     {
         Vector3 direction;
-        Vector3 vector = pnt;
-        int num = UnityEngine.Random.Range(10, 15);
+        int pellets = UnityEngine.Random.Range(10, 15);
         Vector3 origin = PlayerTransform.position + PlayerTransform.up;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < pellets; i++)
         {
-            direction = (vector - origin).normalized * 25f + UnityEngine.Random.insideUnitSphere * (((origin - vector).sqrMagnitude <= 1f) ? 0f : (origin - vector).magnitude) / 10f;
+            direction = (pnt - origin).normalized * 25f + UnityEngine.Random.insideUnitSphere * (((origin - pnt).sqrMagnitude <= 1f) ? 0f : (origin - pnt).magnitude) / 10f;
             RaycastHit raycastHit;
             if (UnityEngine.Physics.Raycast(origin, direction, out raycastHit) && raycastHit.collider != null)
             {
