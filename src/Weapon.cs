@@ -385,8 +385,7 @@ public class Weapon : MonoBehaviour
         RaycastHit hitInfo;
         if (PW.Shot && Physics.Raycast(ray, out hitInfo, PW.Info.MaxDistance))
         {
-            Collider tempCol = hitInfo.collider;
-            if (tempCol != null)
+            if (hitInfo.collider != null)
             {
                 // Shotguns skip the single-hit damage and spread pellets toward the hit point
                 // instead.
@@ -458,17 +457,17 @@ public class Weapon : MonoBehaviour
     /// Living targets take body damage and have bandits or police turned on the player. Otherwise a
     /// car may take damage, with a chance that falls as Accuracy rises.
     /// </summary>
-    private void CheckBulletHit(Collider tempCol)
+    private void CheckBulletHit(Collider hitCollider)
     {
-        Healther healther = tempCol.GetComponentInParent<Healther>();
+        Healther healther = hitCollider.GetComponentInParent<Healther>();
         if (healther != null)
         {
-            BanditCtrl banditCtrl = tempCol.GetComponentInChildren<BanditCtrl>();
+            BanditCtrl banditCtrl = hitCollider.GetComponentInChildren<BanditCtrl>();
             if (banditCtrl != null)
             {
                 banditCtrl.AttackBand(PlayerTransform, false);
             }
-            Policeman policeman = tempCol.GetComponentInChildren<Policeman>();
+            Policeman policeman = hitCollider.GetComponentInChildren<Policeman>();
             if (policeman != null)
             {
                 policeman.SetTarget(PlayerTransform);
@@ -496,13 +495,13 @@ public class Weapon : MonoBehaviour
             {
                 if (EnemyHealthController.Instance != null)
                 {
-                    EnemyHealthController.Instance.ViewHealthSlider((float)healther.HP / (float)healther.Health, tempCol.transform);
+                    EnemyHealthController.Instance.ViewHealthSlider((float)healther.HP / (float)healther.Health, hitCollider.transform);
                 }
             }
         }
         else
         {
-            CarLife carLife = tempCol.GetComponentInParent<CarLife>();
+            CarLife carLife = hitCollider.GetComponentInParent<CarLife>();
             if (carLife != null)
             {
                 // Range(0, 101) gives 0 to 100, so with Accuracy 50 the car is damaged on 51 of
