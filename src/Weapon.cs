@@ -495,7 +495,7 @@ public class Weapon : MonoBehaviour
             {
                 if (EnemyHealthController.Instance != null)
                 {
-                    EnemyHealthController.Instance.ViewHealthSlider((float)healther.HP / (float)healther.Health, hitCollider.transform);
+                    EnemyHealthController.Instance.ViewHealthSlider((float)healther.HP / healther.Health, hitCollider.transform);
                 }
             }
         }
