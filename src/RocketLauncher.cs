@@ -14,7 +14,7 @@ public class RocketLauncher : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Every launch adds five wanted stars, even with no target. Without a target the rocket uses
+	/// Every launch adds five crime points, even with no target. Without a target the rocket uses
 	/// the player's local rotation.
 	/// </summary>
 	public void StartLaunch(){

@@ -67,7 +67,7 @@ public class RocketMove : MonoBehaviour
 						distance = 1f;
 					}
 					int dmg = (int)(Damage / distance);
-					// Characters give 15 stars for a hit over 100, otherwise 10, so every
+					// Characters give 15 crime points for a hit over 100, otherwise 10, so every
 					// character hit raises the level.
 					PoliceController.Instance.AddCrimeStar( dmg > 100 ? 15 : 10 );
 					health.TakeDamage (dmg, true, null);

@@ -373,7 +373,7 @@ public class Weapon : MonoBehaviour
 
     /// <summary>
     /// Does nothing when PW.Shot is false or the ray hits nothing within MaxDistance. Any hit
-    /// alerts pedestrians and raises the wanted level by 3 while below 2 stars.
+    /// alerts pedestrians and adds 3 crime points while below 2 stars.
     /// </summary>
     public void MakeAShot(Ray ray)
     {
@@ -474,7 +474,7 @@ public class Weapon : MonoBehaviour
                 policeman.behaviorType = PolicemanState.Attack;
             }
             healther.TakeDamage(PW.Info.DamageInBody, false, this.gameObject);
-            // A kill adds 15 stars' worth of crime below 3 stars and 10 at or above, where there
+            // A kill adds 15 crime points below 3 stars and 10 at or above, where there
             // are police, then moves the crosshair on.
             if (healther.HP <= 0)
             {
