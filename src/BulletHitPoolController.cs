@@ -88,108 +88,108 @@ public class BulletHitPoolController : MonoBehaviour
     {
         // The tag comes from the Rigidbody owner when there is one, so hits on child colliders use
         // the body's tag.
-        Rigidbody   componentInParent = hit.collider.GetComponentInParent<Rigidbody>();
-        GameObject  gameObject        = componentInParent ? componentInParent.gameObject : hit.collider.gameObject;
+        Rigidbody   body              = hit.collider.GetComponentInParent<Rigidbody>();
+        GameObject  hitObject         = body ? body.gameObject : hit.collider.gameObject;
         Vector3     point             = hit.point;
         Vector3     normal            = hit.normal;
-        string tag = gameObject.tag;
+        string tag = hitObject.tag;
         // Tags are matched exactly. Type mapping: 0 wood, 1 vehicle/metal, 2 any other tag, 3
         // dirt, 4 sand, 5 flesh. "Player" gives 5 only if the tagged object has a Healther,
         // otherwise 1.
         if (   tag is "Player")
         {
-            gameObject = GetHitObjectFromPool(gameObject.GetComponent<Healther>() != null ? 5 : 1);
-            gameObject.transform.position = point;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(hitObject.GetComponent<Healther>() != null ? 5 : 1);
+            hitObject.transform.position = point;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Meat" or "AI" or "zed" or "AIBanda" or "Shop")
         {
-            gameObject = GetHitObjectFromPool(5);
-            gameObject.transform.position = point;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(5);
+            hitObject.transform.position = point;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Wood")
         {
-            gameObject = GetHitObjectFromPool(0);
-            gameObject.transform.position = point;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(0);
+            hitObject.transform.position = point;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Car" or "TrafficCar" or "Wreck" or "Chaser" or "Metal")
         {
-            gameObject = GetHitObjectFromPool(1);
-            gameObject.transform.position = point;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(1);
+            hitObject.transform.position = point;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Dirt")
         {
-            gameObject = GetHitObjectFromPool(3);
-            gameObject.transform.position = point;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(3);
+            hitObject.transform.position = point;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Sand")
         {
-            gameObject = GetHitObjectFromPool(4);
-            gameObject.transform.position = point;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(4);
+            hitObject.transform.position = point;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else
         {
-            gameObject = GetHitObjectFromPool(2);
-            gameObject.transform.position = point;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(2);
+            hitObject.transform.position = point;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         }
     }
 
-    public void Hit(Transform point, GameObject obj)
+    public void Hit(Transform point, GameObject target)
     {
-        Rigidbody componentInParent = obj.GetComponentInParent<Rigidbody>();
-        GameObject gameObject = componentInParent ? componentInParent.gameObject : obj;
+        Rigidbody body = target.GetComponentInParent<Rigidbody>();
+        GameObject hitObject = body ? body.gameObject : target;
         Vector3 position = point.position;
         Vector3 normal = -point.forward;
-        string tag = gameObject.tag;
+        string tag = hitObject.tag;
         if (   tag is "Player")
         {
-            gameObject = GetHitObjectFromPool(gameObject.GetComponent<Healther>() != null ? 5 : 1);
-            gameObject.transform.position = position;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(hitObject.GetComponent<Healther>() != null ? 5 : 1);
+            hitObject.transform.position = position;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Meat" or "AI" or "zed" or "AIBanda" or "Shop")
         {
-            gameObject = GetHitObjectFromPool(5);
-            gameObject.transform.position = position;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(5);
+            hitObject.transform.position = position;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Wood")
         {
-            gameObject = GetHitObjectFromPool(0);
-            gameObject.transform.position = position;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(0);
+            hitObject.transform.position = position;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Car" or "TrafficCar" or "Wreck" or "Chaser" or "Metal")
         {
-            gameObject = GetHitObjectFromPool(1);
-            gameObject.transform.position = position;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(1);
+            hitObject.transform.position = position;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Dirt")
         {
-            gameObject = GetHitObjectFromPool(3);
-            gameObject.transform.position = position;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(3);
+            hitObject.transform.position = position;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else if (tag is "Sand")
         {
-            gameObject = GetHitObjectFromPool(4);
-            gameObject.transform.position = position;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(4);
+            hitObject.transform.position = position;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         } else
         {
-            gameObject = GetHitObjectFromPool(2);
-            gameObject.transform.position = position;
-            gameObject.transform.rotation = Quaternion.LookRotation(normal);
-            gameObject.SetActive(true);
+            hitObject = GetHitObjectFromPool(2);
+            hitObject.transform.position = position;
+            hitObject.transform.rotation = Quaternion.LookRotation(normal);
+            hitObject.SetActive(true);
         }
     }
 }
