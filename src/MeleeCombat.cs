@@ -41,10 +41,10 @@ public class MeleeCombat: MonoBehaviour
         SetFists(false);
     }
 
-    public void SetTarget(GameObject obj)
+    public void SetTarget(GameObject enemy)
     {
-        target = obj.GetComponentInParent<Rigidbody>();
-        targetPos = obj.transform;
+        target = enemy.GetComponentInParent<Rigidbody>();
+        targetPos = enemy.transform;
         targetHealther = target.GetComponentInParent<Healther>();
     }
 
@@ -58,9 +58,9 @@ public class MeleeCombat: MonoBehaviour
 
     private Collider[] cldrs;
     private Collider targetCollider;
-    private void SetTarget(Collider obj)
+    private void SetTarget(Collider enemy)
     {
-        targetPos = obj.transform;
+        targetPos = enemy.transform;
         target = targetPos.GetComponentInParent<Rigidbody>();
         targetHealther = targetPos.GetComponentInParent<Healther>();
     }
