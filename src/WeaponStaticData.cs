@@ -24,32 +24,32 @@ public class WeaponStaticData : TemplateStaticData<WeaponInfo, WeaponData>
         // WeaponData.ViewStats builds.
         WeaponData.StatsName = new string[] { GLOBAL_STATIC_INFO.RUL ? "Урон" : "Damage", GLOBAL_STATIC_INFO.RUL ? "Дальность" : "Range", GLOBAL_STATIC_INFO.RUL ? "Патроны" : "Ammo's" };
         // pistol
-        var ln = (int)WeaponsKinds.PISTOL;
+        var kind = (int)WeaponsKinds.PISTOL;
         var items = new WeaponInfo[] { new WeaponInfo(17, 1003, 5, 15, 3f, 0.5f, 50) { ID = (int)WeaponsSubTypes.GLOCK, Name = "Glock" } };
-        var wd = new WeaponData(ln, defaultStats, items) { Name = GLOBAL_STATIC_INFO.RUL ? "Пистолеты" : "Pistols" };
+        var wd = new WeaponData(kind, defaultStats, items) { Name = GLOBAL_STATIC_INFO.RUL ? "Пистолеты" : "Pistols" };
 
         // Categories are added in the same order as WeaponsKinds, so a category's position in the
         // list matches its kind value.
         categoryList.Add(wd);
         itemsList.AddRange(wd.Items);
         // shotgun
-        ln = (int)WeaponsKinds.SHOTGUN;
+        kind = (int)WeaponsKinds.SHOTGUN;
         items = new WeaponInfo[] { new WeaponInfo(8, 1000, 3, 7, 3f, 1f, 50) { ID = (int)WeaponsSubTypes.SHOTGUN, Name = "Shotgun" } };
-        wd = new WeaponData(ln, defaultStats, items) { Name = GLOBAL_STATIC_INFO.RUL ? "Дробовики" : "Shotguns" };
+        wd = new WeaponData(kind, defaultStats, items) { Name = GLOBAL_STATIC_INFO.RUL ? "Дробовики" : "Shotguns" };
 
         categoryList.Add(wd);
         itemsList.AddRange(wd.Items);
         // M4
-        ln = (int)WeaponsKinds.M4;
+        kind = (int)WeaponsKinds.M4;
         items = new WeaponInfo[] { new WeaponInfo(30, 1020, 5, 15, 3f, 0.05f, 100) { ID = (int)WeaponsSubTypes.M4, Name = "m4" } };
-        wd = new WeaponData(ln, defaultStats, items) { Name = GLOBAL_STATIC_INFO.RUL ? "Винтовки" : "Rifles" };
+        wd = new WeaponData(kind, defaultStats, items) { Name = GLOBAL_STATIC_INFO.RUL ? "Винтовки" : "Rifles" };
 
         categoryList.Add(wd);
         itemsList.AddRange(wd.Items);
         // sniper
-        ln = (int)WeaponsKinds.SNIPER;
+        kind = (int)WeaponsKinds.SNIPER;
         items = new WeaponInfo[] { new WeaponInfo(5, 1000, 20, 100, 3f, 2f, 200) { ID = (int)WeaponsSubTypes.CARABIN, Name = "Carabin" } };
-        wd = new WeaponData(ln, defaultStats, items) { Name = GLOBAL_STATIC_INFO.RUL ? "Снайперки" : "Snipers" };
+        wd = new WeaponData(kind, defaultStats, items) { Name = GLOBAL_STATIC_INFO.RUL ? "Снайперки" : "Snipers" };
 
         categoryList.Add(wd);
         itemsList.AddRange(wd.Items);
