@@ -23,9 +23,9 @@ public class ControllerBabloDrop : MonoBehaviour
 
     void OnDeath(GameObject sender)
     {
-        Vector3 builderPosition = sender.transform.position;
+        Vector3 dropPosition = sender.transform.position;
         // -1 is passed to DropBablo as given; the position is passed by ref and may be changed
         // there.
-        PullOutObjects.DropBablo(-1, ref builderPosition);
+        PullOutObjects.DropBablo(-1, ref dropPosition);
     }
 }
