@@ -81,7 +81,7 @@ public sealed class SniperRifleControl : MonoBehaviour
 
 	private Vector2 m_PreviousPos;
 	private Vector2 scaleRatio;
-	private Vector2 pointerDelta;
+	private Vector2 pointerPosition;
 
 	// Угол
 	private Vector3 oldEulers;
@@ -169,11 +169,11 @@ public sealed class SniperRifleControl : MonoBehaviour
 				if (fingerPosition.x <= screenRight && fingerPosition.x >= screenLeft &&
 					fingerPosition.y >= screenHeight)
 				{
-					pointerDelta = fingerPosition;
+					pointerPosition = fingerPosition;
 					if (!isRotate)
 					{
 						isRotate = true;
-						m_PreviousPos = pointerDelta;
+						m_PreviousPos = pointerPosition;
 					}
 
 					isTouchOnZone = true;
@@ -194,8 +194,8 @@ public sealed class SniperRifleControl : MonoBehaviour
 
 		// Преобразуем расстояние на экране, Zoom тут не просто так, чем больше увеличили тем 
 		// всё должно быть плавнее, а то какие то скачки 
-		motionPoint.x = K * (pointerDelta.x - m_PreviousPos.x) / (scaleRatio.x * Zoom);
-		motionPoint.y = K * (pointerDelta.y - m_PreviousPos.y) / (scaleRatio.y * Zoom);
+		motionPoint.x = K * (pointerPosition.x - m_PreviousPos.x) / (scaleRatio.x * Zoom);
+		motionPoint.y = K * (pointerPosition.y - m_PreviousPos.y) / (scaleRatio.y * Zoom);
 
 		// Steps of magnitude 1 or less are skipped and m_PreviousPos is kept, so small drags add
 		// up until they pass the threshold.
@@ -204,7 +204,7 @@ public sealed class SniperRifleControl : MonoBehaviour
 			float absMotionX = Mathf.Abs (motionPoint.x);
 			float absMotionY = Mathf.Abs (motionPoint.y);
 
-			m_PreviousPos = pointerDelta;
+			m_PreviousPos = pointerPosition;
 
 			// Поворачиваем персонажа по горизонтали
 			float targetAngle = oldEulers.y + motionPoint.x;
