@@ -20,8 +20,6 @@ public class RocketLauncher : MonoBehaviour
 	public void StartLaunch(){
 		PoliceController.Instance.AddCrimeStar(5);
 		Quaternion quatRot = PlayerTransform.localRotation;
-		Vector3 euler = StartPointTransform.localRotation.eulerAngles;
-		euler = eulersStart;
 		if(PlayerCrosshair.Instance.TARGET != null){
 			// Aims 1.5 above the target's pivot, roughly at body height.
 			StartPointTransform.LookAt (PlayerCrosshair.Instance.TARGET.position + Vector3.up * 1.5f);
