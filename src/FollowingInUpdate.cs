@@ -35,14 +35,14 @@ public class FollowingInUpdate : MonoBehaviour {
         // Если что-то нужно потключать по какому-то одному из осей.
         else if (CopyPosX || CopyPosY || CopyPosZ)
         {
-            Vector3 pos1 = Target.position;
+            Vector3 targetPos = Target.position;
 
             if (CopyPosX)
-                pos.x = pos1.x;
+                pos.x = targetPos.x;
             if (CopyPosY)
-                pos.y = pos1.y;
+                pos.y = targetPos.y;
             if (CopyPosZ)
-                pos.z = pos1.z;
+                pos.z = targetPos.z;
 
             thisTrans.position = pos;
 
@@ -57,14 +57,14 @@ public class FollowingInUpdate : MonoBehaviour {
         {
             // Partial rotation copies go through Euler angles, so they mix axes of Unity's
             // decomposition rather than the true rotation.
-            Vector3 rot1 = Target.eulerAngles;
+            Vector3 targetRot = Target.eulerAngles;
 
             if (CopyRotX)
-                rot.x = rot1.x;
+                rot.x = targetRot.x;
             if (CopyRotY)
-                rot.y = rot1.y;
+                rot.y = targetRot.y;
             if (CopyRotZ)
-                rot.z = rot1.z;
+                rot.z = targetRot.z;
 
             thisTrans.eulerAngles = rot;
         }
