@@ -72,22 +72,22 @@ namespace GameMaps
 			// World XZ offset becomes minimap XY; 2.5 units per world unit, so 10 m away is 25 px.
 			position.y = position.z;
 			position.z = 0f;
-			position *= 2.5f;
-			float num = position.magnitude;
+			position *= MapObject.realToMinimapCoeff;
+			float distance = position.magnitude;
 			// Clamped to a 100 px radius so far objects stick to the minimap edge in their
 			// direction.
-			if (num > 100f)
+			if (distance > 100f)
 			{
 				position = position.normalized * 100f;
-				num = 100f;
+				distance = 100f;
 			}
 			// Polar angle over the full 0 to 2π range; near-zero distance uses 0 to avoid dividing
 			// by zero.
-			float num2 = (num >= 1.401298E-45f) ? ((position.y >= 0f) ? Mathf.Acos(position.x / num) : (6.28318548f - Mathf.Acos(position.x / num))) : 0f;
+			float angle = (distance >= Mathf.Epsilon) ? ((position.y >= 0f) ? Mathf.Acos(position.x / distance) : (2f * Mathf.PI - Mathf.Acos(position.x / distance))) : 0f;
 			// Adds camera yaw in radians, turning the icon with the camera view.
-			num2 += 3.14159274f * FreeLookCam.I.camTrans.eulerAngles.y / 180f;
-			position.x = num * Mathf.Cos(num2);
-			position.y = num * Mathf.Sin(num2);
+			angle += Mathf.PI * FreeLookCam.I.camTrans.eulerAngles.y / 180f;
+			position.x = distance * Mathf.Cos(angle);
+			position.y = distance * Mathf.Sin(angle);
 			position.z = 0f;
 			this.animationIcon.MiniMapIcon.Trans.localPosition = position;
 		}
