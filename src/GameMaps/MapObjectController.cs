@@ -15,7 +15,7 @@ namespace GameMaps
 		{
 			get
 			{
-				return (!(MapObjectController.I == null)) ? MapObjectController.I.mapIconsRoot : null;
+				return (MapObjectController.I != null) ? MapObjectController.I.mapIconsRoot : null;
 			}
 		}
 
@@ -23,7 +23,7 @@ namespace GameMaps
 		{
 			get
 			{
-				return (!(MapObjectController.I == null)) ? MapObjectController.I.minimapIconsRoot : null;
+				return (MapObjectController.I != null) ? MapObjectController.I.minimapIconsRoot : null;
 			}
 		}
 
@@ -43,10 +43,10 @@ namespace GameMaps
 			MapObject mapObject = this.ListMapObjects.Find((MapObject x) => x.MetricaInfo.gameObject == obj.gameObject);
 			if (mapObject != null)
 			{
-				int num = this.ListMapObjects.IndexOf(mapObject);
-				if (num > -1)
+				int index = this.ListMapObjects.IndexOf(mapObject);
+				if (index > -1)
 				{
-					this.ListMapObjects.RemoveAt(num);
+					this.ListMapObjects.RemoveAt(index);
 				}
 				// Destroys the icon objects even if the index lookup fails.
 				mapObject.RemoveObject();
