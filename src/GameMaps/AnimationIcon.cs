@@ -46,12 +46,12 @@ namespace GameMaps
 			}
 			// Fits the sprite to a fixed map size: 39.2 / (4 × extent). Extent 0.49 gives a scale
 			// of 20.
-			Vector3 one = Vector3.one * 39.2f;
-			one.x /= sprite.bounds.extents.x * 4f;
-			one.y /= sprite.bounds.extents.y * 4f;
-			this.MapIcon.Trans.localScale = one;
+			Vector3 scale = Vector3.one * 39.2f;
+			scale.x /= sprite.bounds.extents.x * 4f;
+			scale.y /= sprite.bounds.extents.y * 4f;
+			this.MapIcon.Trans.localScale = scale;
 			this.MapIcon.Trans.rotation = AnimationIcon.rotIcon;
-			this.MapIcon.baseScale = one;
+			this.MapIcon.baseScale = scale;
 			this.MapIcon.Icon.sprite = sprite;
 			this.MiniMapIcon.Icon.sprite = sprite;
 		}
@@ -105,7 +105,7 @@ namespace GameMaps
 
 		public void FlashAnimationActive(bool force)
 		{
-			this.FlashAnimationActive(3f, force);
+			this.FlashAnimationActive(AnimationIcon.DefaultTimeFlashAnim, force);
 		}
 
 		public const float DefaultTimeFlashAnim = 3f;
