@@ -14,10 +14,10 @@ public class CarStaticData : TemplateStaticData<CarStatsInfo, CarStatsData> {
 
 		// Acts as the per-category maximum that ViewStats divides by, e.g. speed 120 against 160
 		// shows 0.75.
-		var startMoney = new CarStatsInfo(100, 160, 100, int.MinValue);
+		var maxStats = new CarStatsInfo(100, 160, 100, int.MinValue);
 		// Order must match the Stats order in CarStatsData.ViewStats: durability, speed, control.
 		CarStatsData.StatsName = new string[]{GLOBAL_STATIC_INFO.RUL ? "Прочность" : "Durability", GLOBAL_STATIC_INFO.RUL ? "Скорость" : "Speed", GLOBAL_STATIC_INFO.RUL ? "Управляемость" : "Control"};
-		CarStatsData cat = new CarStatsData(0, startMoney, new CarStatsInfo[]{
+		CarStatsData cat = new CarStatsData(0, maxStats, new CarStatsInfo[]{
 			new CarStatsInfo(70,  80, 80, 0){Name = "Alfa Town"},
 			new CarStatsInfo(70,  80, 60, 1){Name = "Green Sun"},
 			new CarStatsInfo(70,  70, 80, 3){Name = "Family Part"},
@@ -29,7 +29,7 @@ public class CarStaticData : TemplateStaticData<CarStatsInfo, CarStatsData> {
 		}){Name = GLOBAL_STATIC_INFO.RUL ? "Обычные" : "Custom"};
 		categoryList.Add(cat);
 		itemsList.AddRange(cat.Items);
-		cat = new CarStatsData(1, startMoney, new CarStatsInfo[]{
+		cat = new CarStatsData(1, maxStats, new CarStatsInfo[]{
 			new CarStatsInfo(70,  120, 70, 2){Name = "Melon S"},
 			new CarStatsInfo(70,  120, 80, 5){Name = "Alfa Town Sport"},
 			new CarStatsInfo(70,  160, 70, 7){Name = "Dominator"},
@@ -37,7 +37,7 @@ public class CarStaticData : TemplateStaticData<CarStatsInfo, CarStatsData> {
 		}){Name = GLOBAL_STATIC_INFO.RUL ? "Спорткары" : "SportCars"};
 		categoryList.Add(cat);
 		itemsList.AddRange(cat.Items);
-		cat = new CarStatsData(2, startMoney, new CarStatsInfo[]{
+		cat = new CarStatsData(2, maxStats, new CarStatsInfo[]{
 			new CarStatsInfo(90,  120, 80, 11){Name = "AmbulanceCar"},
 			new CarStatsInfo(80,  100, 80, 17){Name = "Police2"},
 			new CarStatsInfo(100,  70, 80, 14){Name = "Bank Car"},
@@ -59,7 +59,7 @@ public class CarStaticData : TemplateStaticData<CarStatsInfo, CarStatsData> {
 	}
 
 	public CarInfo CreateGameCarByIDAtPosition(int ID, Vector3 pos, Quaternion qua, Color color) {
-		var tmp = GameObject.Instantiate(GetPrefab(ID, 2), pos, qua) as GameObject;
+		var tmp = GameObject.Instantiate(GetPrefab(ID, 2), pos, qua);
 		var inf = tmp.GetComponent<CarInfo>();
 		inf.Details.SetColor(color);
 		// Spawned cars have navigation and traffic AI turned off, so they stay put until something
@@ -75,11 +75,11 @@ public class CarStatsData : TemplateData<CarStatsInfo> {
     public CarStatsData(int id, CarStatsInfo maxStats, CarStatsInfo[] items) {
         Init(id, maxStats, items);
     }
-    public override Stats[] ViewStats(CarStatsInfo typeWI) {
+    public override Stats[] ViewStats(CarStatsInfo info) {
 		return new Stats[] {
-            new Stats () { Name = StatsName[0], Value = MaxStats.MaxHealth > 0 ? typeWI.MaxHealth / MaxStats.MaxHealth : 0f },
-			new Stats () { Name = StatsName[1], Value = MaxStats.MaxSpeed > 0 ? typeWI.MaxSpeed / MaxStats.MaxSpeed : 0f },
-			new Stats () { Name = StatsName[2], Value = MaxStats.MaxControl > 0 ? typeWI.MaxControl / MaxStats.MaxControl : 0f }
+            new Stats () { Name = StatsName[0], Value = MaxStats.MaxHealth > 0 ? info.MaxHealth / MaxStats.MaxHealth : 0f },
+			new Stats () { Name = StatsName[1], Value = MaxStats.MaxSpeed > 0 ? info.MaxSpeed / MaxStats.MaxSpeed : 0f },
+			new Stats () { Name = StatsName[2], Value = MaxStats.MaxControl > 0 ? info.MaxControl / MaxStats.MaxControl : 0f }
 		};
     }
 }
