@@ -8,14 +8,14 @@ public class ClothStaticData : TemplateStaticData<ClothInfo, ClothData> {
 		categoryList = new List<ClothData>(3);
 
 		ClothData cat;
-		var id = ClothesSlotType.HEAD;
+		var slot = ClothesSlotType.HEAD;
 		// Cloth has no stats, so this maximum entry only completes the category constructor.
-		var startMoney = new ClothInfo(id, int.MinValue);
-		cat = new ClothData(1, startMoney, new ClothInfo[]{
-			new ClothInfo(id, 0){Name = "Jason D"},
-			new ClothInfo(id, 1){Name = "Wild Tiger"},
-			new ClothInfo(id, 3){Name = "Panda"},
-			new ClothInfo(id, 2){Name = "Grin"},
+		var maxStats = new ClothInfo(slot, int.MinValue);
+		cat = new ClothData(1, maxStats, new ClothInfo[]{
+			new ClothInfo(slot, 0){Name = "Jason D"},
+			new ClothInfo(slot, 1){Name = "Wild Tiger"},
+			new ClothInfo(slot, 3){Name = "Panda"},
+			new ClothInfo(slot, 2){Name = "Grin"},
 		}){Name = GLOBAL_STATIC_INFO.RUL ? "Маски" : "Masks"};
 		categoryList.Add(cat);
 		itemsList.AddRange(cat.Items);
