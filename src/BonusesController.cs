@@ -61,16 +61,16 @@ public class BonusesController : MonoBehaviour
         // (int)GiftType, so each key has to equal its GiftType value.
         var quickBonus = new BonusContainer(string.Empty, GiftType.HEALTH, BonusType.InMoment, 50, AddHealth);
         quickBonus.SetTime(300);
-        bonusesList.Add(0, quickBonus);
+        bonusesList.Add((int)GiftType.HEALTH, quickBonus);
         quickBonus = new BonusContainer(string.Empty, GiftType.ARMOR, BonusType.InMoment, 50, AddArmor);
         quickBonus.SetTime(300);
-        bonusesList.Add(1, quickBonus);
+        bonusesList.Add((int)GiftType.ARMOR, quickBonus);
         quickBonus = new BonusContainer(string.Empty, GiftType.COP_STARS, BonusType.InMoment, -2, DecreaseCopStars);
         quickBonus.SetTime(300);
-        bonusesList.Add(3, quickBonus);
+        bonusesList.Add((int)GiftType.COP_STARS, quickBonus);
         quickBonus = new BonusContainer(string.Empty, GiftType.AMMO, BonusType.InMoment, 50, AddAmmo);
         quickBonus.SetTime(60);
-        bonusesList.Add(2, quickBonus);
+        bonusesList.Add((int)GiftType.AMMO, quickBonus);
     }
 	void OnClickPlusButton(int id, bool status)
     {
@@ -110,8 +110,8 @@ public class BonusesController : MonoBehaviour
     }
     public void DecreaseCopStars()
     {
-        // Only applies when there is at least one star; with one star the result goes to -1 unless
-        // the Stars setter clamps it.
+        // Only applies when there is at least one star; with one star the Stars setter clamps the
+        // result to 0.
         if (PoliceController.Instance.Stars > 0)
         {
             PoliceController.Instance.Stars -= 2;
