@@ -41,9 +41,9 @@ public class MapZoneOwner : MonoBehaviour
 		}
 	}
 
-	private IEnumerator ChangeOwner(MapZoneOwner.Owner nO)
+	private IEnumerator ChangeOwner(MapZoneOwner.Owner newOwner)
 	{
-		if (nO == this._owner)
+		if (newOwner == this._owner)
 		{
 			yield break;
 		}
@@ -51,26 +51,26 @@ public class MapZoneOwner : MonoBehaviour
 		if (this._owner != MapZoneOwner.Owner.None)
 		{
 			// Real time makes the fade run while the game is paused.
-			float c = Time.realtimeSinceStartup;
-			float n = c + MapZoneOwner.fadeTime;
-			while (c < n)
+			float now = Time.realtimeSinceStartup;
+			float end = now + MapZoneOwner.fadeTime;
+			while (now < end)
 			{
-				c = Time.realtimeSinceStartup;
-				this.zoneRenderer.color = Color.Lerp(MapZoneOwner.cHidden, Color.white, (n - c) / MapZoneOwner.fadeTime);
+				now = Time.realtimeSinceStartup;
+				this.zoneRenderer.color = Color.Lerp(MapZoneOwner.cHidden, Color.white, (end - now) / MapZoneOwner.fadeTime);
 				yield return null;
 			}
 		}
-		this._owner = nO;
+		this._owner = newOwner;
 		if (this._owner != MapZoneOwner.Owner.None)
 		{
 			// Index 0 is Player, 1 is Martinez; zoneSprites needs one entry per non-None owner.
-			this.zoneRenderer.sprite = this.zoneSprites[(int)(this._owner - MapZoneOwner.Owner.Player)];
-			float cs = Time.realtimeSinceStartup;
-			float ns = cs + MapZoneOwner.fadeTime;
-			while (cs < ns)
+			this.zoneRenderer.sprite = this.zoneSprites[this._owner - MapZoneOwner.Owner.Player];
+			float now = Time.realtimeSinceStartup;
+			float end = now + MapZoneOwner.fadeTime;
+			while (now < end)
 			{
-				cs = Time.realtimeSinceStartup;
-				this.zoneRenderer.color = Color.Lerp(Color.white, MapZoneOwner.cHidden, (ns - cs) / MapZoneOwner.fadeTime);
+				now = Time.realtimeSinceStartup;
+				this.zoneRenderer.color = Color.Lerp(Color.white, MapZoneOwner.cHidden, (end - now) / MapZoneOwner.fadeTime);
 				yield return null;
 			}
 		}
