@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Component with an empty Awake; it has no behaviour yet.
+/// Component with an empty Awake; it has no behaviour.
 /// </summary>
 public class DataCommonController : MonoBehaviour
 {
