@@ -17,7 +17,7 @@ public class LoadMenu : MonoBehaviour
 	private void Start()
 	{
 		GLOBAL_STATIC_INFO.ChangeTutorialOnGame = false;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Time.timeScale = 1f;
 		LoadingPanel.gameObject.SetActive(false);
 		MenuPanel.SetActive(true);

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine.Application, Screen, Debug, SystemLanguage and the
-// inspector attributes): plain values and a console log.
+// Stand-in for the Unity engine (UnityEngine.Application, Screen, SleepTimeout, Debug,
+// SystemLanguage and the inspector attributes): plain values and a console log.
 using System;
 
 namespace UnityEngine
@@ -19,6 +19,11 @@ namespace UnityEngine
         public static int height { get; set; } = 720;
         public static float dpi { get; set; } = 160f;
         public static int sleepTimeout { get; set; }
+    }
+
+    public sealed class SleepTimeout
+    {
+        public const int NeverSleep = -1;
     }
 
     public static class Debug
