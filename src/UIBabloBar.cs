@@ -85,21 +85,21 @@ public sealed class UIBabloBar : FreeMonoBehaviourTemplate
 		{
 			value = -value;
 		}
-		if (value >= 1000)
+		if (value >= (int)CashStep.THOUSANDS)
 		{
-			return 1000;
+			return (int)CashStep.THOUSANDS;
 		}
-		if (value >= 100)
+		if (value >= (int)CashStep.HUNDREDS)
 		{
-			return 100;
+			return (int)CashStep.HUNDREDS;
 		}
-		if (value >= 10)
+		if (value >= (int)CashStep.DECIMAL)
 		{
-			return 10;
+			return (int)CashStep.DECIMAL;
 		}
-		if (value >= 1)
+		if (value >= (int)CashStep.ONES)
 		{
-			return 1;
+			return (int)CashStep.ONES;
 		}
 		return 0;
 	}
