@@ -20,12 +20,12 @@ public sealed class UIBabloBar : FreeMonoBehaviourTemplate
 	public float Speed = 0.1f;
 	private bool isEnd = true;
 	private int currMoney, targetMoney, stepMoney;
-	private YieldInstruction yi_endFrame;
+	private YieldInstruction yi_step;
 
 	public override void InitStart()
 	{
 		// Speed is read once here, so changing it later does not change the tick interval.
-		yi_endFrame = new WaitForSeconds(Speed);
+		yi_step = new WaitForSeconds(Speed);
 		Active();
 	}
 
@@ -116,7 +116,7 @@ public sealed class UIBabloBar : FreeMonoBehaviourTemplate
 			{
 				currMoney += stepMoney;
 				moneyLabelText.text = currMoney.ToString();
-				yield return yi_endFrame;
+				yield return yi_step;
 			}
 			else
 			{
