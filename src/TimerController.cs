@@ -79,15 +79,15 @@ public class TimerController : MonoBehaviour
     /// <summary>
     /// Удаляет таймер.
     /// </summary>
-    public int StopTimer(int num)
+    public int StopTimer(int id)
     {
         // Returns NULL_ID in every case so callers can write id = StopTimer(id).
-        if (num != NULL_ID)
+        if (id != NULL_ID)
         {
             for (int i = countTimers - 1; i >= 0; i--)
             {
                 tempNode = ListOfTimers[i];
-                if (tempNode.ID == num)
+                if (tempNode.ID == id)
                 {
                     if (tempNode.ID == maxID)
                     {
@@ -106,28 +106,28 @@ public class TimerController : MonoBehaviour
     /// Обновить таймер. Если вернулось -1, значит действие = null, 
     /// что равноценно удалению
     /// </summary>
-    public int UpdateTimer(int num, float newTime, System.Action act, bool createIfNone = false, bool unscale = false)
+    public int UpdateTimer(int id, float newTime, System.Action act, bool createIfNone = false, bool unscale = false)
     {
         // NULL_ID with createIfNone creates a new timer; without it nothing happens.
-        if ((num == NULL_ID) && !createIfNone) return NULL_ID;
+        if ((id == NULL_ID) && !createIfNone) return NULL_ID;
         bool delete = (act == null);
         if (delete)
         {
-            StopTimer(num);
+            StopTimer(id);
         }
         else
         {
             for (int i = countTimers-1; i >= 0; i--)
             {
                 tempNode = ListOfTimers[i];
-                if (tempNode.ID == num)
+                if (tempNode.ID == id)
                 {
                     tempNode.ActionOn = act;
                     tempNode.UnscaleTime = unscale;
                     // The new delay counts from now, not from the original start; Timer is left
                     // unchanged.
                     tempNode.CounterTimer = (unscale ? Time.unscaledTime : Time.time) + newTime;
-                    return num;
+                    return id;
                 }
             }
         }
