@@ -44,7 +44,7 @@ public class SliderForUnit : MonoBehaviour
     {
         // Float division. With max 0, a positive current gives infinity, which clamps to 1. 0/0
         // gives NaN, which fails the >= 0 test and becomes 0.
-        Value = (float) current/(float)max;
+        Value = (float) current/max;
     }
 
     private float val = 1f;
