@@ -252,10 +252,10 @@ public class UIControllerDialog : MonoBehaviour
 	{
 		public string text;
 		public float time;
-		public RecordDialog(string tmp, float f)
+		public RecordDialog(string text, float time)
 		{
-			text = tmp;
-			time = f;
+			this.text = text;
+			this.time = time;
 		}
 	}
 }
