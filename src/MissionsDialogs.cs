@@ -702,12 +702,12 @@ public class MissionsDialogs : MonoBehaviour {
         {
             RecordDialogAudio cur = aus[i];
             // The clip is copied into a local declared inside the loop so each lambda captures its
-            // own clip. Capturing cur or aus[i] would tie every delayed call to whatever the loop
-            // left behind.
+            // own clip. Capturing aus[i] would tie every delayed call to the index the loop left
+            // behind.
             AudioClip tempau = cur.audio;
             // The player's position is read when the timer fires, not when the clip is scheduled,
             // so each line sounds where the player is at that moment. isMacro is passed to the
-            // timer and also picks 4 instead of 0 as the last argument of PlaySoundAtPosition.
+            // timer and also picks 4 instead of 0 as the priority given to PlaySoundAtPosition.
             TimerController.Instance.AddTimer(curTime, () => AudioController.PlaySoundAtPosition(tempau,
                 Player.CurrentObjectPlayerControl.position, isMacro ? 4 : 0), isMacro);
 
