@@ -16,11 +16,8 @@ namespace CARS.VisualEffects{
 
 		public static GameObject AddFire(DefaultParameters dp, bool useDmg = false) {
 			// Replaces any prefab name in dp with the fire effect.
-			dp.namePrefab = 
-
-			                fire;
-			GameObject go = AddGO(dp );
-			return go;
+			dp.namePrefab = fire;
+			return AddGO(dp);
 		}
 
 		public static GameObject AddSmoke(DefaultParameters dp) {
