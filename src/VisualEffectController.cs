@@ -70,7 +70,7 @@ public class VisualEffectController
 
 		if (useDmg)
 		{
-			ExplosionDamage ED = go.AddComponent<ExplosionDamage>();
+			go.AddComponent<ExplosionDamage>();
 		}
 		// The force is set only when useForce is true; the damage component keeps its own
 		// defaults.
