@@ -58,7 +58,7 @@ public class TutorialElement : MonoBehaviour
             SelfButton = GetComponent<Button>();
         if (SelfButton)
         {
-            ((UnityEvent)SelfButton.onClick).AddListener(action);
+            SelfButton.onClick.AddListener(action);
         }
     }
 
@@ -66,7 +66,7 @@ public class TutorialElement : MonoBehaviour
     {
         if (SelfButton)
         {
-            ((UnityEvent)SelfButton.onClick).RemoveListener(action);
+            SelfButton.onClick.RemoveListener(action);
         }
     }
 }
