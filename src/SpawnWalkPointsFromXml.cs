@@ -27,7 +27,7 @@ public class SpawnWalkPointsFromXml : MonoBehaviour
 			insert.transform.localPosition = Vector3.zero;
 			for (int j = 0; j < lanes[i].points.Length; j++)
 			{
-				GameObject complete = (GameObject)Instantiate(markToCopy);
+				GameObject complete = Instantiate(markToCopy);
 				complete.name = "MovementPoint " + j;
 				complete.transform.parent = insert.transform;
 				complete.transform.position = lanes[i].points[j].point;
