@@ -49,7 +49,7 @@ public class CutSceneM2_2 : CutSceneBase
 			break;
 		case 2:
 		{
-			MissionsDialogs.PlayDialog(1, 5, null, false);
+			MissionsDialogs.PlayDialog(MissionsManager.MissionType.BossControl, 5, null, false);
 			// The camera tracks the runner until the fade ends, about 3.5 s later (2 s timer plus
 			// 1.5 s fade), when fttemp is destroyed.
 			FollowingInUpdate fttemp = this.cutsceneCam.gameObject.AddComponent<FollowingInUpdate>();

@@ -63,7 +63,7 @@ public class CutSceneM2_3 : CutSceneBase
 		switch (num)
 		{
 		case 0:
-			MissionsDialogs.PlayDialog(1, 6, new Action(Progress), false);
+			MissionsDialogs.PlayDialog(MissionsManager.MissionType.BossControl, 6, new Action(Progress), false);
 			// The camera move runs on its own timer; the step advances only when the dialog ends.
 			TimerController.Instance.AddTimer(3.5f, delegate ()
 			{
@@ -72,7 +72,7 @@ public class CutSceneM2_3 : CutSceneBase
 			break;
 		case 1:
 			ControllerScreenBlack.Instance.Show(0.5f, null, false);
-			MissionsDialogs.PlayDialog(1, 7, new Action(Progress), false);
+			MissionsDialogs.PlayDialog(MissionsManager.MissionType.BossControl, 7, new Action(Progress), false);
 			break;
 		case 2:
 			// Three shots at 0, 0.2 and 0.4 s, each played at Z's position at that moment.
@@ -111,7 +111,7 @@ public class CutSceneM2_3 : CutSceneBase
 			ControllerScreenBlack.Instance.Hide(1f, new Action(Progress), false);
 			break;
 		case 4:
-			MissionsDialogs.PlayDialog(1, 8, new Action(Progress), false);
+			MissionsDialogs.PlayDialog(MissionsManager.MissionType.BossControl, 8, new Action(Progress), false);
 			break;
 		case 5:
 			movements[1].DoMovement(new Action(Progress));
