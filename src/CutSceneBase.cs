@@ -133,7 +133,7 @@ public class CutSceneBase : MonoBehaviour
 		Progress();
 	}
 
-	public virtual void Act(int num)
+	public virtual void Act(int finishedStep)
 	{
 	}
 

@@ -62,9 +62,9 @@ public class CutSceneM2_1 : CutSceneBase
 		}, false);
 	}
 
-	public override void Act(int num)
+	public override void Act(int finishedStep)
 	{
-		switch (num)
+		switch (finishedStep)
 		{
 		case 0:
 			// Step 1 needs runner 2's move plus both delayed moves of runners 0 and 1.

@@ -33,9 +33,9 @@ public class CutSceneM2_2 : CutSceneBase
 		base.StartCoroutine(base.LerpMove(this.tCarObj, this.pTCar1, this.pTCar2, 1f, this.tCarGoin));
 	}
 
-	public override void Act(int num)
+	public override void Act(int finishedStep)
 	{
-		switch (num)
+		switch (finishedStep)
 		{
 		case 0:
 			base.movements[0].runner.gameObject.SetActive(true);

@@ -58,9 +58,9 @@ public class CutSceneM2_3 : CutSceneBase
 		ControllerScreenBlack.Instance.Hide(0.5f, new Action(Progress), false);
 	}
 
-	public override void Act(int num)
+	public override void Act(int finishedStep)
 	{
-		switch (num)
+		switch (finishedStep)
 		{
 		case 0:
 			MissionsDialogs.PlayDialog(MissionsManager.MissionType.BossControl, 6, new Action(Progress), false);
