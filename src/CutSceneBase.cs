@@ -81,10 +81,10 @@ public class CutSceneBase : MonoBehaviour
 			PlayerController.I.SetUserControl();
 			for (int j = 0; j < movements.Length; j++)
 			{
-				CharacterInfo runner2 = movements[j].runner;
-				if (runner2.LifeControl != null)
+				CharacterInfo runner = movements[j].runner;
+				if (runner.LifeControl != null)
 				{
-					runner2.LifeControl.isInvulnerable = false;
+					runner.LifeControl.isInvulnerable = false;
 				}
 			}
 			// EndCutScene fires only when leaving cutscene mode, after user control and
