@@ -70,17 +70,17 @@ public class BuildingTutorial : MonoBehaviour, ITutorialScheme {
             {
                 if (btn)
                 {
-                    bool b;
+                    bool unlocked;
                     if (unlockAll)
                     {
-                        b = true;
+                        unlocked = true;
                     }
                     else
                     {
                         // With no button given, every listed button is disabled.
-                        b = unlockedButton ? btn.Equals(unlockedButton) : false;
+                        unlocked = unlockedButton ? btn.Equals(unlockedButton) : false;
                     }
-                    btn.enabled = b;
+                    btn.enabled = unlocked;
                 }
             }
         }
