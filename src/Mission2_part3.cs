@@ -70,7 +70,7 @@ public class Mission2_part3 : MonoBehaviour
         // Detached so that Misc outlives this object when TaskRelease destroys it.
         Misc.SetParent(null);
         WalkLifeController.I.SetManualRespawnActions(null, null, null);
-        UserAnalytics.PushMessageSent($"CHECKPOINTS:{{ Mission_2_Part_3 - Complete }} ");
+        UserAnalytics.PushMessageSent("CHECKPOINTS:{ Mission_2_Part_3 - Complete } ");
         this.manager.TaskComplete(2);
     }
 
