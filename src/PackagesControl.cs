@@ -16,7 +16,8 @@ public class PackagesControl : MonoBehaviour
     /// </summary>
     private Healther PlayerHealther;
     /// <summary>
-    /// Ids are 0 for health and 1 for armor; this must match GetData and the Change event.
+    /// Ids are the TypePackage values, 0 for health and 1 for armor; this must match GetData and the
+    /// Change event.
     /// </summary>
     public const int CountTypePackages = 2;
     /// <summary>
@@ -51,7 +52,7 @@ public class PackagesControl : MonoBehaviour
             GLOBAL_STATIC_INFO.PD.CountHealthPackage = value;
             // Change fires on every set, including ones that leave the count the same.
             if (Change != null)
-                Change(0, GLOBAL_STATIC_INFO.PD.CountHealthPackage);
+                Change((int)TypePackage.FirstAid, GLOBAL_STATIC_INFO.PD.CountHealthPackage);
         }
     }
 
@@ -62,7 +63,7 @@ public class PackagesControl : MonoBehaviour
         {
             GLOBAL_STATIC_INFO.PD.CountArmorPackage = value;
             if (Change != null)
-                Change(1, GLOBAL_STATIC_INFO.PD.CountArmorPackage);
+                Change((int)TypePackage.Armor, GLOBAL_STATIC_INFO.PD.CountArmorPackage);
         }
     }
     /// <summary>
@@ -125,8 +126,8 @@ public class PackagesControl : MonoBehaviour
             return false;
         switch (id)
         {
-            case 0: count = PackageHealth; break;
-            case 1: count = PackageArmor; break;
+            case (int)TypePackage.FirstAid: count = PackageHealth; break;
+            case (int)TypePackage.Armor: count = PackageArmor; break;
         }
         return true;
     }
