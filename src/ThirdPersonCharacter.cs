@@ -123,7 +123,7 @@ public class ThirdPC : MonoBehaviour
 
     public bool IsFallBack
     {
-        get { return !(fallBackState == 0); }
+        get { return fallBackState != 0; }
     }
 
     public void OnStandUpAfterFallBack()
