@@ -6,8 +6,6 @@ public class RocketLauncher : MonoBehaviour
 	public Transform PlayerTransform;
 	public Transform StartPointTransform;
 
-	Vector3 eulersStart = new Vector3(90f, 0f, 0);
-
 	void Awake ()
 	{
 		
